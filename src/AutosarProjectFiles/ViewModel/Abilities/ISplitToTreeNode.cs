@@ -1,0 +1,26 @@
+using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.Locate;
+using torneTec.SystemDesk.DomainModel.EntityFoundation;
+using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
+
+namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.Abilities
+{
+  /// <summary>
+  ///   Represents a node in the AutosarProjectFile viewmodel representing a server side Autosar
+  ///   element.
+  /// </summary>
+  internal interface ISplitToTreeNode : IUseViewModelContextMenu
+  {
+    /// <summary>
+    /// Check this for each target before offering or running the split.
+    /// </summary>
+    ElementCheckResult CanSplitToAutosarProjectFile(IAutosarProjectFile target);
+    /// <summary>
+    /// Only call with a target that CanSplitToAutosarProjectFile has allowed.
+    /// </summary>
+    void SplitToAutosarProjectFile(IAutosarProjectFile target);
+    /// <summary>
+    /// Used to find and select the element in the target file after the split.
+    /// </summary>
+    ILocateableInAutosarProjectFile GetLocateable();
+  }
+}
