@@ -72,10 +72,22 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
             return this.output;
         }
 
-        protected void RegisterChange(ChangeType changeType, RawMessage message)
+        protected void RegisterChange(ChangeType changeType, RawMessage message = null)
         {
             this.output.RegisterChange(changeType, message);
         }
+
+        // Instance forms of the static element helpers below; they do the same for this converter.
+        protected void RemoveElement(XElement element) => RemoveElement(this, element);
+        protected void RemoveElementsNamed(XElement element, string name) => RemoveElementsNamed(this, element, name);
+        protected void RemoveAttributesNamed(XElement element, string name) => RemoveAttributesNamed(this, element, name);
+        protected void MoveElementUp(XElement movableElement, params string[] siblingsBelow) => MoveElementUp(this, movableElement, siblingsBelow);
+        protected void MoveElementDown(XElement movableElement, params string[] siblingsAbove) => MoveElementDown(this, movableElement, siblingsAbove);
+        protected bool SetValueOfAttribute(XElement element, string name, string value) => SetValueOfAttribute(this, element, name, value);
+        protected bool RemoveIfDestValueInArray(XElement element, params string[] values) => RemoveIfDestValueInArray(this, element, values);
+        protected bool RemoveIfElementValueInArray(XElement element, params string[] values) => RemoveIfElementValueInArray(this, element, values);
+        protected void RenameElement(XElement element, string newName) => RenameElement(this, element, newName);
+        protected bool RemoveElementIfNoMatch(XElement element, string pattern) => RemoveElementIfNoMatch(this, element, pattern);
 
         protected virtual void PerformPostProcessing()
         {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using torneTec.SystemDesk.Components.AutosarSerializer.Internal.Converters;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConverters
 {

@@ -1,4 +1,3 @@
-using torneTec.SystemDesk.Components.AutosarSerializer.Internal.CustomException;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using System;
@@ -1108,7 +1107,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
                             {
                                 // The value goes through double so that Math.Ceiling can round up.
                                 // The cast to int assumes the quotient fits in Int32.
-                                val = (int)Math.Ceiling(Convert.ToDouble(baudRateValue) / 1000);
+                                val = (int)Math.Ceiling(System.Convert.ToDouble(baudRateValue) / 1000);
                                 RegisterChange(ChangeType.Breaking, AutosarSerializerMessages.SchemaConverterWarningMessage(
                                     String.Format(
                                         Resources.MessageBAUDRATEValueCannotBeEvenlyDividedRoundingUp,
@@ -1289,19 +1288,19 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
                     case 'b':
                         // The "0b" prefix is cut off before the base-2 conversion. For example
                         // "0b101" gives 5.
-                        result = Convert.ToUInt64(tmp.Substring(2, tmp.Length - 2), 2);
+                        result = System.Convert.ToUInt64(tmp.Substring(2, tmp.Length - 2), 2);
                         break;
 
                     case 'x':
                         // The whole string, including "0x", is passed in, since Convert.ToUInt64
                         // with base 16 accepts that prefix. For example "0x1F" gives 31.
-                        result = Convert.ToUInt64(tmp, 16);
+                        result = System.Convert.ToUInt64(tmp, 16);
                         break;
 
                     default:
                         // Only the leading zero is dropped and the rest is read as octal. For
                         // example "017" gives 15 and "010" gives 8.
-                        result = Convert.ToUInt64(tmp.Substring(1, tmp.Length - 1), 8);
+                        result = System.Convert.ToUInt64(tmp.Substring(1, tmp.Length - 1), 8);
                         break;
                 }
             }

@@ -1,5 +1,6 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
+using System.Collections.Generic;
 using System.Xml.Linq;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConverters

@@ -1,0 +1,241 @@
+// Stand-in for the host program's message system (torneTec.SystemDesk.Core): messages are
+// created, given parameters and children, and submitted to the message forwarder, which keeps
+// them in order under the context they were submitted in and writes them to the console.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using torneTec.SystemDesk.Core.Enumerations;
+using torneTec.SystemDesk.Core.MessageHelper;
+
+namespace torneTec.SystemDesk.Core
+{
+    /// <summary>Severity of a message.</summary>
+    public enum Severity
+    {
+        Debug,
+        Info,
+        Warn,
+        Warning = Warn,
+        Error,
+        Question,
+    }
+
+    /// <summary>Buttons a message dialog offers.</summary>
+    public enum DialogFormat
+    {
+        OnlyLog,
+        OK,
+        CloseOnly,
+        ApplyAndClose,
+        ApplyWithoutCancelOnly,
+        ApprovalButtons,
+        ApprovalButtonsExtended,
+        ApprovalButtonsCancelOnly,
+        YesNoCancel,
+        Error,
+    }
+
+    /// <summary>The answer of a user to a message dialog.</summary>
+    [Flags]
+    public enum DialogResultCode
+    {
+        None = 0,
+        Ok = 1,
+        Cancel = 2,
+        Yes = 4,
+        No = 8,
+        YesNo = Yes | No,
+        Overwrite = 16,
+        NoToAll = 32,
+    }
+
+    /// <summary>
+    /// A message of a component: source, module numbers, severity, dialog format, parameters and
+    /// child messages.
+    /// </summary>
+    public class RawMessage
+    {
+        private readonly List<ParameterLinkItem> parameters = new List<ParameterLinkItem>();
+        private readonly List<RawMessage> childMessages = new List<RawMessage>();
+
+        public string Source { get; private set; }
+        public int MainModuleNumber { get; private set; }
+        public int SubModuleNumber { get; private set; }
+        public int MessageCode { get; private set; }
+        public Severity Severity { get; set; }
+        public DialogFormat DialogFormat { get; private set; }
+        public IList<ParameterLinkItem> Parameters => parameters;
+        public IList<RawMessage> ChildMessages => childMessages;
+
+        public static RawMessage CreateMessage(string source, int mainModuleNumber, int subModuleNumber, int messageCode, Severity severity, DialogFormat dialogFormat)
+        {
+            return new RawMessage
+            {
+                Source = source,
+                MainModuleNumber = mainModuleNumber,
+                SubModuleNumber = subModuleNumber,
+                MessageCode = messageCode,
+                Severity = severity,
+                DialogFormat = dialogFormat,
+            };
+        }
+
+        public void AddParameter(ParameterLinkItem parameter) => parameters.Add(parameter);
+
+        public void AddParameter(LinkType linkType, object target, string text) => parameters.Add(ParameterLinkItem.Create(linkType, target, text));
+
+        public void AddChild(RawMessage child) => childMessages.Add(child);
+
+        /// <summary>The message's number and parameters; the texts of the catalogue are the host's.</summary>
+        public string GetMessageText()
+        {
+            return $"{Source} {MainModuleNumber}/{SubModuleNumber}/{MessageCode}" +
+                   (parameters.Count > 0 ? ": " + string.Join(" | ", parameters.Select(p => p.Text)) : string.Empty);
+        }
+
+        public SubmittedMessageAdapter Submit()
+        {
+            return MessageForwarder.Instance.Submit(this);
+        }
+
+        public override string ToString() => GetMessageText();
+    }
+}
+
+namespace torneTec.SystemDesk.Core.Enumerations
+{
+    /// <summary>What a message parameter links to.</summary>
+    public enum LinkType
+    {
+        None,
+        URL,
+        Entity,
+    }
+}
+
+namespace torneTec.SystemDesk.Core.MessageHelper
+{
+    /// <summary>A parameter of a message: its text and what it links to.</summary>
+    public class ParameterLinkItem
+    {
+        public LinkType LinkType { get; private set; }
+        public object Target { get; private set; }
+        public string Text { get; private set; }
+
+        public static ParameterLinkItem Create(LinkType linkType, object target, string text = null)
+        {
+            return new ParameterLinkItem { LinkType = linkType, Target = target, Text = text ?? Convert.ToString(target) };
+        }
+    }
+
+    /// <summary>Receives submitted messages and keeps the context stack.</summary>
+    public interface IMessageForwarder
+    {
+        SubmittedMessageAdapter Submit(RawMessage message);
+        void RemoveContext();
+    }
+
+    /// <summary>
+    /// The host's message forwarder: keeps every submitted message in order, nested under the
+    /// context it was submitted in, and writes each to the console (severity, number, parameters).
+    /// </summary>
+    public class MessageForwarder : IMessageForwarder
+    {
+        public static MessageForwarder Instance { get; } = new MessageForwarder();
+
+        private readonly Stack<SubmittedMessageAdapter> contexts = new Stack<SubmittedMessageAdapter>();
+
+        /// <summary>Top-level submitted messages, in order.</summary>
+        public List<SubmittedMessageAdapter> Messages { get; } = new List<SubmittedMessageAdapter>();
+
+        /// <summary>Whether messages are written to the console.</summary>
+        public bool WriteToConsole { get; set; } = true;
+
+        /// <summary>Every submitted message, in order, nested ones included.</summary>
+        public IEnumerable<SubmittedMessageAdapter> AllMessages => Messages.SelectMany(m => m.SelfAndDescendants());
+
+        public SubmittedMessageAdapter Submit(RawMessage message)
+        {
+            var parent = contexts.Count > 0 ? contexts.Peek() : null;
+            var adapter = new SubmittedMessageAdapter(message, parent, this);
+            if (parent != null) parent.Children.Add(adapter);
+            else Messages.Add(adapter);
+            if (WriteToConsole)
+                Console.WriteLine(new string(' ', 2 * contexts.Count) + $"[{message.Severity}] {message.GetMessageText()}");
+            foreach (var child in message.ChildMessages)
+            {
+                contexts.Push(adapter);
+                try { Submit(child); } finally { contexts.Pop(); }
+            }
+            return adapter;
+        }
+
+        internal void PushContext(SubmittedMessageAdapter adapter) => contexts.Push(adapter);
+
+        public void RemoveContext()
+        {
+            if (contexts.Count > 0) contexts.Pop();
+        }
+
+        public void Clear()
+        {
+            Messages.Clear();
+            contexts.Clear();
+        }
+    }
+
+    /// <summary>A message after submission: its place in the context tree and its dialog.</summary>
+    public class SubmittedMessageAdapter
+    {
+        private readonly MessageForwarder forwarder;
+
+        internal SubmittedMessageAdapter(RawMessage message, SubmittedMessageAdapter parent, MessageForwarder forwarder)
+        {
+            Message = message;
+            Parent = parent;
+            this.forwarder = forwarder;
+        }
+
+        public RawMessage Message { get; }
+        public SubmittedMessageAdapter Parent { get; }
+        public List<SubmittedMessageAdapter> Children { get; } = new List<SubmittedMessageAdapter>();
+        public string MessageText => Message.GetMessageText();
+        public DialogResultCode DialogResult { get; private set; }
+        public DialogResultCode DefaultButton { get; private set; }
+
+        internal IEnumerable<SubmittedMessageAdapter> SelfAndDescendants()
+        {
+            yield return this;
+            foreach (var child in Children.SelectMany(c => c.SelfAndDescendants()))
+                yield return child;
+        }
+
+        public SubmittedMessageAdapter SetAsContext()
+        {
+            forwarder.PushContext(this);
+            return this;
+        }
+
+        public void RemoveContext() => forwarder.RemoveContext();
+
+        public SubmittedMessageAdapter SetDefaultButton(DialogResultCode button)
+        {
+            DefaultButton = button;
+            return this;
+        }
+
+        /// <summary>
+        /// No dialog can be shown here: the message answers as a user who closes it (cancel), and
+        /// says so on the console.
+        /// </summary>
+        public DialogResultCode Display()
+        {
+            if (Message.DialogFormat == DialogFormat.OnlyLog)
+                return DialogResult;
+            DialogResult = DialogResultCode.Cancel;
+            if (forwarder.WriteToConsole)
+                Console.WriteLine($"(dialog for message {Message.MessageCode} closed: {DialogResult})");
+            return DialogResult;
+        }
+    }
+}
