@@ -944,7 +944,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer
 
             var resolvedImplementations = GetImplementationList(autosar, implementations);
 
-            AutosarExporter.ExportCatalog(resolvedImplementations, fileInfo);
+            AutosarExporter.ExportCatalog(resolvedImplementations, fileInfo, false, null);
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", Justification = "False alarm.")]

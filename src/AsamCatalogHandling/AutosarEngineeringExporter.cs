@@ -1,4 +1,4 @@
-using torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
+using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Special;
 using torneTec.SystemDesk.Core.WorkingDirectory;

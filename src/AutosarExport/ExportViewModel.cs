@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
-using torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
+using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using torneTec.SystemDesk.GuiFoundation.Helper;

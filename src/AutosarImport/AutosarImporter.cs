@@ -30,8 +30,8 @@ using torneTec.SystemDesk.Core.Special;
 using torneTec.SystemDesk.Core.MessageHelper;
 using torneTec.SystemDesk.Core.WorkingDirectory;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport.ImportStructure;
-using torneTec.SystemDesk.Components.BarKeeperComponentAccess;
-using torneTec.SystemDesk.Components.DialogManagerComponentAccess;
+using static torneTec.SystemDesk.Components.BarKeeperComponentAccess;
+using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.ComponentFoundation;
-using torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
+using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport
 {

@@ -35,7 +35,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHan
       public static bool LoadAutosarProjectFiles(List<ReadAutosarProjectFile> files, IAutosar rootElement, AutosarSerializerPart.ErrorContext errContext)
       {
          //Initialize helper structure
-         List<ImportRoot> importRoots = AutosarImporter.CreateImportStructure(files.Select(file => file.FileStream), rootElement, false);
+         List<ImportRoot> importRoots = AutosarImporter.CreateImportStructure(files.Select(file => file.FileStream), rootElement, false, null);
 
          // Import roots come back in the same order as the file streams passed in, so index i
          // pairs each root with its file entity.

@@ -63,7 +63,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHan
                dialogContainer.CommitDialog = false;
 
                // Export diagrams
-               AutosarExporter.ExportDiagrams(afile.GetMainSplitCompositionSwcs(), resolvedFilePath);
+               AutosarExporter.ExportDiagrams(afile.GetMainSplitCompositionSwcs(), resolvedFilePath, false);
 
                // Custom properties are written into admin data only for ECU configuration
                // carriers, and since the dialog is not committed they do not stay in the model.

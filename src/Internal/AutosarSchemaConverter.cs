@@ -33,7 +33,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal
         /// Returns the target schema validation result when a converter exists; on a caught
         /// exception or no converter, converterOutput is null and the result is false.
         /// </summary>
-        public static bool ConvertFile(string sourceFile, string targetFile, ArSchemas fromVersion, ArSchemas toVersion, AutosarSerializerPart.ErrorContext errContext, out SchemaConverterOutput converterOutput, bool silentMode = false, bool submitMessages = false)
+        public static bool ConvertFile(string sourceFile, string targetFile, ArSchemas fromVersion, ArSchemas toVersion, AutosarSerializerPart.ErrorContext errContext, out SchemaConverterOutput converterOutput, bool silentMode = false, bool submitMessages = false, bool enableValidation = true)
         {
             // Same version needs no conversion: the file is copied unless source and target are
             // the same path, and an empty output is returned without validation.
@@ -80,7 +80,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal
                     }
                     // Validation runs against the target version even if only non-breaking changes
                     // were made; its result decides the return value.
-                    return SchemaValidation.TryValidateSchema(targetFile, toVersion, false);
+                    return !enableValidation || SchemaValidation.TryValidateSchema(targetFile, toVersion, false);
                 }
                 else
                 {

@@ -1,7 +1,7 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
-using torneTec.SystemDesk.Components.DialogManagerComponentAccess;
+using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
 using torneTec.SystemDesk.Components.EcuedConfigHandling;
-using torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
+using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.MessageHelper;
 using torneTec.SystemDesk.Core.ProgressReport;
@@ -245,24 +245,24 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AsamCatalogHandling.D
                                     try
                                     {
                                         currentDocument = asamCatalogReader.Read(targetFile);
-                                        AutosarSerializerMessages.CatalogAnalysisSuccessfullyMessage(filename: targetFile).Submit();
+                                        AutosarSerializerMessages.CatalogAnalysisSuccessfullyMessage(FilePath: targetFile).Submit();
                                     }
                                     catch (Exception e)
                                     {
-                                        AutosarSerializerMessages.CatalogAnalysisFailedMessage(filename: targetFile, errorMessage: e.Message).Submit().Display();
+                                        AutosarSerializerMessages.CatalogAnalysisFailedMessage(FilePath: targetFile, ExceptionText: e.Message).Submit().Display();
                                         analysisFailed = true;
                                     }
                                 }
                                 else
                                 {
-                                    AutosarSerializerMessages.CatalogSchemaValidationFailedMessage(filename: targetFile).Submit().Display();
+                                    AutosarSerializerMessages.CatalogSchemaValidationFailedMessage(FilePath: targetFile).Submit().Display();
                                     analysisFailed = true;
                                 }
                                 validator.Close();
                             }
                             else
                             {
-                                AutosarSerializerMessages.CatalogIsTornetecContainerManagementCatalogFormatMessage(filename: targetFile).Submit().Display();
+                                AutosarSerializerMessages.CatalogIsTornetecContainerManagementCatalogFormatMessage(FilePath: targetFile).Submit().Display();
                                 analysisFailed = true;
                             }
                         }
@@ -282,7 +282,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AsamCatalogHandling.D
                                             // of its labels, combined with short label, category
                                             // and domain, forms a key the catalog contains. The
                                             // implementation is added at most once.
-                                            if (autosarEngineeringObjects.Contains(new AutosarEngineeringKey(shortName: keyValuePair.Key.ShortLabel.Value, category: keyValuePair.Key.Category.Value, domain: keyValuePair.Key.Domain.Value, revision: revision)) && !containers.Contains(keyValuePair.Value))
+                                            if (autosarEngineeringObjects.Contains(new AutosarEngineeringKey(shortLabel: keyValuePair.Key.ShortLabel.Value, category: keyValuePair.Key.Category.Value, domain: keyValuePair.Key.Domain.Value, revision: revision)) && !containers.Contains(keyValuePair.Value))
                                             {
                                                 containers.Add(keyValuePair.Value);
                                             }
@@ -294,7 +294,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AsamCatalogHandling.D
                                     // Artifacts without revision labels are matched on short
                                     // label, category and domain alone, using a key built without
                                     // a revision.
-                                    if (autosarEngineeringObjects.Contains(new AutosarEngineeringKey(shortName: keyValuePair.Key.ShortLabel.Value, category: keyValuePair.Key.Category.Value, domain: keyValuePair.Key.Domain.Value)) && !containers.Contains(keyValuePair.Value))
+                                    if (autosarEngineeringObjects.Contains(new AutosarEngineeringKey(shortLabel: keyValuePair.Key.ShortLabel.Value, category: keyValuePair.Key.Category.Value, domain: keyValuePair.Key.Domain.Value)) && !containers.Contains(keyValuePair.Value))
                                     {
                                         containers.Add(keyValuePair.Value);
                                     }
@@ -391,7 +391,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AsamCatalogHandling.D
             {
                 if (File.Exists(filename))
                 {
-                    RawMessage executeCatalogImportMessage = AutosarSerializerMessages.ExecuteCatalogImportMessage(filename: filename);
+                    RawMessage executeCatalogImportMessage = AutosarSerializerMessages.ExecuteCatalogImportMessage(FilePath: filename);
                     if (!NamespaceIgnorantXmlTextReader.ExtractNamespace(filename).Equals("http://www.tornetec.de/AsamContainerCatalog/3.0.0", StringComparison.InvariantCultureIgnoreCase))
                     {
                         AsamCatalogSchemaValidator validator = new AsamCatalogSchemaValidator(filename);
@@ -405,22 +405,22 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AsamCatalogHandling.D
                             {
                                 FileHelper.ValidatePath(filename);
                                 autosarEngineeringImporter.ImportEngineeringObjects(new FileInfo(filename));
-                                executeCatalogImportMessage.AddChild(AutosarSerializerMessages.CatalogImportSuccessfullyMessage(filename: filename));
+                                executeCatalogImportMessage.AddChild(AutosarSerializerMessages.CatalogImportSuccessfullyMessage(FilePath: filename));
                             }
                             catch (Exception e)
                             {
-                                executeCatalogImportMessage.AddChild(AutosarSerializerMessages.CatalogImportFailedMessage(filename: filename, errorMessage: e.Message));
+                                executeCatalogImportMessage.AddChild(AutosarSerializerMessages.CatalogImportFailedMessage(FilePath: filename, ExceptionText: e.Message));
                             }
                         }
                         else
                         {
-                            executeCatalogImportMessage.AddChild(AutosarSerializerMessages.CatalogSchemaValidationFailedMessage(filename: filename));
+                            executeCatalogImportMessage.AddChild(AutosarSerializerMessages.CatalogSchemaValidationFailedMessage(FilePath: filename));
                         }
                         validator.Close();
                     }
                     else
                     {
-                        executeCatalogImportMessage.AddChild(AutosarSerializerMessages.CatalogIsTornetecContainerManagementCatalogFormatMessage(filename: filename));
+                        executeCatalogImportMessage.AddChild(AutosarSerializerMessages.CatalogIsTornetecContainerManagementCatalogFormatMessage(FilePath: filename));
                     }
 
                     importCatalogMessage.AddChild(executeCatalogImportMessage);

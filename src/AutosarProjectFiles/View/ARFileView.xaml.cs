@@ -1,5 +1,5 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel;
-using torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
+using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl;

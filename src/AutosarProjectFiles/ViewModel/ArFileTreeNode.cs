@@ -2,11 +2,11 @@ using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewM
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
-using torneTec.SystemDesk.Components.AutosarSerializerComponentAccess;
-using torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
-using torneTec.SystemDesk.Components.ValidationManagerComponentAccess;
+using static torneTec.SystemDesk.Components.AutosarSerializerComponentAccess;
+using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
+using static torneTec.SystemDesk.Components.ValidationManagerComponentAccess;
 using torneTec.SystemDesk.ComponentFoundation;
-using torneTec.SystemDesk.Components.DialogManagerComponentAccess;
+using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;

@@ -10,10 +10,10 @@ using System.Windows.Threading;
 
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.AutosarSerializerComponentAccess;
-using torneTec.SystemDesk.Components.BarKeeperComponentAccess;
-using torneTec.SystemDesk.Components.DialogManagerComponentAccess;
-using torneTec.SystemDesk.Components.ValidationManagerComponentAccess;
+using static torneTec.SystemDesk.Components.AutosarSerializerComponentAccess;
+using static torneTec.SystemDesk.Components.BarKeeperComponentAccess;
+using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
+using static torneTec.SystemDesk.Components.ValidationManagerComponentAccess;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.Core.WorkingDirectory;

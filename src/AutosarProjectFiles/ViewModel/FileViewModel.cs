@@ -10,9 +10,9 @@ using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewM
 using torneTec.SystemDesk.Components.AutosarSerializer.Common;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
-using torneTec.SystemDesk.Components.AutosarSerializerComponentAccess;
-using torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
-using torneTec.SystemDesk.Components.ValidationManagerComponentAccess;
+using static torneTec.SystemDesk.Components.AutosarSerializerComponentAccess;
+using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
+using static torneTec.SystemDesk.Components.ValidationManagerComponentAccess;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.Core.Helper;

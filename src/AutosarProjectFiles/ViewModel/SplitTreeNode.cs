@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Media;
-using torneTec.SystemDesk.Components.ARViewComponentAccess;
+using static torneTec.SystemDesk.Components.ARViewComponentAccess;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.Abilities;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.Locate;
 using torneTec.SystemDesk.Components.AutosarSerializer.Common;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using torneTec.SystemDesk.Components.ARViewComponentAccess;
+using static torneTec.SystemDesk.Components.ARViewComponentAccess;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.Abilities;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.Locate;
 using torneTec.SystemDesk.Components.AutosarSerializer.Resources;

@@ -11,9 +11,9 @@ using torneTec.SystemDesk.Components.AutosarSerializer.Internal;
 using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using torneTec.SystemDesk.Components.AutosarSerializer.Settings;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
-using torneTec.SystemDesk.Components.BarKeeperComponentAccess;
-using torneTec.SystemDesk.Components.DialogManagerComponentAccess;
-using torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
+using static torneTec.SystemDesk.Components.BarKeeperComponentAccess;
+using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
+using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.Core.WorkingDirectory;
@@ -94,7 +94,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.
 
       // Called once straight away so the global selection and navigation history match the current
       // selection on regaining focus.
-      OnSelectionChanged();
+      OnSelectionChanged(this, EventArgs.Empty);
     }
 
     /// <inheritdoc />
@@ -536,7 +536,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.
 
     public void AddExistingFileOnClick(IImportExportGroup? group = null)
     {
-      var config = FileTools.GetDefaultOpenFileDialogConfiguration();
+      var config = FileTools.GetDefaultOpenFileDialogConfiguration(true);
       var dialogResult = DialogManager.ShowOpenFileDialog(PersistentFileDialogCategories.ImportExport, config);
       if (!dialogResult)
       {

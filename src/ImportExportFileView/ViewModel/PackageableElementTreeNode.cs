@@ -1,5 +1,5 @@
 using System;
-using torneTec.SystemDesk.Components.ARViewComponentAccess;
+using static torneTec.SystemDesk.Components.ARViewComponentAccess;
 using torneTec.SystemDesk.Components.AutosarSerializer.Common;
 using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;

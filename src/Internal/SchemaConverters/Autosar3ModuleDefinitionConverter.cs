@@ -316,7 +316,7 @@ internal class Autosar3ModuleDefinitionConverter
 		XmlSchemaSet schemaDefinition = AutosarSchemaProvider.GetSchemaDefinition(targetSchema);
 		// On schema failure all collected messages are submitted before throwing, so the reasons
 		// reach the user even though the conversion aborts.
-		if (!SchemaValidation.TryValidateSchemaInternal(fileStream, targetSchema, schemaDefinition, logValidationProblems: true, onlyLogSchemaRecognition: false, messages))
+		if (!SchemaValidation.TryValidateSchemaInternal(fileStream, targetSchema, schemaDefinition, multipleMessages: true, submitMessages: false, messages))
 		{
 			foreach (RawMessage message in messages)
 			{

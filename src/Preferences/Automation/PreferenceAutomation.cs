@@ -333,7 +333,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Preferences.Automatio
 			AutoSetup.AddSupportedTool(
 				preferences,
 				toolType,
-				executablePath: path);
+				path: path);
 
 			// WriteToSettings updates the in-memory settings; TrySave below persists them, so both
 			// steps are needed.

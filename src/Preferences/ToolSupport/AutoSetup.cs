@@ -9,7 +9,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Preferences.ToolSuppo
     using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
     using torneTec.SystemDesk.Components.AutosarSerializer.Preferences.Model;
     using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-    using torneTec.SystemDesk.Components.DialogManagerComponentAccess;
+    using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
     using torneTec.SystemDesk.Core;
     using torneTec.SystemDesk.Core.Helper;
     using torneTec.SystemDesk.Core.InstallationSets;

@@ -8,7 +8,7 @@ using torneTec.SystemDesk.Components.AutosarSerializer.Preferences.Model;
 using torneTec.SystemDesk.Components.AutosarSerializer.Preferences.ToolSupport;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
-using torneTec.SystemDesk.Components.DialogManagerComponentAccess;
+using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Helper;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;

@@ -9,7 +9,7 @@ using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHandling.Dialogs.Assignments.TreeViewModels;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
-using torneTec.SystemDesk.Components.BarKeeperComponentAccess;
+using static torneTec.SystemDesk.Components.BarKeeperComponentAccess;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;

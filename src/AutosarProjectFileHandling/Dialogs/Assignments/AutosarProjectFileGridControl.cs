@@ -100,7 +100,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHan
                 if (autosarProjectFileColumn.IsMultiple)
                 {
                     var hiddenFiles = autosarProjectFileColumn.AutosarProjectFiles;
-                    column.Header = string.Format(Resources.ColumnHeader_HiddenCount, hiddenFiles.Count);
+                    column.Header = string.Format(Properties.Resources.ColumnHeader_HiddenCount, hiddenFiles.Count);
                     column.HeaderToolTip = string.Join(
                         System.Environment.NewLine,
                         hiddenFiles.Select(mf => mf.GetLongDisplayName()));

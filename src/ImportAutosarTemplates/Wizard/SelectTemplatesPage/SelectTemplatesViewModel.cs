@@ -8,7 +8,7 @@ using Microsoft.Win32;
 
 using torneTec.SystemDesk.Components.AutosarSerializer.ImportAutosarTemplates.Wizard.ImportTemplatesPage;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.DialogManagerComponentAccess;
+using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.GuiFoundation.Controls.Dialogs.WizardControl.ViewModels;
 using torneTec.SystemDesk.GuiFoundation.Helper;
