@@ -13,6 +13,8 @@ using torneTec.SystemDesk.GuiFoundation.ViewModels.Dialogs;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarExport
 {
+    using Settings = Properties.Settings;
+
     /// <summary>
     /// View model for the export dialog; OK writes every option back to the persisted settings and
     /// saves them.

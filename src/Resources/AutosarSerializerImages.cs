@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace torneTec.SystemDesk.Components.AutosarSerializer.Resources
+namespace torneTec.SystemDesk.Components.AutosarSerializer
 {
     /// <summary>
     ///  Access for specific images

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Windows.Media;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
 using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDialog;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;

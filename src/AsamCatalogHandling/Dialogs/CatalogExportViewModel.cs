@@ -24,6 +24,8 @@ using torneTec.SystemDesk.GuiFoundation.ViewModels.Dialogs;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AsamCatalogHandling.Dialogs;
 
+using Settings = Properties.Settings;
+
 /// <summary>
 /// Dialog state for exporting selected software component implementations of the active project
 /// into a .ctlg catalog file.

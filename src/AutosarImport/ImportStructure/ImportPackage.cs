@@ -14,8 +14,6 @@ using System.Runtime.CompilerServices;
 using Autosar = torneTec.SystemDesk.DomainModel.AUTOSAR;
 using torneTec.SystemDesk.Core;
 using System;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
-using torneTec.SystemDesk.Components.AutosarSerializer.Core;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport.ImportStructure
 {

@@ -1,7 +1,5 @@
-using torneTec.SystemDesk.Components.AutosarSerializer.Core;
 using torneTec.SystemDesk.Components.AutosarSerializer.Internal;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Helper;
@@ -24,7 +22,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Media;
 using System.Xml.Linq;
 using Autosar = torneTec.SystemDesk.DomainModel.AUTOSAR;
-using torneTec.SystemDesk.Components.AutosarSerializer.Core.Exceptions;
 using torneTec.SystemDesk.Components.AutosarSerializer.Internal.Exceptions;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport.ImportStructure

@@ -95,7 +95,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHan
             {
                 var autosarSerializer = (AutosarSerializerPart)AutosarSerializerComponentAccess.AutosarSerializer;
                 // Automation runs suppress confirmation prompts while saving the files.
-                autosarSerializer.SaveAutosarProjectFiles(this.project.GetAllAutosarProjectFiles(), this.readOnlyFileHandling, this.fromAutomation ? RequestConfirmation.Inhibited : RequestConfirmation.Normal);
+                autosarSerializer.SaveAutosarProjectFiles(this.project.GetAllAutosarProjectFiles(), this.readOnlyFileHandling, this.fromAutomation ? RequestConfirmation.Never : RequestConfirmation.IfIssuesExisting);
             }
             AutosarSerializerComponentAccess.AutosarSerializer.SubmitUnassignedElementsWarning();
         }

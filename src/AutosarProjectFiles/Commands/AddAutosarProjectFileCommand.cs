@@ -170,7 +170,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.C
             }
             else if (!AutosarSerializerComponentAccess.AutosarSerializer.LoadAutosarProjectFiles(
               new List<IAutosarProjectFile> { autosarProjectFile },
-              RequestConfirmation.AutosiTreatAll))
+              RequestConfirmation.IfIssuesExisting))
             {
               // error case
               if (newEcuConfiguration)

@@ -21,7 +21,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.C
     {
       AutosarSerializerComponentAccess.AutosarSerializer.LoadAutosarProjectFiles(
         ProjectManagerComponentAccess.ProjectManager.ActiveProject.GetAllNonDefaultAutosarProjectFiles(),
-        RequestConfirmation.MetrosiTreatAll);
+        RequestConfirmation.IfIssuesExisting);
     }
   }
 }

@@ -17,7 +17,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.C
     {
       AutosarSerializerComponentAccess.AutosarSerializer.SaveAutosarProjectFiles(
         ProjectManagerComponentAccess.ProjectManager.ActiveProject.GetAllNonDefaultAutosarProjectFiles(),
-        RequestConfirmation.MetrosiTreatAll);
+        RequestConfirmation.IfIssuesExisting);
 
       // The warning about unassigned elements is raised after all files are saved.
       AutosarSerializerComponentAccess.AutosarSerializer.SubmitUnassignedElementsWarning();

@@ -1,7 +1,6 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.DragSources;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using static torneTec.SystemDesk.Components.AutosarSerializerComponentAccess;
 using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 using static torneTec.SystemDesk.Components.ValidationManagerComponentAccess;
@@ -34,7 +33,7 @@ using torneTec.SystemDesk.Core.WorkingDirectory;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel;
 
-using AutosarSerializer = torneTec.SystemDesk.Components.AutosarSerializerComponentAccess.AutosarSerializer;
+using static torneTec.SystemDesk.Components.AutosarSerializerComponentAccess;
 using Resources = torneTec.SystemDesk.Components.AutosarSerializer.Properties.Resources;
 
 internal sealed class ArFileTreeNode : TreeNode, ISplitCarrierOwnerTreeNode
@@ -617,12 +616,12 @@ internal sealed class ArFileTreeNode : TreeNode, ISplitCarrierOwnerTreeNode
 
     private void WriteAutosarProjectFile(object sender, RoutedEventArgs e)
     {
-        AutosarSerializer.SaveAutosarProjectFiles(new List<IAutosarProjectFile> { AutosarProjectFile });
+        AutosarSerializer.SaveAutosarProjectFiles(new List<IAutosarProjectFile> { AutosarProjectFile }, RequestConfirmation.IfIssuesExisting);
     }
 
     private void ReadMAutosarProjectFile(object sender, RoutedEventArgs e)
     {
-        AutosarSerializer.LoadAutosarProjectFiles(new List<IAutosarProjectFile> { AutosarProjectFile });
+        AutosarSerializer.LoadAutosarProjectFiles(new List<IAutosarProjectFile> { AutosarProjectFile }, RequestConfirmation.IfIssuesExisting);
     }
 
     public override void DragOver(DragEventArgs e)

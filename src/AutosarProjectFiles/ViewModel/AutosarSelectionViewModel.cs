@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Media;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDialog;
 using torneTec.SystemDesk.DomainModel.AUTOSAR;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;

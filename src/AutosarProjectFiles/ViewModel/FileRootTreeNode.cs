@@ -563,7 +563,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
 
                     // The new file takes the schema version from the settings, while added
                     // existing files start with the default ArSchemas value.
-                    var checkResult2 = newFile.SchemaVersion.TrySet(Settings.Default.DefaultAutosarProjectFileSchemaVersion);
+                    var checkResult2 = newFile.SchemaVersion.TrySet(Properties.Settings.Default.DefaultAutosarProjectFileSchemaVersion);
                     if (!checkResult2.IsOk)
                     {
                         checkResult2.Message.Submit().Display();
@@ -708,7 +708,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
 
                     if (newList.Count > 0)
                     {
-                        AutosarSerializerComponentAccess.AutosarSerializer.LoadAutosarProjectFiles(newList, RequestConfirmation.OnlyOnProblems);
+                        AutosarSerializerComponentAccess.AutosarSerializer.LoadAutosarProjectFiles(newList, RequestConfirmation.IfIssuesExisting);
                     }
                 }
             }
@@ -800,7 +800,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                 {
                     // Confirmation is asked only on problems, so a clean drop loads without a
                     // dialog.
-                    AutosarSerializerComponentAccess.AutosarSerializer.LoadAutosarProjectFiles(newList, RequestConfirmation.OnlyOnProblems);
+                    AutosarSerializerComponentAccess.AutosarSerializer.LoadAutosarProjectFiles(newList, RequestConfirmation.IfIssuesExisting);
                 }
             }
         }

@@ -9,7 +9,6 @@ using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewM
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.Locate;
 using torneTec.SystemDesk.Components.AutosarSerializer.Common;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using static torneTec.SystemDesk.Components.AutosarSerializerComponentAccess;
 using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 using static torneTec.SystemDesk.Components.ValidationManagerComponentAccess;
@@ -733,7 +732,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                     .Where(mf => !mf.IsDefaultFile)
                     .ToList();
 
-                AutosarSerializerComponentAccess.AutosarSerializer.SaveAutosarProjectFiles(arFiles, RequestConfirmation.Needed);
+                AutosarSerializerComponentAccess.AutosarSerializer.SaveAutosarProjectFiles(arFiles, RequestConfirmation.Always);
                 if (e != null)
                 {
                     e.Handled = true;
@@ -752,7 +751,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                     .Where(mf => !mf.IsDefaultFile)
                     .ToList();
 
-                AutosarSerializerComponentAccess.AutosarSerializer.LoadAutosarProjectFiles(arFiles, RequestConfirmation.Needed);
+                AutosarSerializerComponentAccess.AutosarSerializer.LoadAutosarProjectFiles(arFiles, RequestConfirmation.Always);
                 if (e != null)
                 {
                     e.Handled = true;
@@ -816,7 +815,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
             {
                 List<IAutosarProjectFile> arFiles = SelectedElementsInternal.OfType<ArFileTreeNode>().Where(item => !item.IsDefaultFile).Select(item => item.AutosarProjectFile).ToList();
 
-                AutosarSerializerComponentAccess.AutosarSerializer.SaveAutosarProjectFiles(arFiles, RequestConfirmation.Unnecessary);
+                AutosarSerializerComponentAccess.AutosarSerializer.SaveAutosarProjectFiles(arFiles, RequestConfirmation.Never);
                 if (e != null)
                 {
                     e.Handled = true;
@@ -830,7 +829,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
             {
                 List<IAutosarProjectFile> arFiles = SelectedElementsInternal.OfType<ArFileTreeNode>().Where(item => !item.IsDefaultFile).Select(item => item.AutosarProjectFile).ToList();
 
-                AutosarSerializerComponentAccess.AutosarSerializer.LoadAutosarProjectFiles(arFiles, RequestConfirmation.Unnecessary);
+                AutosarSerializerComponentAccess.AutosarSerializer.LoadAutosarProjectFiles(arFiles, RequestConfirmation.Never);
                 if (e != null)
                 {
                     e.Handled = true;

@@ -5,7 +5,6 @@ using static torneTec.SystemDesk.Components.ARViewComponentAccess;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.Abilities;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.Locate;
 using torneTec.SystemDesk.Components.AutosarSerializer.Common;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;

@@ -6,7 +6,6 @@ using System.Windows.Media;
 using static torneTec.SystemDesk.Components.ARViewComponentAccess;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.Abilities;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.Locate;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl;

@@ -1,7 +1,6 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.ViewModel;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.Commands
 {

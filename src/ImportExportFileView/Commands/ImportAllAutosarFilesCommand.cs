@@ -1,6 +1,5 @@
 using System.Linq;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.Commands
 {

@@ -1,5 +1,4 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.Commands
 {

@@ -14,7 +14,6 @@ using System.Windows.Threading;
 using torneTec.SystemDesk.Components.AutosarSerializer.Internal;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using static torneTec.SystemDesk.Components.AutosarSerializerComponentAccess;
 using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
 using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;

@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using static torneTec.SystemDesk.Components.BarKeeperComponentAccess;
 using static torneTec.SystemDesk.Components.ValidationManagerComponentAccess;
 using torneTec.SystemDesk.Core;
@@ -20,14 +19,11 @@ using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl;
 using torneTec.SystemDesk.GuiFoundation.Helper;
 
-using AutosarSerializerImages = torneTec.SystemDesk.Components.AutosarSerializer.Resources.AutosarSerializerImages;
+using AutosarSerializerImages = torneTec.SystemDesk.Components.AutosarSerializer.AutosarSerializerImages;
 
 #endregion
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.ViewModel;
-
-using AutosarSerializerComponentAccess =
-    torneTec.SystemDesk.Components.AutosarSerializerComponentAccess.AutosarSerializer;
 
 using Resources = torneTec.SystemDesk.Components.AutosarSerializer.Properties.Resources;
 
@@ -298,12 +294,12 @@ internal sealed class GroupTreeNode : TreeNode
 
     private void ExportAllFileOnClick(object sender, RoutedEventArgs e)
     {
-        AutosarSerializerComponentAccess.ExportConfigGroup(Group);
+        AutosarSerializerComponentAccess.AutosarSerializer.ExportConfigGroup(Group);
     }
 
     private void ImportAllFileOnClick(object sender, RoutedEventArgs e)
     {
-        AutosarSerializerComponentAccess.ImportConfigGroup(Group);
+        AutosarSerializerComponentAccess.AutosarSerializer.ImportConfigGroup(Group);
     }
 
     private void RenameOnClick(object sender, RoutedEventArgs e)

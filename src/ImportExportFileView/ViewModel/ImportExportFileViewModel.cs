@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using torneTec.SystemDesk.Components.ARView;
 using torneTec.SystemDesk.Components.AutosarSerializer.Common;
 using torneTec.SystemDesk.Components.AutosarSerializer.Internal;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using torneTec.SystemDesk.Components.AutosarSerializer.Settings;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
 using static torneTec.SystemDesk.Components.BarKeeperComponentAccess;

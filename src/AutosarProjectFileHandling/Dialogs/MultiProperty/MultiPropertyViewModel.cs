@@ -1,5 +1,4 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.GuiFoundation.Mvvm;
 using torneTec.SystemDesk.GuiFoundation.ViewModels.Dialogs;

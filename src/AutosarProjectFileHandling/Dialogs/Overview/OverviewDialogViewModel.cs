@@ -1,6 +1,5 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHandling.SupportStructure;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.GuiFoundation.ViewModels.Dialogs;

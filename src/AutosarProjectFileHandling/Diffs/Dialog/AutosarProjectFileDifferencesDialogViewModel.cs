@@ -253,7 +253,7 @@ internal class AutosarProjectFileDifferencesDialogViewModel : BaseViewModel<Auto
     private void ReadSelection(object? obj)
     {
         AutosarSerializerComponentAccess.AutosarSerializer.LoadAutosarProjectFiles(SelectedEntries.Select(drv => drv.DiffResult.AutosarProjectFile),
-                                                  RequestConfirmation.No
+                                                  RequestConfirmation.Never
         );
 
         Refresh();
@@ -267,7 +267,7 @@ internal class AutosarProjectFileDifferencesDialogViewModel : BaseViewModel<Auto
     private void WriteSelection(object? obj)
     {
         AutosarSerializerComponentAccess.AutosarSerializer.SaveAutosarProjectFiles(SelectedEntries.Select(drv => drv.DiffResult.AutosarProjectFile),
-                                                  RequestConfirmation.No
+                                                  RequestConfirmation.Never
         );
         Refresh();
     }
@@ -303,7 +303,7 @@ internal class AutosarProjectFileDifferencesDialogViewModel : BaseViewModel<Auto
                                                                         dr.MinorDifferences.Any() ||
                                                                         dr.Missing.Any()
                                                   ).Select(dr => dr.AutosarProjectFile),
-                                                  RequestConfirmation.No
+                                                  RequestConfirmation.Never
         );
         Refresh();
     }
@@ -321,7 +321,7 @@ internal class AutosarProjectFileDifferencesDialogViewModel : BaseViewModel<Auto
                                                                         dr.Different.Any() ||
                                                                         dr.MinorDifferences.Any()
                                                   ).Select(dr => dr.AutosarProjectFile),
-                                                  RequestConfirmation.No
+                                                  RequestConfirmation.Never
         );
         Refresh();
     }

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Input;
 
-using AutosarSerializerPart;
+using static torneTec.SystemDesk.Components.AutosarSerializer.AutosarSerializerPart;
 
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport.ImportStructure;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.AutosarSerializer.Resources;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
