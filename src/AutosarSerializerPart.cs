@@ -1,4 +1,5 @@
 using System;
+using torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
@@ -47,7 +48,7 @@ using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.EcuConfigurationManager.ModuleDefinitionAutoAssignment;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
-using torneTec.SystemDesk.Core.MessageHelper;
+using static torneTec.SystemDesk.Core.MessageHelper;
 using torneTec.SystemDesk.Core.Progress;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.CommonStructure.Implementation;
@@ -404,7 +405,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer
                 this.ieFileViewControl = new ImportExportFileViewControl();
                 ieFileViewWindow.Content = ieFileViewControl;
 
-                ieFileViewWindow.WindowIcon = Resources.AutosarSerializerImages.AUTOSARIeFiles.Source;
+                ieFileViewWindow.WindowIcon = AutosarSerializerImages.AUTOSARIeFiles.Source;
                 ieFileViewWindow.Activate += (sender, e) => ieFileViewControl.ActivateControl();
                 ieFileViewWindow.Deactivate += (sender, e) => ieFileViewControl.DeactivateControl();
                 ieFileViewWindow.HelpRequested += (context, args) =>
@@ -636,7 +637,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer
             if (autosarProjectFilesWindow != null)
             {
                 autosarProjectFilesControl = new ARFileView();
-                autosarProjectFilesWindow.WindowIcon = Resources.AutosarSerializerImages.AutosarProjectFiles.Source;
+                autosarProjectFilesWindow.WindowIcon = AutosarSerializerImages.AutosarProjectFiles.Source;
                 autosarProjectFilesWindow.Content = autosarProjectFilesControl;
 
                 autosarProjectFilesWindow.Activate += (sender, args) => autosarProjectFilesControl.ActivateControl();

@@ -27,7 +27,7 @@ using torneTec.SystemDesk.GuiFoundation.ViewModels.Dialogs;
 using torneTec.SystemDesk.Components.AutosarSerializer.AsamCatalogHandling;
 using torneTec.SystemDesk.VirtualEcuImplementationAccess.AsamCatalog;
 using torneTec.SystemDesk.Core.Special;
-using torneTec.SystemDesk.Core.MessageHelper;
+using static torneTec.SystemDesk.Core.MessageHelper;
 using torneTec.SystemDesk.Core.WorkingDirectory;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport.ImportStructure;
 using static torneTec.SystemDesk.Components.BarKeeperComponentAccess;
@@ -380,7 +380,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport
 
                             VecuImportMode = settings.VecuImportMode,
 
-                            DialogOwner = BarKeeper.ApplicationWindow.ApplicationMainWindow
+                            DialogOwner = BarKeeperComponentAccess.BarKeeper.ApplicationWindow.ApplicationMainWindow
                         };
                         // A null dialog result, for example when the dialog is closed, counts as a
                         // cancel.

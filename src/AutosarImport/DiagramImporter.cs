@@ -51,11 +51,11 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport
         {
             // CustomStringAttribute stores file name, but diagram stores short name
             List<CustomStringAttribute> compositionDiagramAttributes = compositionSwComponentType.CustomStringAttributes
-                .Where(attr => attr.Name.StartsWith(AutosarExport.DiagramExporter.CompositionSWComponentTypeDiagramFileNameCustomAttribute))
+                .Where(attr => attr.Name.StartsWith(AutosarExport.DiagramExporter.AttributeNameCompositionDiagram))
                 .ToList();
 
             List<CustomStringAttribute> serviceConnectionDiagramAttributes = compositionSwComponentType.CustomStringAttributes
-                .Where(attr => attr.Name.StartsWith(AutosarExport.DiagramExporter.ServiceConnectionSWComponentTypeDiagramFileNameCustomAttribute))
+                .Where(attr => attr.Name.StartsWith(AutosarExport.DiagramExporter.AttributeNameServiceConnectionDiagram))
                 .ToList();
 
             UpdateOrCreateDiagrams(

@@ -13,6 +13,15 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport
         public string AutosarPath { get; private set; }
         public bool HasWildcard { get; private set; }
 
+        /// <summary>
+        /// A selection of the element with the given path in the given file.
+        /// </summary>
+        public ElementSelection(string fileName, string autosarPath) : this()
+        {
+            FileName = fileName;
+            AutosarPath = autosarPath;
+        }
+
         public static ElementSelection FromString(string str)
         {
             var result = new ElementSelection();

@@ -1,3 +1,5 @@
+using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
+
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles;
 
 /// <summary>

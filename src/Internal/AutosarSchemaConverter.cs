@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Core.MessageHelper;
+using static torneTec.SystemDesk.Core.MessageHelper;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal
 {

@@ -85,6 +85,14 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal
                 : this.referencedElements.ToList();
         }
 
+        private void AddReferencedElements(IPackageableElement element)
+        {
+            foreach (object target in element.GetReferencedObjects())
+            {
+                this.AddReferencedElementsInternal(target);
+            }
+        }
+
         private void AddReferencedElementsInternal(object oref)
         {
             if (oref is IBaseElement target && TryGetPackageable(target, out IPackageableElement packageable))

@@ -1,6 +1,6 @@
 namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal
 {
-    using torneTec.SystemDesk.Core.MessageHelper;
+    using static torneTec.SystemDesk.Core.MessageHelper;
 
     /// <summary>
     /// Provides for <see cref="SubmittedMessageAdapter"/> convenience methods for certain use cases.

@@ -7,7 +7,6 @@ using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
-using torneTec.SystemDesk.Components.AutosarSerializer.Export;
 using torneTec.SystemDesk.Components.AutosarSerializer.Internal;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHandling.Diffs;
 using torneTec.SystemDesk.DomainModel.Diagram;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport
 {
@@ -39,6 +39,33 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport
         /// <summary>
         /// Tries to find an AR-PACKAGE
         /// </summary>
+        /// <summary>
+        /// Tries to find the ELEMENT with the given AUTOSAR path inside its AR-PACKAGE.
+        /// </summary>
+        public static bool TryFindElement(XDocument doc, string autosarPath, out XElement xmlElement, params string[] elementTypes)
+        {
+            xmlElement = null;
+            int lastSlash = autosarPath.LastIndexOf('/');
+            return lastSlash > 0
+                && TryFindArPackage(doc, autosarPath.Substring(0, lastSlash), out XElement xmlPackage)
+                && TryFindElementInPackage(xmlPackage, autosarPath.Substring(lastSlash + 1), out xmlElement, elementTypes.Length == 0 ? null : elementTypes);
+        }
+
+        /// <summary>
+        /// Tries to find an ELEMENT or a sub-package with the given short name inside an AR-PACKAGE.
+        /// </summary>
+        public static bool TryFindElementOrPackageInPackage(XElement xmlPackage, string shortName, out XElement xmlElement)
+        {
+            if (TryFindElementInPackage(xmlPackage, shortName, out xmlElement))
+            {
+                return true;
+            }
+
+            xmlElement = xmlPackage.Elements().Where(e => e.Name.LocalName == "AR-PACKAGES").Elements()
+                .FirstOrDefault(p => p.Elements().Any(n => n.Name.LocalName == "SHORT-NAME" && n.Value == shortName));
+            return xmlElement != null;
+        }
+
         public static bool TryFindArPackage(XDocument doc, string qualifiedName, out XElement xmlPackage)
         {
             // Empty segments are dropped, so "/A/B" and "A/B/" both become ["A","B"]. An empty

@@ -5,7 +5,7 @@ using torneTec.SystemDesk.Components.AutosarSerializer.Internal.Exceptions;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Core.MessageHelper;
+using static torneTec.SystemDesk.Core.MessageHelper;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using torneTec.SystemDesk.GuiFoundation.Helper.Dialogs.PersistentFile;
 
@@ -54,7 +54,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Tools
             {
                 // Every other placeholder value is passed as an empty string, so only the project
                 // directory and project name can be substituted.
-                resolvedPath = ServiceProvider.TryGetService<WorkingDirectory.IWorkingDirectoryManager>().ResolveWorkingDirectory(
+                resolvedPath = ServiceProvider.TryGetService<Core.WorkingDirectory.IWorkingDirectoryManager>().ResolveWorkingDirectory(
                     path,
                     Path.GetDirectoryName(project.File.Value),
                     project.Name.Value,
@@ -140,7 +140,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Tools
         /// Produces a location such as "C:\a\b.arxml(12,5)" from a file URI or path, the line and
         /// the column.
         /// </summary>
-        public static string GetFilePosition(string file, int lineNumber, int linePosition)
+        public static string GetFilePosition(this string file, int lineNumber, int linePosition)
         {
             // position and file of error
             return ConvertUri(file) + "(" + lineNumber + "," + linePosition + ")";
@@ -190,7 +190,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Tools
 
         public static string MakePathRelativeToProject(IProject project, string path)
         {
-            var workingDirectoryManager = ServiceProvider.TryGetService<WorkingDirectory.IWorkingDirectoryManager>();
+            var workingDirectoryManager = ServiceProvider.TryGetService<Core.WorkingDirectory.IWorkingDirectoryManager>();
             var projectDir = Path.GetDirectoryName(project.File.Value);
             // Turns an absolute path under the project directory back into its placeholder form,
             // so it can be stored independent of the project location.

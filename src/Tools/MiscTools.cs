@@ -5,7 +5,7 @@ using System.Text;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
-using torneTec.SystemDesk.Core.MessageHelper;
+using static torneTec.SystemDesk.Core.MessageHelper;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.Tools
 {
@@ -17,7 +17,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Tools
         /// <summary>
         /// Gets the camel case name corresponding to the specified name.
         /// </summary>
-        public static string GetCamelCaseName(string name)
+        public static string GetCamelCaseName(this string name)
         {
             // http://www.autosar.org/download/R4-1/AUTOSAR_SWS_LexicalStructure.pdf
             name = name.ToLowerInvariant();

@@ -1,10 +1,8 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
-using torneTec.SystemDesk.Components.EcuedConfigHandling;
 using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Core.MessageHelper;
-using torneTec.SystemDesk.Core.ProgressReport;
+using static torneTec.SystemDesk.Core.MessageHelper;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.CommonStructure.Implementation;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.SwcImplementation;
@@ -231,7 +229,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AsamCatalogHandling.D
                         fileSubmittedMessageAdapter = AutosarSerializerMessages.ExecuteCatalogAnalysisMessage(targetFile).Submit().SetAsContext();
                         // A path that no longer exists produces only its context message. It is
                         // not marked as failed and so stays in the list.
-                        if (File.Exists(targetFile))
+                        if (System.IO.File.Exists(targetFile))
                         {
                             // Files whose root namespace is the container-management catalog
                             // format are rejected here. Only catalogs in any other namespace go on
@@ -389,7 +387,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AsamCatalogHandling.D
             RawMessage importCatalogMessage = AutosarSerializerMessages.ImportCatalogsMessage();
             foreach (string filename in targetFiles)
             {
-                if (File.Exists(filename))
+                if (System.IO.File.Exists(filename))
                 {
                     RawMessage executeCatalogImportMessage = AutosarSerializerMessages.ExecuteCatalogImportMessage(FilePath: filename);
                     if (!NamespaceIgnorantXmlTextReader.ExtractNamespace(filename).Equals("http://www.tornetec.de/AsamContainerCatalog/3.0.0", StringComparison.InvariantCultureIgnoreCase))

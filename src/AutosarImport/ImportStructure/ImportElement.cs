@@ -152,9 +152,9 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport.ImportS
                 switch (Action)
                 {
                     case ImportAction.Update:
-                        return Resources.AutosarSerializerImages.UpdateElement.Source;
+                        return AutosarSerializerImages.UpdateElement.Source;
                     case ImportAction.Replace:
-                        return Resources.AutosarSerializerImages.ReplaceType.Source;
+                        return AutosarSerializerImages.ReplaceType.Source;
                     default:
                         return null;
                 }

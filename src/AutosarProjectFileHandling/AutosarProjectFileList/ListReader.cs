@@ -1,4 +1,5 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport;
+using torneTec.SystemDesk.Components.AutosarSerializer.Exceptions;
 using torneTec.SystemDesk.Components.AutosarSerializer.Internal;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;

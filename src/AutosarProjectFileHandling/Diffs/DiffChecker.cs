@@ -160,7 +160,7 @@ internal class DiffChecker : DiffBase
     {
         // Distinct folds artifact types that share a tool config, or have none (null), into a
         // single execution block.
-        return Enum.GetValues<ArtifactType>()
+        return ((ArtifactType[])Enum.GetValues(typeof(ArtifactType)))
             .Select(GetToolConfig)
             .Distinct()
             .ToArray();

@@ -1,6 +1,6 @@
 using System;
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Core.MessageHelper;
+using static torneTec.SystemDesk.Core.MessageHelper;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHandling.Diffs;
 

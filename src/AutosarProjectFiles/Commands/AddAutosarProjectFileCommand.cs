@@ -14,12 +14,10 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.C
   using DomainModel.EntityFoundation.EntityDescriptors;
   using GuiFoundation.Helper.Dialogs;
   using GuiFoundation.Helper.Dialogs.PersistentFile;
-  using ProjectManager;
   using Properties;
   using System.Collections.Generic;
   using System.Diagnostics.CodeAnalysis;
   using System.Linq;
-  using ValidationManager;
   using ViewModel;
 
   /// <summary>

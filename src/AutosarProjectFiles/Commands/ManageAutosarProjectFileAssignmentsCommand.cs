@@ -5,7 +5,6 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.C
   using ViewModel;
   using DomainModel.AUTOSAR.AutosarTopLevelStructure;
   using DomainModel.EntityFoundation;
-  using ProjectManager;
   using System.Linq;
 
   internal class ManageAutosarProjectFileAssignmentsCommand : AutosarProjectFileBaseCommand

@@ -6,7 +6,6 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.C
   using Core.Enumerations;
   using DomainModel.AUTOSAR.AutosarTopLevelStructure;
   using DomainModel.EntityFoundation;
-  using ProjectManager;
   using Properties;
   using System.Linq;
   using ViewModel;

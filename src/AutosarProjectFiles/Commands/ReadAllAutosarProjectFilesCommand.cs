@@ -3,7 +3,6 @@
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.Commands
 {
   using DomainModel.AUTOSAR.AutosarTopLevelStructure;
-  using ProjectManager;
   using System.Linq;
 
   internal class ReadAllAutosarProjectFilesCommand : AutosarProjectFileBaseCommand

@@ -3,8 +3,6 @@
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.Commands
 {
   using DomainModel.EntityFoundation.Core;
-  using ProjectManager;
-  using ValidationManager;
   using System.Collections.Generic;
   using System.Linq;
   using Messages;

@@ -14,7 +14,6 @@ using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl;
 using torneTec.SystemDesk.GuiFoundation.Helper;
 using torneTec.SystemDesk.GuiFoundation.Helper.ReactiveExtensions;
-using torneTec.SystemDesk.Components.AutosarSerializer.Helper;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

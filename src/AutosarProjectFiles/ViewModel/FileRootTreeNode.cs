@@ -352,7 +352,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                 contextMenuItems,
                 Properties.Resources.MenuItem_NewAutosarProjectFile,
                 (sender, args) => this.CreateEmptyFile(),
-                Resources.AutosarSerializerImages.NewAutosarProjectFile
+                AutosarSerializerImages.NewAutosarProjectFile
             );
 
             // add existing AutosarProjectFile
@@ -360,7 +360,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                 contextMenuItems,
                 Autosar is IEcuConfiguration ? Properties.Resources.MenuItem_AddExistingFileToEcuConfig : Properties.Resources.MenuItem_AddExistingFileToProject,
                 this.AddExistingFile,
-                Resources.AutosarSerializerImages.AddAutosarProjectFile
+                AutosarSerializerImages.AddAutosarProjectFile
             );
 
             // read all files
@@ -369,7 +369,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                 contextMenuItems,
                 Properties.Resources.MenuItem_ReadAllAutosarProjectFiles,
                 ReadAllFilesClick,
-                Resources.AutosarSerializerImages.ReadAutosarProjectFiles
+                AutosarSerializerImages.ReadAutosarProjectFiles
             ).IsEnabled = hasArxmlFiles;
 
             // write all files
@@ -377,7 +377,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                  contextMenuItems,
                 Properties.Resources.MenuItem_WriteAllAutosarProjectFiles,
                 WriteAllFilesClick,
-                Resources.AutosarSerializerImages.WriteAutosarProjectFiles
+                AutosarSerializerImages.WriteAutosarProjectFiles
             ).IsEnabled = hasArxmlFiles;
 
             // check for differences
@@ -385,7 +385,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                 contextMenuItems,
                 Properties.Resources.MenuItem_CheckForDifferences,
                 this.CheckForDifferences,
-                Resources.AutosarSerializerImages.ShowDifferences
+                AutosarSerializerImages.ShowDifferences
             ).IsEnabled = hasArxmlFiles;
 
             // validate
@@ -394,7 +394,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                 contextMenuItems,
                 Properties.Resources.MenuItem_Validate,
                 Validate,
-                Resources.AutosarSerializerImages.IconValidateBranch,
+                AutosarSerializerImages.IconValidateBranch,
                 Properties.Resources.Gesture_Validate
             )
             .ToolTip = Properties.Resources.ToolTip_ValidateAssignedElements;
@@ -406,7 +406,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                 contextMenuItems,
                 Properties.Resources.MenuItem_ManageAutosarProjectFileAssignments,
                 this.ManageAutosarProjectFileAssignments,
-                Resources.AutosarSerializerImages.ManageAutosarProjectFileAssignments
+                AutosarSerializerImages.ManageAutosarProjectFileAssignments
             );
 
             MenuHelper.AddMenuItem(

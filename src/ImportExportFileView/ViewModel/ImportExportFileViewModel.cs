@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
-using torneTec.SystemDesk.Components.ARView;
 using torneTec.SystemDesk.Components.AutosarSerializer.Common;
 using torneTec.SystemDesk.Components.AutosarSerializer.Internal;
 using torneTec.SystemDesk.Components.AutosarSerializer.Settings;
@@ -358,7 +357,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.
               }
             }
           }
-          else if (packageTreeNode.DisplayReason == TreeNodeDisplayReason.Assigned)
+          else if (packageTreeNode.DisplayReason == TreeNodeDisplayReason.Real)
           {
             elements.Add(packageTreeNode.Package!);
           }
@@ -398,7 +397,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.
 
     #region Public Arview-methods
 
-    public bool CanDoDragAndDrop() => BarKeeper.IsDropAllowed;
+    public bool CanDoDragAndDrop() => BarKeeperComponentAccess.BarKeeper.IsDropAllowed;
 
     public void AddNewFileOnClick(IImportExportGroup? group = null, IImportExportFile? assignmentSource = null)
     {
@@ -656,7 +655,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.
           // An Assigned package is itself referenced by the file, so removing it is enough. A
           // Virtual package is only shown because some descendants are assigned, so each
           // descendant is removed one by one. Other display reasons change nothing.
-          if (displayReason == TreeNodeDisplayReason.Assigned)
+          if (displayReason == TreeNodeDisplayReason.Real)
           {
             file.Remove(package);
 

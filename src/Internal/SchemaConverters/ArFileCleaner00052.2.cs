@@ -1,4 +1,5 @@
 using System;
+using torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;

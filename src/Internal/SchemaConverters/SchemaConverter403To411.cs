@@ -6,7 +6,6 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using torneTec.SystemDesk.Components.ProjectManager;
 using System.Text.RegularExpressions;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConverters

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Xml.Linq;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConverters

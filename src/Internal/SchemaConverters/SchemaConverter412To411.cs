@@ -2,6 +2,7 @@ using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Linq;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConverters

@@ -1,4 +1,5 @@
 using System;
+using torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;

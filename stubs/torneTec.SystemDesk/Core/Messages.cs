@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using torneTec.SystemDesk.Core.Enumerations;
-using torneTec.SystemDesk.Core.MessageHelper;
+using static torneTec.SystemDesk.Core.MessageHelper;
 
 namespace torneTec.SystemDesk.Core
 {
@@ -113,129 +113,154 @@ namespace torneTec.SystemDesk.Core.Enumerations
     }
 }
 
-namespace torneTec.SystemDesk.Core.MessageHelper
+namespace torneTec.SystemDesk.Core
 {
-    /// <summary>A parameter of a message: its text and what it links to.</summary>
-    public class ParameterLinkItem
+    /// <summary>The host's message helpers: message parameters, the forwarder and submitted messages.</summary>
+    public static class MessageHelper
     {
-        public LinkType LinkType { get; private set; }
-        public object Target { get; private set; }
-        public string Text { get; private set; }
-
-        public static ParameterLinkItem Create(LinkType linkType, object target, string text = null)
+        /// <summary>A parameter of a message: its text and what it links to.</summary>
+        public class ParameterLinkItem
         {
-            return new ParameterLinkItem { LinkType = linkType, Target = target, Text = text ?? Convert.ToString(target) };
-        }
-    }
+            public LinkType LinkType { get; private set; }
+            public object Target { get; private set; }
+            public string Text { get; private set; }
 
-    /// <summary>Receives submitted messages and keeps the context stack.</summary>
-    public interface IMessageForwarder
-    {
-        SubmittedMessageAdapter Submit(RawMessage message);
-        void RemoveContext();
-    }
-
-    /// <summary>
-    /// The host's message forwarder: keeps every submitted message in order, nested under the
-    /// context it was submitted in, and writes each to the console (severity, number, parameters).
-    /// </summary>
-    public class MessageForwarder : IMessageForwarder
-    {
-        public static MessageForwarder Instance { get; } = new MessageForwarder();
-
-        private readonly Stack<SubmittedMessageAdapter> contexts = new Stack<SubmittedMessageAdapter>();
-
-        /// <summary>Top-level submitted messages, in order.</summary>
-        public List<SubmittedMessageAdapter> Messages { get; } = new List<SubmittedMessageAdapter>();
-
-        /// <summary>Whether messages are written to the console.</summary>
-        public bool WriteToConsole { get; set; } = true;
-
-        /// <summary>Every submitted message, in order, nested ones included.</summary>
-        public IEnumerable<SubmittedMessageAdapter> AllMessages => Messages.SelectMany(m => m.SelfAndDescendants());
-
-        public SubmittedMessageAdapter Submit(RawMessage message)
-        {
-            var parent = contexts.Count > 0 ? contexts.Peek() : null;
-            var adapter = new SubmittedMessageAdapter(message, parent, this);
-            if (parent != null) parent.Children.Add(adapter);
-            else Messages.Add(adapter);
-            if (WriteToConsole)
-                Console.WriteLine(new string(' ', 2 * contexts.Count) + $"[{message.Severity}] {message.GetMessageText()}");
-            foreach (var child in message.ChildMessages)
+            public static ParameterLinkItem Create(LinkType linkType, object target, string text = null)
             {
-                contexts.Push(adapter);
-                try { Submit(child); } finally { contexts.Pop(); }
+                return new ParameterLinkItem { LinkType = linkType, Target = target, Text = text ?? Convert.ToString(target) };
             }
-            return adapter;
         }
 
-        internal void PushContext(SubmittedMessageAdapter adapter) => contexts.Push(adapter);
-
-        public void RemoveContext()
+        /// <summary>Receives submitted messages and keeps the context stack.</summary>
+        public interface IMessageForwarder
         {
-            if (contexts.Count > 0) contexts.Pop();
-        }
-
-        public void Clear()
-        {
-            Messages.Clear();
-            contexts.Clear();
-        }
-    }
-
-    /// <summary>A message after submission: its place in the context tree and its dialog.</summary>
-    public class SubmittedMessageAdapter
-    {
-        private readonly MessageForwarder forwarder;
-
-        internal SubmittedMessageAdapter(RawMessage message, SubmittedMessageAdapter parent, MessageForwarder forwarder)
-        {
-            Message = message;
-            Parent = parent;
-            this.forwarder = forwarder;
-        }
-
-        public RawMessage Message { get; }
-        public SubmittedMessageAdapter Parent { get; }
-        public List<SubmittedMessageAdapter> Children { get; } = new List<SubmittedMessageAdapter>();
-        public string MessageText => Message.GetMessageText();
-        public DialogResultCode DialogResult { get; private set; }
-        public DialogResultCode DefaultButton { get; private set; }
-
-        internal IEnumerable<SubmittedMessageAdapter> SelfAndDescendants()
-        {
-            yield return this;
-            foreach (var child in Children.SelectMany(c => c.SelfAndDescendants()))
-                yield return child;
-        }
-
-        public SubmittedMessageAdapter SetAsContext()
-        {
-            forwarder.PushContext(this);
-            return this;
-        }
-
-        public void RemoveContext() => forwarder.RemoveContext();
-
-        public SubmittedMessageAdapter SetDefaultButton(DialogResultCode button)
-        {
-            DefaultButton = button;
-            return this;
+            SubmittedMessageAdapter Submit(RawMessage message);
+            void RemoveContext();
         }
 
         /// <summary>
-        /// No dialog can be shown here: the message answers as a user who closes it (cancel), and
-        /// says so on the console.
+        /// The host's message forwarder: keeps every submitted message in order, nested under the
+        /// context it was submitted in, and writes each to the console (severity, number, parameters).
         /// </summary>
-        public DialogResultCode Display()
+        public class MessageForwarder : IMessageForwarder
         {
-            if (Message.DialogFormat == DialogFormat.OnlyLog)
-                return DialogResult;
-            DialogResult = DialogResultCode.Cancel;
-            if (forwarder.WriteToConsole)
-                Console.WriteLine($"(dialog for message {Message.MessageCode} closed: {DialogResult})");
-            return DialogResult;
+            public static MessageForwarder Instance { get; } = new MessageForwarder();
+
+            private readonly Stack<SubmittedMessageAdapter> contexts = new Stack<SubmittedMessageAdapter>();
+
+            /// <summary>Top-level submitted messages, in order.</summary>
+            public List<SubmittedMessageAdapter> Messages { get; } = new List<SubmittedMessageAdapter>();
+
+            /// <summary>Whether messages are written to the console.</summary>
+            public bool WriteToConsole { get; set; } = true;
+
+            /// <summary>Every submitted message, in order, nested ones included.</summary>
+            public IEnumerable<SubmittedMessageAdapter> AllMessages => Messages.SelectMany(m => m.SelfAndDescendants());
+
+            public SubmittedMessageAdapter Submit(RawMessage message)
+            {
+                var parent = contexts.Count > 0 ? contexts.Peek() : null;
+                var adapter = new SubmittedMessageAdapter(message, parent, this);
+                if (parent != null) parent.Children.Add(adapter);
+                else Messages.Add(adapter);
+                if (WriteToConsole)
+                    Console.WriteLine(new string(' ', 2 * contexts.Count) + $"[{message.Severity}] {message.GetMessageText()}");
+                foreach (var child in message.ChildMessages)
+                {
+                    contexts.Push(adapter);
+                    try { Submit(child); } finally { contexts.Pop(); }
+                }
+                return adapter;
+            }
+
+            internal void PushContext(SubmittedMessageAdapter adapter) => contexts.Push(adapter);
+
+            public void RemoveContext()
+            {
+                if (contexts.Count > 0) contexts.Pop();
+            }
+
+            public void Clear()
+            {
+                Messages.Clear();
+                contexts.Clear();
+            }
+        }
+
+        /// <summary>A message after submission: its place in the context tree and its dialog.</summary>
+        public class SubmittedMessageAdapter
+        {
+            private readonly MessageForwarder forwarder;
+
+            internal SubmittedMessageAdapter(RawMessage message, SubmittedMessageAdapter parent, MessageForwarder forwarder)
+            {
+                Message = message;
+                Parent = parent;
+                this.forwarder = forwarder;
+            }
+
+            public RawMessage Message { get; }
+            public SubmittedMessageAdapter Parent { get; }
+            public List<SubmittedMessageAdapter> Children { get; } = new List<SubmittedMessageAdapter>();
+            public string MessageText => Message.GetMessageText();
+            public DialogResultCode DialogResult { get; private set; }
+            public DialogResultCode DefaultButton { get; private set; }
+
+            internal IEnumerable<SubmittedMessageAdapter> SelfAndDescendants()
+            {
+                yield return this;
+                foreach (var child in Children.SelectMany(c => c.SelfAndDescendants()))
+                    yield return child;
+            }
+
+            public SubmittedMessageAdapter SetAsContext()
+            {
+                forwarder.PushContext(this);
+                return this;
+            }
+
+            public void RemoveContext() => forwarder.RemoveContext();
+
+            public SubmittedMessageAdapter SetDefaultButton(DialogResultCode button)
+            {
+                DefaultButton = button;
+                return this;
+            }
+
+            /// <summary>The message's identifier: severity and numbers, e.g. "Warning(101,100,5)".</summary>
+            public string MessageIdentifier =>
+                $"{(Message.Severity == Severity.Warn ? "Warning" : Message.Severity.ToString())}" +
+                $"({Message.MainModuleNumber},{Message.SubModuleNumber},{Message.MessageCode})";
+
+            /// <summary>Whether the dialog opens with its details shown.</summary>
+            public bool DetailsShown { get; private set; }
+
+            /// <summary>This message and all messages submitted in its context, in order.</summary>
+            public IEnumerable<SubmittedMessageAdapter> GetMessages() => SelfAndDescendants();
+
+            /// <summary>Opens the dialog with its details shown.</summary>
+            public SubmittedMessageAdapter ShowDetails()
+            {
+                DetailsShown = true;
+                return this;
+            }
+
+            /// <summary>
+            /// No dialog can be shown here: the message answers as a user who closes it (cancel), and
+            /// says so on the console. The answer is in <see cref="DialogResult"/>.
+            /// </summary>
+            public SubmittedMessageAdapter Display() => Display(false);
+
+            /// <summary>As <see cref="Display()"/>; <paramref name="force"/> shows also a message meant only for the log.</summary>
+            public SubmittedMessageAdapter Display(bool force)
+            {
+                if (Message.DialogFormat == DialogFormat.OnlyLog && !force)
+                    return this;
+                DialogResult = DialogResultCode.Cancel;
+                if (forwarder.WriteToConsole)
+                    Console.WriteLine($"(dialog for message {Message.MessageCode} closed: {DialogResult})");
+                return this;
+            }
         }
     }
 }

@@ -48,7 +48,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHan
         public AssignmentsViewModel(IAutosar root, IEnumerable<IAutosarProjectFile> displayedAutosarProjectFiles)
         {
             this.Root = root;
-            this.DialogOwner = BarKeeper.ApplicationWindow.ApplicationMainWindow;
+            this.DialogOwner = BarKeeperComponentAccess.BarKeeper.ApplicationWindow.ApplicationMainWindow;
 
             MainModuleNumber = 93;
             SubModuleNumber = 600;

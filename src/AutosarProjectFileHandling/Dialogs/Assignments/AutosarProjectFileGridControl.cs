@@ -168,10 +168,10 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHan
                            <dxe:CheckEdit Grid.Column=""1""
                                           Name=""PART_Editor"" 
                                           IsEnabled=""{{Binding RowData.Row.{propertyPrefix}{
-                                              nameof(SplittableViewModel.CanEdit)}, UpdateSourceTrigger=PropertyChanged}}""/>
+                                              SplittableViewModel.CanEditProperty}, UpdateSourceTrigger=PropertyChanged}}""/>
                            <Image Grid.Column=""2""
                                   Source=""{{Binding RowData.Row.{propertyPrefix}{
-                                      nameof(SplittableViewModel.SplitIcon)}, UpdateSourceTrigger=PropertyChanged}}""
+                                      SplittableViewModel.SplitIconProperty}, UpdateSourceTrigger=PropertyChanged}}""
                                   Width=""7""
                                   Height=""16"" />
                        </Grid>

@@ -1,6 +1,7 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHandling.SupportStructure;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
+using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.GuiFoundation.ViewModels.Dialogs;
 using System.Collections.Generic;

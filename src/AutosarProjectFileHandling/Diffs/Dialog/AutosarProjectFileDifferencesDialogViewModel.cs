@@ -94,7 +94,7 @@ internal class AutosarProjectFileDifferencesDialogViewModel : BaseViewModel<Auto
     }
 
     public override string DialogTitle => Properties.Resources.DialogTitleAutosarProjectFileDifferences;
-    public override ImageSource Icon => Resources.AutosarSerializerImages.ShowDifferences.Source;
+    public override ImageSource Icon => AutosarSerializerImages.ShowDifferences.Source;
 
     public ObservableCollection<DiffResultViewModel> Entries { get; }
 
@@ -217,10 +217,10 @@ internal class AutosarProjectFileDifferencesDialogViewModel : BaseViewModel<Auto
             : Properties.Resources.MenuItem_WriteAutosarProjectFile;
 
     public Image ReadSelectionIcon =>
-        SelectedEntries.Count > 1 ? Resources.AutosarSerializerImages.ReadAutosarProjectFiles : Resources.AutosarSerializerImages.ReadAutosarProjectFile;
+        SelectedEntries.Count > 1 ? AutosarSerializerImages.ReadAutosarProjectFiles : AutosarSerializerImages.ReadAutosarProjectFile;
 
     public Image WriteSelectionIcon =>
-        SelectedEntries.Count > 1 ? Resources.AutosarSerializerImages.WriteAutosarProjectFiles : Resources.AutosarSerializerImages.WriteAutosarProjectFile;
+        SelectedEntries.Count > 1 ? AutosarSerializerImages.WriteAutosarProjectFiles : AutosarSerializerImages.WriteAutosarProjectFile;
 
     /// <summary>
     /// A double click only opens a viewer when exactly one row is selected and that row has

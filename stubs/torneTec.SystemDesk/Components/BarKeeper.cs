@@ -1,0 +1,162 @@
+// Stand-in for the host program's bar keeper (ribbon commands and docked panels), written from the
+// component's callers. No window exists here: panels are plain objects that keep what is set on them.
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Media;
+using torneTec.SystemDesk.ComponentFoundation;
+
+namespace torneTec.SystemDesk.Components.BarKeeper
+{
+    /// <summary>Base of the commands that the bar keeper binds to ribbon items.</summary>
+    public abstract class AbstractCommand
+    {
+        /// <summary>Whether the command can run now.</summary>
+        public virtual bool CanExecute()
+        {
+            return true;
+        }
+
+        /// <summary>Runs the command.</summary>
+        public virtual void Execute()
+        {
+        }
+    }
+
+    /// <summary>The ribbon context a panel belongs to.</summary>
+    public enum RibbonPageContext
+    {
+        AutosarFile,
+        AutosarProjectFile,
+    }
+
+    /// <summary>The host's main window.</summary>
+    public interface IApplicationWindow
+    {
+        /// <summary>The main window, or null where there is none.</summary>
+        Window ApplicationMainWindow { get; }
+    }
+
+    /// <summary>A docked panel of the host.</summary>
+    public interface IWindow
+    {
+        /// <summary>Whether the panel is the active one.</summary>
+        bool IsActive { get; }
+
+        /// <summary>The control shown in the panel.</summary>
+        object Content { get; set; }
+
+        ImageSource WindowIcon { get; set; }
+
+        event EventHandler Activate;
+
+        event EventHandler Deactivate;
+
+        event EventHandler HelpRequested;
+
+        void BringToFront();
+    }
+
+    /// <summary>The bar keeper: commands on ribbon items, panels and the main window.</summary>
+    public interface IBarKeeper
+    {
+        /// <summary>Binds <paramref name="command"/> to the ribbon item <paramref name="key"/>.</summary>
+        void AddCommand(AbstractCommand command, BarItemKeys key);
+
+        /// <summary>Creates a docked panel; null where none can be made.</summary>
+        IWindow CreatePanel(string id, string title, RibbonPageContext context);
+
+        IApplicationWindow ApplicationWindow { get; }
+
+        /// <summary>Whether drag and drop is allowed at the moment.</summary>
+        bool IsDropAllowed { get; }
+
+        /// <summary>The ribbon item of <paramref name="key"/>.</summary>
+        DevExpress.Xpf.Bars.BarItem GetBarItem(BarItemKeys key);
+    }
+
+    /// <summary>
+    /// The stand-in host's bar keeper: keeps the commands by key and the panels it created; there
+    /// is no main window.
+    /// </summary>
+    public class HostBarKeeper : IBarKeeper, IApplicationWindow
+    {
+        /// <summary>The commands added, by ribbon item.</summary>
+        public Dictionary<BarItemKeys, AbstractCommand> Commands { get; } = new Dictionary<BarItemKeys, AbstractCommand>();
+
+        /// <summary>The panels created, by id.</summary>
+        public Dictionary<string, HostWindow> Panels { get; } = new Dictionary<string, HostWindow>();
+
+        /// <summary>The ribbon items, by key; the host fills them.</summary>
+        public Dictionary<BarItemKeys, DevExpress.Xpf.Bars.BarItem> BarItems { get; } = new Dictionary<BarItemKeys, DevExpress.Xpf.Bars.BarItem>();
+
+        public DevExpress.Xpf.Bars.BarItem GetBarItem(BarItemKeys key) => BarItems.TryGetValue(key, out var item) ? item : null;
+
+        public IApplicationWindow ApplicationWindow => this;
+
+        public Window ApplicationMainWindow => null;
+
+        public bool IsDropAllowed { get; set; } = true;
+
+        public void AddCommand(AbstractCommand command, BarItemKeys key)
+        {
+            Commands[key] = command;
+        }
+
+        public IWindow CreatePanel(string id, string title, RibbonPageContext context)
+        {
+            var panel = new HostWindow(id, title, context);
+            Panels[id] = panel;
+            return panel;
+        }
+    }
+
+    /// <summary>A panel of the stand-in host: keeps its content and state, shows nothing.</summary>
+    public class HostWindow : IWindow
+    {
+        public HostWindow(string id, string title, RibbonPageContext context)
+        {
+            Id = id;
+            Title = title;
+            Context = context;
+        }
+
+        public string Id { get; }
+
+        public string Title { get; }
+
+        public RibbonPageContext Context { get; }
+
+        public bool IsActive { get; private set; }
+
+        public object Content { get; set; }
+
+        public ImageSource WindowIcon { get; set; }
+
+        public event EventHandler Activate;
+
+        public event EventHandler Deactivate;
+
+        public event EventHandler HelpRequested;
+
+        public void BringToFront()
+        {
+            SetActive(true);
+        }
+
+        /// <summary>Activates or deactivates the panel and raises the matching event.</summary>
+        public void SetActive(bool active)
+        {
+            if (IsActive == active)
+                return;
+            IsActive = active;
+            (active ? Activate : Deactivate)?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Raises <see cref="HelpRequested"/>.</summary>
+        public void RequestHelp()
+        {
+            HelpRequested?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}
