@@ -198,31 +198,4 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation
 
         public static readonly PropertyDescriptor SchemaVersion = new PropertyDescriptor("SchemaVersion");
     }
-
-    /// <summary>The state of one file in a difference check.</summary>
-    public enum CheckForDifferencesFileState
-    {
-        Same,
-        MissingInFileSystem,
-        Different,
-        MinorDifferences,
-    }
-
-    /// <summary>The difference check result of one AUTOSAR project file.</summary>
-    public interface ICheckForDifferencesResult
-    {
-        IAutosarProjectFile AutosarProjectFile { get; }
-
-        CheckForDifferencesFileState ArxmlResult { get; }
-
-        string ArxmlFileName { get; }
-
-        CheckForDifferencesFileState CatalogResult { get; }
-
-        string CatalogFileName { get; }
-
-        CheckForDifferencesFileState[] DiagramResults { get; }
-
-        string[] DiagramFileNames { get; }
-    }
 }

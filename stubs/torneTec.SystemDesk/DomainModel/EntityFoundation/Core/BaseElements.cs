@@ -217,40 +217,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         }
     }
 
-    /// <summary>A splittable reference seen in one AUTOSAR project file.</summary>
-    public class SplittableRefInAutosarProjectFile
-    {
-        public SplittableRefInAutosarProjectFile(SplittableAutosarReferenceId reference, IAutosarProjectFile autosarProjectFile = null)
-        {
-            Reference = reference;
-            AutosarProjectFile = autosarProjectFile;
-        }
-
-        protected SplittableRefInAutosarProjectFile(IAutosarProjectFile autosarProjectFile)
-        {
-            AutosarProjectFile = autosarProjectFile;
-        }
-
-        /// <summary>The reference (null for a splittable entity).</summary>
-        public SplittableAutosarReferenceId Reference { get; }
-
-        /// <summary>The project file (null: any).</summary>
-        public IAutosarProjectFile AutosarProjectFile { get; }
-    }
-
-    /// <summary>A splittable entity seen in one AUTOSAR project file.</summary>
-    public class SplittableInAutosarProjectFile : SplittableRefInAutosarProjectFile
-    {
-        public SplittableInAutosarProjectFile(ISplittable splittable, IAutosarProjectFile autosarProjectFile = null)
-            : base(autosarProjectFile)
-        {
-            Splittable = splittable;
-        }
-
-        /// <summary>The entity.</summary>
-        public ISplittable Splittable { get; }
-    }
-
     /// <summary>An ECU configuration: an AUTOSAR root of its own, kept in the project.</summary>
     public interface IEcuConfiguration : IAutosar
     {
