@@ -160,9 +160,9 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHan
                     foreach (AutosarProjectFileItem apfi in kvp.Value)
                     {
                         var newApf = amfl.AddNew(false);
-                        // NoSchema is set here; the real schema is determined when the reload
+                        // ArSchemaNone (unset) is set here; the real schema is determined when the reload
                         // reads the file.
-                        newApf.SchemaVersion.Set(ArSchemas.NoSchema);
+                        newApf.SchemaVersion.Set(ArSchemas.ArSchemaNone);
                         newApf.TrySetUriWithAutosarProjectFileMacro(apfi.ResolvedPath);
                     }
                 }

@@ -89,20 +89,20 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.C
 
             IEcuConfiguration ecuConfiguration = null;
             // The same check as in the sort is run again here, because only this call hands back
-            // the release, display string and variant that the selection dialog needs.
+            // the ECU configuration, system and ECU names that the selection dialog needs.
             if (AutosarSerializerComponentAccess.AutosarSerializer.IsEcuConfigurationFile(
               fileName,
-              out string autosarRelease,
-              out string displayReleaseString,
-              out string variant))
+              out string ecuConfigName,
+              out string systemName,
+              out string ecuName))
             {
               // The progress bar is closed before each modal selection dialog and then reopened at
               // the same fileIndex, so the dialog is never hidden behind it.
               ProgressDialogManager.CloseProgressBar(progressBarSet);
               if (AutosarSelectionViewModel.ShowForNewAutosarProjectFile(
-                autosarRelease,
-                displayReleaseString,
-                variant,
+                ecuConfigName,
+                systemName,
+                ecuName,
                 fileName,
                 out newEcuConfiguration,
                 out ecuConfiguration))
@@ -156,8 +156,8 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.C
             }
 
             IAutosarProjectFile autosarProjectFile = autosarProjectFiles.AddNew();
-            // The schema version starts as OTHER and is left to the load step below.
-            autosarProjectFile.SchemaVersion.Set(ArSchemas.OTHER);
+            // The schema version starts unset (ArSchemaNone) and is left to the load step below.
+            autosarProjectFile.SchemaVersion.Set(ArSchemas.ArSchemaNone);
             ElementCheckResult result = autosarProjectFile.TrySetUriWithAutosarProjectFileMacro(fileName);
             // When the URI is rejected, the new entry is removed again and the loop goes on with
             // the next file.

@@ -692,7 +692,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                         // the accepted files are loaded, with confirmation on problems only.
                         IAutosarProjectFile newArFile = Autosar.AutosarProjectFiles.AddNew(true);
 
-                        newArFile.SchemaVersion.Set(default(ArSchemas));
+                        newArFile.SchemaVersion.Set(ArSchemas.ArSchemaNone);
 
                         ElementCheckResult tryResult = newArFile.TrySetUriWithAutosarProjectFileMacro(file);
                         if (!tryResult.IsOk)
@@ -782,7 +782,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                     // removes the entry again, so one bad file does not stop the remaining paths.
                     IAutosarProjectFile newArFile = Autosar.AutosarProjectFiles.AddNew(true);
 
-                    newArFile.SchemaVersion.Set(default(ArSchemas));
+                    newArFile.SchemaVersion.Set(ArSchemas.ArSchemaNone);
 
                     ElementCheckResult tryResult = newArFile.TrySetUriWithAutosarProjectFileMacro(file);
                     if (!tryResult.IsOk)

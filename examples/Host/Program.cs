@@ -1,0 +1,210 @@
+// The example host: does the host program's part for this component on machines without the host.
+// It creates the component as the host does, runs CreateAndPublishParts and StartupCompleted,
+// creates or opens a project in the folder it is given and makes the calls of the component's
+// public API that its command line names, one verb to one call. Verbs are chained with "+".
+// The messages the component submits are written to the console by the host stand-in.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using torneTec.SystemDesk.ComponentFoundation;
+using torneTec.SystemDesk.Components;
+using torneTec.SystemDesk.Components.AutosarSerializer;
+using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
+using torneTec.SystemDesk.DomainModel.EntityFoundation;
+using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
+using torneTec.SystemDesk.DomainModel.Model;
+
+namespace Host
+{
+    public static class Program
+    {
+        private static Project project;
+
+        private static IAutosar Root => project.RootAUTOSAR.Value;
+
+        private static IAutosarSerializer Serializer => AutosarSerializerComponentAccess.AutosarSerializer;
+
+        public static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.Error.WriteLine("usage: Host.exe <project folder> <verb> [arguments] [+ <verb> [arguments]]...");
+                return 2;
+            }
+
+            var component = new AutosarSerializerComponent();
+            component.Initialize();
+            component.StartupCompleted();
+
+            string projectFile = Directory.Exists(args[0]) ? Directory.GetFiles(args[0], "*.sdp").FirstOrDefault() : null;
+            project = projectFile != null ? Project.Open(projectFile) : Project.Create(args[0]);
+            ComponentRegistry.Publish<IProjectManager>(new HostProjectManager { ActiveProject = project });
+
+            var call = new List<string>();
+            foreach (string arg in args.Skip(1).Concat(new[] { "+" }))
+            {
+                if (arg != "+")
+                {
+                    call.Add(arg);
+                    continue;
+                }
+
+                Console.WriteLine("> " + string.Join(" ", call));
+                Console.WriteLine(Run(call[0], call.Skip(1).ToArray()));
+                call.Clear();
+            }
+
+            project.Save();
+            return 0;
+        }
+
+        private static object Run(string verb, string[] a)
+        {
+            switch (verb)
+            {
+                case "recognize": return Serializer.RecognizeFileSchema(a[0]);
+                case "import-schemas": return string.Join(" ", Serializer.GetSupportedImportSchemas());
+                case "export-schemas": return string.Join(" ", Serializer.GetSupportedExportSchemas());
+                case "default-schema": return Serializer.GetDefaultSchemaVersion();
+                case "schema-name": return Serializer.GetSchemaName(Schema(a[0]));
+                case "parse-schema": return Serializer.ParseSchemaString(a[0]);
+                case "convert": return Serializer.ConvertAutosarFile(a[0], a[1], Schema(a[2]), Schema(a[3]));
+                case "clean": return Serializer.CleanRemovedElementsFromFile(a[0], a[1]);
+                case "migrate": return Serializer.ConvertForProjectMigration(a[0], a[1], Schema(a[2]), Schema(a[3]));
+                case "import": return Serializer.ImportElements(ImportSettings(a));
+                case "import-user-driven": Serializer.ImportElementsUserDriven(Root, a.Select(Path.GetFullPath).ToArray()); return null;
+                case "import-config-file": return Serializer.ImportConfigFile(IeFile(a[0]));
+                case "import-config-files": return Serializer.ImportConfigFiles(a.Select(IeFile).ToList());
+                case "import-config-group": return Serializer.ImportConfigGroup(Group(a[0], a.Skip(1)));
+                case "import-config-groups": return Serializer.ImportConfigGroups(a.Select(n => Group(n)).ToList());
+                case "process-imported": return ProcessImported(a[0]);
+                case "export": return Serializer.ExportElements(ExportSettings(a[0], Schema(a[1]), a.Skip(2)));
+                case "export-config-file": return Serializer.ExportConfigFile(IeFile(a[0]));
+                case "export-config-files": return Serializer.ExportConfigFiles(a.Select(IeFile).ToList());
+                case "export-config-group": return Serializer.ExportConfigGroup(Group(a[0], a.Skip(1)));
+                case "export-config-groups": return Serializer.ExportConfigGroups(a.Select(n => Group(n)).ToList());
+                case "load-project-files": return Serializer.LoadAutosarProjectFiles(project.GetAllAutosarProjectFiles().ToList(), RequestConfirmation.Never);
+                case "save-project-files": return Serializer.SaveAutosarProjectFiles(project.GetAllAutosarProjectFiles().ToList(), ReadOnlyFileHandling.WriteAll, RequestConfirmation.Never);
+                case "load-list-from": Serializer.LoadAutosarProjectFileListFrom(Path.GetFullPath(a[0]), true, false); return Files();
+                case "save-list-as": Serializer.SaveAutosarProjectFileListAs(Path.GetFullPath(a[0]), true, ReadOnlyFileHandling.WriteAll); return null;
+                case "load-list": Serializer.LoadAutosarProjectFileList(true, false); return Files();
+                case "save-list": Serializer.SaveAutosarProjectFileList(true, ReadOnlyFileHandling.WriteAll); return null;
+                case "check-differences": return string.Join(Environment.NewLine, Serializer.CheckForDifferences(project.GetAllAutosarProjectFiles().ToList()).Select(f => f.Uri.Value));
+                case "check-differences-detailed": return string.Join(Environment.NewLine, Serializer.CheckForDifferencesDetailed(project.GetAllAutosarProjectFiles().ToList()).Select(r => r.AutosarProjectFile.Uri.Value + ": " + r.ArxmlResult));
+                case "unassigned-warning": return Serializer.SubmitUnassignedElementsWarning()?.MessageText;
+                case "import-catalog": Serializer.ImportCatalog(Root, Path.GetFullPath(a[0])); return null;
+                case "export-catalog": Serializer.ExportCatalog(Root, Path.GetFullPath(a[0])); return null;
+                case "installed-templates": return string.Join(Environment.NewLine, Serializer.GetInstalledAutosarTemplateFiles());
+                case "user-templates": return string.Join(Environment.NewLine, Serializer.GetUserDefinedAutosarTemplateFiles());
+                case "user-template-dir": return Serializer.GetUserDefinedAutosarTemplateDirectory();
+                case "set-user-template-dir": return Serializer.SetUserDefinedAutosarTemplateDirectory(Path.GetFullPath(a[0]));
+                case "access-file-data":
+                    using (ITemporaryDomainModelAccess access = Serializer.AccessAutosarFileData(ImportSettings(a)))
+                        return access == null ? null : string.Join(Environment.NewLine, access.AutosarElement.ArPackages.SelectMany(Paths));
+                case "module-definition":
+                    using (var access = Serializer.GetModuleDefinition(Path.GetFullPath(a[0]), a[1]))
+                        return access?.Element?.AUTOSARPathName;
+                case "contains": return Serializer.IsElementContainedInFile((IPackageableElement)Element(a[0]), Path.GetFullPath(a[1]));
+                case "is-ecuc-file":
+                    bool isEcuc = Serializer.IsEcuConfigurationFile(Path.GetFullPath(a[0]), out string ecuConfigName, out string system, out string ecu);
+                    return isEcuc + " " + ecuConfigName + " " + system + " " + ecu;
+                case "referenced": return string.Join(Environment.NewLine, Serializer.GetReferencedElements(a.Select(Element).Cast<IPackageableElement>().ToList(), new ReferenceSearchOptions()).Select(e => e.AUTOSARPathName));
+                case "last-error": return Serializer.GetLastError()?.MessageText;
+                case "begin-bulk-import": Serializer.BeginBulkImport(); return null;
+                case "end-bulk-import": Serializer.EndBulkImport(); return null;
+                case "elements": return string.Join(Environment.NewLine, Root.ArPackages.SelectMany(Paths));
+                default: throw new ArgumentException("unknown verb " + verb);
+            }
+        }
+
+        private static ArSchemas Schema(string name) => (ArSchemas)Enum.Parse(typeof(ArSchemas), name);
+
+        private static IImportSettings ImportSettings(string[] files)
+        {
+            IImportSettings settings = Serializer.GetNewImportSettings();
+            settings.AutosarRoot = Root;
+            settings.FilePaths = files.Select(Path.GetFullPath).ToArray();
+            settings.ShowImportDialog = false;
+            settings.SelectAllElements = true;
+            return settings;
+        }
+
+        private static IExportSettings ExportSettings(string file, ArSchemas schema, IEnumerable<string> paths)
+        {
+            IExportSettings settings = Serializer.GetNewExportSettings();
+            settings.AutosarRoot = Root;
+            settings.FilePath = Path.GetFullPath(file);
+            settings.SchemaVersion = schema;
+            settings.ShowExportDialog = false;
+            foreach (IReferrable element in paths.Select(Element))
+            {
+                if (element is IARPackage package)
+                    settings.Packages.Add(package);
+                else
+                    settings.Elements.Add((IPackageableElement)element);
+            }
+
+            return settings;
+        }
+
+        /// <summary>The project's IE file with this path; the host adds it to the project when it has none.</summary>
+        private static IImportExportFile IeFile(string path)
+        {
+            path = Path.GetFullPath(path);
+            IImportExportFile file = project.ImportExportFiles.FirstOrDefault(f => f.Path.Value == path);
+            if (file == null)
+            {
+                file = project.ImportExportFiles.AddNew();
+                file.Path.Set(path);
+                file.ImportAllElements.Set(true);
+            }
+
+            return file;
+        }
+
+        /// <summary>The project's IE group of this name with the files given; the host adds what the project lacks.</summary>
+        private static IImportExportGroup Group(string name, IEnumerable<string> files = null)
+        {
+            IImportExportGroup group = project.ImportExportGroups.FirstOrDefault(g => g.Name.Value == name);
+            if (group == null)
+            {
+                group = project.ImportExportGroups.AddNew();
+                group.Name.Set(name);
+            }
+
+            foreach (IImportExportFile file in (files ?? Enumerable.Empty<string>()).Select(IeFile).Where(f => f.Group.Value != group))
+            {
+                file.Group.Set(group);
+                group.Files.Add(file);
+            }
+
+            return group;
+        }
+
+        private static bool ProcessImported(string ecuConfigurationName)
+        {
+            IEcuConfiguration ecuConfiguration = project.EcuConfigurations.First(e => e.Name.Value == ecuConfigurationName);
+            Serializer.ProcessImportedElements(ecuConfiguration, ecuConfiguration.ArPackages.SelectMany(AllElements).Cast<IARObject>().ToList());
+            return true;
+        }
+
+        private static string Files() => string.Join(Environment.NewLine, project.GetAllAutosarProjectFiles().Select(f => f.Uri.Value));
+
+        private static IEnumerable<IPackageableElement> AllElements(IARPackage package) =>
+            package.Elements.Concat(package.ArPackages.SelectMany(AllElements));
+
+        private static IEnumerable<string> Paths(IARPackage package) =>
+            new[] { package.AUTOSARPathName }.Concat(package.Elements.Select(e => "  " + e.AUTOSARPathName)).Concat(package.ArPackages.SelectMany(Paths));
+
+        /// <summary>The package or element of the project's root with this AUTOSAR path.</summary>
+        private static IReferrable Element(string path) =>
+            Root.ArPackages.SelectMany(p => new IReferrable[] { p }.Concat(AllElements(p)).Concat(p.ArPackages.SelectMany(Nested)))
+                .First(e => e.AUTOSARPathName == path);
+
+        private static IEnumerable<IReferrable> Nested(IARPackage package) =>
+            new IReferrable[] { package }.Concat(package.ArPackages.SelectMany(Nested));
+    }
+}

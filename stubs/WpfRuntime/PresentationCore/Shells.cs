@@ -1,0 +1,19 @@
+// Run-time stand-in for WPF's PresentationCore, which Mono does not have: empty shells of the WPF
+// types that the component's classes and the GUI stand-ins keep in fields or derive from, so that
+// those classes load under Mono (see ../PresentationFramework/Shells.cs).
+namespace System.Windows
+{
+    public enum Visibility
+    {
+        Visible,
+        Hidden,
+        Collapsed,
+    }
+}
+
+namespace System.Windows.Media
+{
+    public class ImageSource
+    {
+    }
+}
