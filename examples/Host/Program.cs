@@ -11,6 +11,8 @@ using torneTec.SystemDesk.ComponentFoundation;
 using torneTec.SystemDesk.Components;
 using torneTec.SystemDesk.Components.AutosarSerializer;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
+using torneTec.SystemDesk.Core;
+using torneTec.SystemDesk.Core.Special;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
@@ -35,6 +37,8 @@ namespace Host
                 return 2;
             }
 
+            // Run from a command line, the host is in batch mode: a question takes its default answer.
+            ((CommandLineManager)ServiceProvider.TryGetService<ICommandLineManager>()).BatchMode = true;
             var component = new AutosarSerializerComponent();
             component.Initialize();
             component.StartupCompleted();
@@ -53,7 +57,14 @@ namespace Host
                 }
 
                 Console.WriteLine("> " + string.Join(" ", call));
-                Console.WriteLine(Run(call[0], call.Skip(1).ToArray()));
+                try
+                {
+                    Console.WriteLine(Format(Run(call[0], call.Skip(1).ToArray())));
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine(e.GetType().Name + ": " + e.Message);
+                }
                 call.Clear();
             }
 
@@ -66,8 +77,8 @@ namespace Host
             switch (verb)
             {
                 case "recognize": return Serializer.RecognizeFileSchema(a[0]);
-                case "import-schemas": return string.Join(" ", Serializer.GetSupportedImportSchemas());
-                case "export-schemas": return string.Join(" ", Serializer.GetSupportedExportSchemas());
+                case "import-schemas": return string.Join(" ", Serializer.GetSupportedImportSchemas().Select(s => Format(s)));
+                case "export-schemas": return string.Join(" ", Serializer.GetSupportedExportSchemas().Select(s => Format(s)));
                 case "default-schema": return Serializer.GetDefaultSchemaVersion();
                 case "schema-name": return Serializer.GetSchemaName(Schema(a[0]));
                 case "parse-schema": return Serializer.ParseSchemaString(a[0]);
@@ -119,6 +130,10 @@ namespace Host
                 default: throw new ArgumentException("unknown verb " + verb);
             }
         }
+
+        /// <summary>A schema version by its AR_ name (the enumeration's other names are aliases).</summary>
+        private static object Format(object result) =>
+            result is ArSchemas schema ? Enum.GetNames(typeof(ArSchemas)).FirstOrDefault(n => n.StartsWith("AR_") && Schema(n) == schema) ?? result : result;
 
         private static ArSchemas Schema(string name) => (ArSchemas)Enum.Parse(typeof(ArSchemas), name);
 

@@ -247,7 +247,8 @@ namespace torneTec.SystemDesk.Core
 
             /// <summary>
             /// No dialog can be shown here: the message answers as a user who closes it (cancel), and
-            /// says so on the console. The answer is in <see cref="DialogResult"/>.
+            /// says so on the console; in batch mode, with no user to ask, it takes its default
+            /// button, as the host does when it runs unattended. The answer is in <see cref="DialogResult"/>.
             /// </summary>
             public SubmittedMessageAdapter Display() => Display(false);
 
@@ -256,9 +257,10 @@ namespace torneTec.SystemDesk.Core
             {
                 if (Message.DialogFormat == DialogFormat.OnlyLog && !force)
                     return this;
-                DialogResult = DialogResultCode.Cancel;
+                bool batchMode = ServiceProvider.TryGetService<Special.ICommandLineManager>()?.BatchMode ?? false;
+                DialogResult = batchMode && DefaultButton != DialogResultCode.None ? DefaultButton : DialogResultCode.Cancel;
                 if (forwarder.WriteToConsole)
-                    Console.WriteLine($"(dialog for message {Message.MessageCode} closed: {DialogResult})");
+                    Console.WriteLine($"(dialog for message {Message.MessageCode} {(batchMode ? "answered" : "closed")}: {DialogResult})");
                 return this;
             }
         }

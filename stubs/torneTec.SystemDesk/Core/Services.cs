@@ -1,7 +1,8 @@
 // Stand-in for the host program's interaction services (torneTec.SystemDesk.Core.Services) and
 // installation set lookup (torneTec.SystemDesk.Core.InstallationSets), written from the
 // component's callers. No dialog can be shown here: a question whose answer would need the user
-// gets the answer of a user who cancels, unless the host sets another one.
+// gets the answer of a user who cancels, unless the host sets another one; in batch mode the
+// default button answers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,7 +53,8 @@ namespace torneTec.SystemDesk.Core.Services
 
         public bool AskOverwriteFile(string filePath, DialogResultCode defaultButton)
         {
-            return AllowOverwrite;
+            // In batch mode no one is asked: the default button answers.
+            return AllowOverwrite || (ServiceProvider.TryGetService<Special.ICommandLineManager>()?.BatchMode == true && defaultButton == DialogResultCode.Yes);
         }
     }
 

@@ -67,7 +67,8 @@ namespace torneTec.SystemDesk.Core.Special
         /// <summary>The folder below which all the host's folders lie.</summary>
         public string BaseDirectory { get; }
 
-        public string ApplicationRoot => Path.Combine(BaseDirectory, "Application");
+        /// <summary>The program's folder, where the host and its components are installed.</summary>
+        public string ApplicationRoot => AppDomain.CurrentDomain.BaseDirectory;
 
         public string ApplicationProgramData => Path.Combine(BaseDirectory, "ProgramData");
 
