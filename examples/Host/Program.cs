@@ -10,6 +10,7 @@ using System.Linq;
 using torneTec.SystemDesk.ComponentFoundation;
 using torneTec.SystemDesk.Components;
 using torneTec.SystemDesk.Components.AutosarSerializer;
+using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Special;
@@ -39,6 +40,7 @@ namespace Host
 
             // Run from a command line, the host is in batch mode: a question takes its default answer.
             ((CommandLineManager)ServiceProvider.TryGetService<ICommandLineManager>()).BatchMode = true;
+            ComponentRegistry.Publish<IBarKeeper>(new HostBarKeeper());
             var component = new AutosarSerializerComponent();
             component.Initialize();
             component.StartupCompleted();
@@ -174,7 +176,9 @@ namespace Host
             {
                 file = project.ImportExportFiles.AddNew();
                 file.Path.Set(path);
+                // As when a file is added in the host: its first import takes all its elements and assigns them to it.
                 file.ImportAllElements.Set(true);
+                file.AddNewElementsToConfiguration.Set(true);
             }
 
             return file;
@@ -190,10 +194,9 @@ namespace Host
                 group.Name.Set(name);
             }
 
-            foreach (IImportExportFile file in (files ?? Enumerable.Empty<string>()).Select(IeFile).Where(f => f.Group.Value != group))
+            foreach (IImportExportFile file in (files ?? Enumerable.Empty<string>()).Select(IeFile))
             {
                 file.Group.Set(group);
-                group.Files.Add(file);
             }
 
             return group;

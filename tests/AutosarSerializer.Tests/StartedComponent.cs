@@ -2,6 +2,7 @@ using System.IO;
 using torneTec.SystemDesk.ComponentFoundation;
 using torneTec.SystemDesk.Components;
 using torneTec.SystemDesk.Components.AutosarSerializer;
+using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Special;
 using torneTec.SystemDesk.DomainModel.Model;
@@ -19,6 +20,7 @@ namespace AutosarSerializer.Tests
         {
             MessageHelper.MessageForwarder.Instance.WriteToConsole = false;
             ((CommandLineManager)ServiceProvider.TryGetService<ICommandLineManager>()).BatchMode = true;
+            ComponentRegistry.Publish<IBarKeeper>(new HostBarKeeper());
             var component = new AutosarSerializerComponent();
             component.Initialize();
             component.StartupCompleted();

@@ -3,6 +3,11 @@
 // those classes load under Mono (see ../PresentationFramework/Shells.cs).
 namespace System.Windows
 {
+    public class UIElement
+    {
+        public bool IsEnabled { get; set; }
+    }
+
     public enum Visibility
     {
         Visible,
