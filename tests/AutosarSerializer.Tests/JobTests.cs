@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using Xunit;
 
@@ -26,6 +28,97 @@ namespace AutosarSerializer.Tests
             Assert.True(StartedComponent.Serializer.ConvertAutosarFile(from, to, ArSchemas.AR_421, ArSchemas.AR_00052));
             Assert.Equal(ArSchemas.AR_00052, StartedComponent.Serializer.RecognizeFileSchema(to));
             Assert.Contains("AUTOSAR_00052.xsd", File.ReadAllText(to));
+        }
+    
+
+        [Fact]
+        public void CleansRemovedElementsAndMigratesAProjectFile()
+        {
+            StartedComponent.NewProject(out string folder);
+            string from = Path.Combine(folder, "from.arxml"), cleaned = Path.Combine(folder, "cleaned.arxml"), migrated = Path.Combine(folder, "migrated.arxml");
+            File.WriteAllText(from, Arxml.Replace("AUTOSAR_4-2-1.xsd", "AUTOSAR_00052.xsd")
+                .Replace("</ELEMENTS>", "<COM-FIND-SERVICE-GRANT><SHORT-NAME>Grant</SHORT-NAME></COM-FIND-SERVICE-GRANT></ELEMENTS>"));
+            File.WriteAllText(migrated, Arxml);
+
+            Assert.True(StartedComponent.Serializer.CleanRemovedElementsFromFile(from, cleaned));
+            Assert.DoesNotContain("COM-FIND-SERVICE-GRANT", File.ReadAllText(cleaned));
+            Assert.Contains("APPLICATION-SW-COMPONENT-TYPE", File.ReadAllText(cleaned));
+            Assert.True(StartedComponent.Serializer.ConvertForProjectMigration(from, migrated, ArSchemas.AR_00052, ArSchemas.AR_00052));
+            Assert.DoesNotContain("COM-FIND-SERVICE-GRANT", File.ReadAllText(migrated));
+        }
+
+        [Fact]
+        public void ListsInstalledAndUserTemplatesAndKeepsOnlyAnExistingUserFolder()
+        {
+            StartedComponent.NewProject(out string folder);
+            string installed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AUTOSAR_Serializer", "Templates");
+            Directory.CreateDirectory(installed);
+            File.WriteAllText(Path.Combine(installed, "Installed.arxml"), Arxml);
+            File.WriteAllText(Path.Combine(folder, "Mine.arxml"), Arxml);
+            string before = StartedComponent.Serializer.GetUserDefinedAutosarTemplateDirectory();
+            try
+            {
+                Assert.Contains(StartedComponent.Serializer.GetInstalledAutosarTemplateFiles(), f => Path.GetFileName(f) == "Installed.arxml");
+                Assert.False(StartedComponent.Serializer.SetUserDefinedAutosarTemplateDirectory(Path.Combine(folder, "missing")));
+                Assert.True(StartedComponent.Serializer.SetUserDefinedAutosarTemplateDirectory(folder));
+                Assert.Equal(folder, StartedComponent.Serializer.GetUserDefinedAutosarTemplateDirectory());
+                Assert.Equal(new[] { Path.Combine(folder, "Mine.arxml") }, StartedComponent.Serializer.GetUserDefinedAutosarTemplateFiles());
+            }
+            finally
+            {
+                StartedComponent.Serializer.SetUserDefinedAutosarTemplateDirectory(before);
+            }
+        }
+
+        [Fact]
+        public void TellsAnEcuConfigurationFileByItsCustomProperties()
+        {
+            StartedComponent.NewProject(out string folder);
+            string ecuc = Path.Combine(folder, "ecuc.arxml"), plain = Path.Combine(folder, "plain.arxml");
+            File.WriteAllText(ecuc, Arxml.Replace("<AR-PACKAGES>",
+                "<ADMIN-DATA><SDGS><SDG GID='SD_CUSTOM_PROPERTIES'><SD GID='Name'> Ecuc1 </SD>" +
+                "<SDG GID='SourceSystemRef'><SDX-REF DEST='SYSTEM'>/Sys/System</SDX-REF></SDG>" +
+                "<SDG GID='EcuInstanceRef'><SDX-REF DEST='ECU-INSTANCE'>/Sys/Ecu</SDX-REF></SDG></SDG></SDGS></ADMIN-DATA><AR-PACKAGES>"));
+            File.WriteAllText(plain, Arxml);
+
+            Assert.True(StartedComponent.Serializer.IsEcuConfigurationFile(ecuc, out string name, out string system, out string ecu));
+            Assert.Equal(new[] { "Ecuc1", "/Sys/System", "/Sys/Ecu" }, new[] { name, system, ecu });
+            Assert.False(StartedComponent.Serializer.IsEcuConfigurationFile(plain, out name, out _, out _));
+            Assert.Null(name);
+            Assert.False(StartedComponent.Serializer.IsEcuConfigurationFile(Path.Combine(folder, "missing.arxml"), out _, out _, out _));
+        }
+
+        [Fact]
+        public void GivesTemporaryAccessToAFilesDataAndTakesItBackOnDispose()
+        {
+            var project = StartedComponent.NewProject(out string folder);
+            string file = Path.Combine(folder, "data.arxml");
+            File.WriteAllText(file, Arxml);
+            var settings = StartedComponent.Serializer.GetNewImportSettings();
+            settings.AutosarRoot = project.RootAUTOSAR.Value;
+            settings.FilePaths = new[] { file };
+
+            using (var access = StartedComponent.Serializer.AccessAutosarFileData(settings))
+            {
+                Assert.Equal("Swc", access.AutosarElement.ArPackages.Single().Elements.Single().ShortName.Value);
+            }
+
+            Assert.Empty(project.RootAUTOSAR.Value.ArPackages);
+        }
+
+        [Fact]
+        public void RefusesHarmlessMistakes()
+        {
+            var project = StartedComponent.NewProject(out string folder);
+            var settings = StartedComponent.Serializer.GetNewImportSettings();
+            settings.AutosarRoot = project.RootAUTOSAR.Value;
+            settings.FilePaths = new[] { Path.Combine(folder, "missing.arxml") };
+
+            Assert.Equal(ArSchemas.Unknown, StartedComponent.Serializer.ParseSchemaString("no schema"));
+            Assert.False(StartedComponent.Serializer.ImportElements(settings));
+            Assert.Contains("missing.arxml", StartedComponent.Serializer.GetLastError().MessageText);
+            Assert.Empty(project.RootAUTOSAR.Value.ArPackages);
+            Assert.True(StartedComponent.Serializer.ImportConfigFiles(Enumerable.Empty<IImportExportFile>()));
         }
     }
 }
