@@ -1,10 +1,14 @@
 // Stand-in for the host program's entity implementations (written from the component's callers):
 // plain XML-backed holders. An AUTOSAR element keeps its short name, its package, its XML tag and
-// its XML content (without namespace); packages and roots keep their children in lists.
+// its XML content (without namespace); packages and roots keep their children in lists. An element
+// of a tag without a class here has a type of its own per tag, registered with AUTOSARMapper; an
+// implementation's code descriptors are read from its XML.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using System.Xml;
 using System.Xml.Linq;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;
@@ -252,6 +256,32 @@ namespace torneTec.SystemDesk.DomainModel.Model
                 element.Nodes().Select(n => n is XElement e ? (XNode)StripNamespaces(e) : n is XText t ? new XText(t.Value) : null).Where(n => n != null));
 
         internal static string ShortNameOf(XElement element) => element.Elements().FirstOrDefault(e => e.Name.LocalName == "SHORT-NAME")?.Value.Trim();
+
+        /// <summary>
+        /// Writes the attributes and child nodes of the kept (namespace-free) XML, its elements in the namespace
+        /// in scope of the writer (the AUTOSAR namespace of the document being written).
+        /// </summary>
+        internal static void WriteContent(XmlWriter writer, XElement element)
+        {
+            foreach (XAttribute attribute in element.Attributes())
+            {
+                writer.WriteAttributeString(attribute.Name.LocalName, attribute.Value);
+            }
+
+            foreach (XNode node in element.Nodes())
+            {
+                if (node is XElement child)
+                {
+                    writer.WriteStartElement(child.Name.LocalName);
+                    WriteContent(writer, child);
+                    writer.WriteEndElement();
+                }
+                else
+                {
+                    node.WriteTo(writer);
+                }
+            }
+        }
     }
 
     /// <summary>An AUTOSAR element of a package: its XML tag and its XML content.</summary>
@@ -287,7 +317,7 @@ namespace torneTec.SystemDesk.DomainModel.Model
                 case "COMPOSITION-SW-COMPONENT-TYPE":
                     return new CompositionSwComponentTypeElement(owningPackage, xmlTag, shortName, xml);
                 default:
-                    return new ArElement(owningPackage, xmlTag, shortName, xml);
+                    return (ArElement)Activator.CreateInstance(ArElementTypes.For(xmlTag), owningPackage, xmlTag, shortName, xml);
             }
         }
 
@@ -295,7 +325,22 @@ namespace torneTec.SystemDesk.DomainModel.Model
         public string XmlTag { get; }
 
         /// <summary>The element's XML (namespace-free), including its SHORT-NAME.</summary>
-        public XElement Xml { get; set; }
+        public XElement Xml
+        {
+            get => keptXml;
+            set
+            {
+                keptXml = value;
+                OnXmlChanged();
+            }
+        }
+
+        private XElement keptXml;
+
+        /// <summary>Reads what the element takes from its XML (called when the XML is set).</summary>
+        protected virtual void OnXmlChanged()
+        {
+        }
 
         public EntityProperty<string> ShortName { get; }
 
@@ -318,18 +363,115 @@ namespace torneTec.SystemDesk.DomainModel.Model
                 shortName.Value = ShortName.Value ?? string.Empty;
             }
 
-            foreach (XAttribute attribute in xml.Attributes())
-            {
-                writer.WriteAttributeString(attribute.Name.LocalName, attribute.Value);
-            }
-
-            foreach (XNode node in xml.Nodes())
-            {
-                node.WriteTo(writer);
-            }
+            ArPaths.WriteContent(writer, xml);
         }
 
         protected override void OnDelete() => OwningPackage?.Elements.Remove(this);
+    }
+
+    /// <summary>
+    /// The types of elements whose XML tag has no class of its own here: one type per tag, derived from
+    /// <see cref="ArElement"/> and registered with <see cref="AUTOSARMapper"/>, so that the tag is found from the type.
+    /// </summary>
+    internal static class ArElementTypes
+    {
+        private static readonly Type[] ConstructorParameters = { typeof(IARPackage), typeof(string), typeof(string), typeof(XElement) };
+        private static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>();
+        private static ModuleBuilder module;
+
+        /// <summary>The type of elements with this XML tag, made and registered on first use.</summary>
+        internal static Type For(string xmlTag)
+        {
+            lock (Types)
+            {
+                if (!Types.TryGetValue(xmlTag, out Type type))
+                {
+                    module = module ?? AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("torneTec.SystemDesk.ArElementTypes"), AssemblyBuilderAccess.Run)
+                        .DefineDynamicModule("ArElementTypes");
+                    string name = string.Concat(xmlTag.Split('-').Select(w => w.Substring(0, 1) + w.Substring(1).ToLowerInvariant())) + "Element";
+                    TypeBuilder builder = module.DefineType(typeof(ArElement).Namespace + "." + name, TypeAttributes.Public | TypeAttributes.Class, typeof(ArElement));
+                    ILGenerator il = builder.DefineConstructor(MethodAttributes.Public, CallingConventions.Standard, ConstructorParameters).GetILGenerator();
+                    il.Emit(OpCodes.Ldarg_0);
+                    il.Emit(OpCodes.Ldarg_1);
+                    il.Emit(OpCodes.Ldarg_2);
+                    il.Emit(OpCodes.Ldarg_3);
+                    il.Emit(OpCodes.Ldarg_S, (byte)4);
+                    il.Emit(OpCodes.Call, typeof(ArElement).GetConstructor(ConstructorParameters));
+                    il.Emit(OpCodes.Ret);
+                    type = builder.CreateType();
+                    AUTOSARMapper.Register(xmlTag, type);
+                    Types.Add(xmlTag, type);
+                }
+
+                return type;
+            }
+        }
+    }
+
+    /// <summary>A CODE of an implementation's CODE-DESCRIPTORS, read from the implementation's XML.</summary>
+    public class CodeDescriptor : BaseElement, ICode
+    {
+        private readonly XElement xml;
+
+        public CodeDescriptor(ImplementationElement implementation, XElement xml) : base(implementation, "Code", "CODE")
+        {
+            this.xml = xml;
+            ShortName = Property(nameof(ShortName), ArPaths.ShortNameOf(xml));
+            foreach (XElement engineeringObject in xml.Elements("ARTIFACT-DESCRIPTORS").Elements("AUTOSAR-ENGINEERING-OBJECT"))
+            {
+                ArtifactDescriptors.Add(new AutosarEngineeringObject(this, engineeringObject));
+            }
+        }
+
+        public EntityList<IAutosarEngineeringObject> ArtifactDescriptors { get; } = new EntityList<IAutosarEngineeringObject>(nameof(ArtifactDescriptors));
+
+        public EntityProperty<string> ShortName { get; }
+
+        public string AUTOSARPathName => ((IReferrable)Owner).AUTOSARPathName + "/" + ShortName.Value;
+
+        public string SplitKeyPathName => AUTOSARPathName;
+
+        public IARPackage OwningPackage => ((IReferrable)Owner).OwningPackage;
+
+        public IAutosar RootAutosar => ArPaths.RootOf(this);
+
+        public string SplitKey() => ShortName.Value;
+
+        public void WriteToXml(XmlWriter writer, ISet<IARObject> skippedObjects = null, bool writeChildren = true, Func<IARObject, bool> filter = null) =>
+            ArPaths.WriteContent(writer, xml);
+    }
+
+    /// <summary>An AUTOSAR-ENGINEERING-OBJECT read from its XML; the URIs of its files are the model's (a catalog fills them).</summary>
+    public class AutosarEngineeringObject : BaseElement, IAutosarEngineeringObject
+    {
+        private readonly XElement xml;
+
+        public AutosarEngineeringObject(IBaseElement owner, XElement xml) : base(owner, "AutosarEngineeringObject", "AUTOSAR-ENGINEERING-OBJECT")
+        {
+            this.xml = xml;
+            ShortLabel = Property(nameof(ShortLabel), xml.Element("SHORT-LABEL")?.Value.Trim());
+            Category = Property(nameof(Category), xml.Element("CATEGORY")?.Value.Trim());
+            Domain = Property(nameof(Domain), xml.Element("DOMAIN")?.Value.Trim());
+            foreach (XElement label in xml.Elements("REVISION-LABELS").Elements("REVISION-LABEL"))
+            {
+                RevisionLabels.Add(label.Value.Trim());
+            }
+        }
+
+        public EntityProperty<string> ShortLabel { get; }
+
+        public EntityProperty<string> Category { get; }
+
+        public EntityProperty<string> Domain { get; }
+
+        public EntityList<string> EngineeringObjectFileUris { get; } = new EntityList<string>(nameof(EngineeringObjectFileUris));
+
+        public EntityList<string> RevisionLabels { get; } = new EntityList<string>(nameof(RevisionLabels));
+
+        public string GetRevisionLabel() => RevisionLabels.FirstOrDefault();
+
+        public void WriteToXml(XmlWriter writer, ISet<IARObject> skippedObjects = null, bool writeChildren = true, Func<IARObject, bool> filter = null) =>
+            ArPaths.WriteContent(writer, xml);
     }
 
     /// <summary>An implementation (BSW-IMPLEMENTATION and the base of SWC-IMPLEMENTATION).</summary>
@@ -340,6 +482,16 @@ namespace torneTec.SystemDesk.DomainModel.Model
         }
 
         public EntityList<ICode> CodeDescriptors { get; } = new EntityList<ICode>(nameof(CodeDescriptors));
+
+        /// <summary>The code descriptors are those of the CODE-DESCRIPTORS in the element's XML.</summary>
+        protected override void OnXmlChanged()
+        {
+            CodeDescriptors.Clear();
+            foreach (XElement code in Xml.Elements("CODE-DESCRIPTORS").Elements("CODE"))
+            {
+                CodeDescriptors.Add(new CodeDescriptor(this, code));
+            }
+        }
 
         public EntityList<IDependencyOnArtifact> RequiredArtifacts { get; } = new EntityList<IDependencyOnArtifact>(nameof(RequiredArtifacts));
 

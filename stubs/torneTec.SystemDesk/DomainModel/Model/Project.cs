@@ -8,6 +8,8 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using TemporaryAUTOSARStructure.TemporaryArToplevelStructureClasses;
+using torneTec.SystemDesk.Core;
+using torneTec.SystemDesk.Core.WorkingDirectory;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AsamHdo.AdminData;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.CommonStructure.Implementation;
@@ -169,7 +171,18 @@ namespace torneTec.SystemDesk.DomainModel.Model
                         throw new ExceptionWithAutosarProjectFile(pair.AutosarProjectFile, e.Message, e);
                     }
 
-                    foreach (SplittableElement element in added.Concat(updated).OfType<SplittableElement>())
+                    // The file carries what it holds and the packages around it.
+                    List<IARObject> read = added.Concat(updated).ToList();
+                    var packages = new List<IARObject>();
+                    foreach (IReferrable element in read.OfType<IReferrable>())
+                    {
+                        for (IARPackage package = element.OwningPackage; package != null && !packages.Contains(package); package = package.OwningPackage)
+                        {
+                            packages.Add(package);
+                        }
+                    }
+
+                    foreach (SplittableElement element in read.Concat(packages).OfType<SplittableElement>())
                     {
                         element.Assign(element.GetAutosarProjectFileRefs().Where(f => !f.IsDefaultFile).Concat(new[] { pair.AutosarProjectFile }));
                     }
@@ -273,6 +286,7 @@ namespace torneTec.SystemDesk.DomainModel.Model
             SplitStructureChanged.Set(SplitStructureChanged.Value + 1);
         }
 
+        /// <summary>Sets the URI; a path in the project's folder is written with the AUTOSAR project file folder macro.</summary>
         public ElementCheckResult TrySetUriWithAutosarProjectFileMacro(string path)
         {
             if (string.IsNullOrWhiteSpace(path))
@@ -280,17 +294,17 @@ namespace torneTec.SystemDesk.DomainModel.Model
                 return ElementCheckResult.Fail("The path is empty.");
             }
 
-            string projectFile = GetProject()?.File.Value;
-            string folder = string.IsNullOrEmpty(projectFile) ? null : Path.GetDirectoryName(Path.GetFullPath(projectFile));
+            string folder = ProjectFolder();
             string full = Path.GetFullPath(path);
             if (folder != null && full.StartsWith(folder + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
             {
-                path = full.Substring(folder.Length + 1);
+                full = WorkingDirectories.AutosarProjectFileDirMacro.Name + full.Substring(folder.Length);
             }
 
-            return Uri.TrySet(path);
+            return Uri.TrySet(full);
         }
 
+        /// <summary>The URI with its macros expanded, as a full path (a relative one is taken from the project's folder).</summary>
         public string GetNormalizedFilePath()
         {
             string uri = Uri.Value;
@@ -299,9 +313,17 @@ namespace torneTec.SystemDesk.DomainModel.Model
                 return string.Empty;
             }
 
+            string folder = ProjectFolder() ?? Directory.GetCurrentDirectory();
+            string resolved = WorkingDirectories.ResolveWorkingDirectory(uri, folder, GetProject()?.Name.Value);
+            return Path.GetFullPath(Path.Combine(folder, resolved));
+        }
+
+        private static IWorkingDirectoryManager WorkingDirectories => ServiceProvider.TryGetService<IWorkingDirectoryManager>();
+
+        private string ProjectFolder()
+        {
             string projectFile = GetProject()?.File.Value;
-            string folder = string.IsNullOrEmpty(projectFile) ? Directory.GetCurrentDirectory() : Path.GetDirectoryName(Path.GetFullPath(projectFile));
-            return Path.GetFullPath(Path.Combine(folder, Environment.ExpandEnvironmentVariables(uri)));
+            return string.IsNullOrEmpty(projectFile) ? null : Path.GetDirectoryName(Path.GetFullPath(projectFile));
         }
 
         public string GetShortDisplayName() => IsDefaultFile ? "<Default>" : Path.GetFileName(Uri.Value ?? string.Empty);
