@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using torneTec.SystemDesk.Components.AutosarSerializer;
+using torneTec.SystemDesk.Components.AutosarSerializer.Exceptions;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;
@@ -55,13 +56,14 @@ namespace AutosarSerializer.Tests
             return path;
         }
 
-        private static bool Import(IAutosar root, string file)
+        private static bool Import(IAutosar root, string file, bool catalog = false)
         {
             IImportSettings settings = Serializer.GetNewImportSettings();
             settings.AutosarRoot = root;
             settings.FilePaths = new[] { file };
             settings.ShowImportDialog = false;
             settings.SelectAllElements = true;
+            settings.ImportCatalog = catalog;
             return Serializer.ImportElements(settings);
         }
 
@@ -173,30 +175,59 @@ namespace AutosarSerializer.Tests
             Assert.Equal(PkgPaths, Paths(fresh.RootAUTOSAR.Value));
         }
 
-        [Fact]
-        public void ACatalogOfTheImplementationsIsExportedAndImportedBack()
+        /// <summary>The model of a new project with Pkg imported from a file in its folder and the files of its engineering object from a catalog there.</summary>
+        private static IAutosar ImportWithCatalog(out string folder)
         {
-            IAutosar root = StartedComponent.NewProject(out string folder).RootAUTOSAR.Value;
-            string arxml = Write(folder, "a.arxml", Arxml(PkgPackage));
-            Assert.True(Import(root, arxml));
+            IAutosar root = StartedComponent.NewProject(out folder).RootAUTOSAR.Value;
+            Assert.True(Import(root, Write(folder, "a.arxml", Arxml(PkgPackage))));
             Write(folder, "in.ctlg",
                 "<CATALOG xmlns='http://www.asam.net/xml/catalog'><SHORT-NAME>in</SHORT-NAME><ABLOCKS><ABLOCK>" +
                 "<SHORT-NAME>src</SHORT-NAME><CATEGORY>SWSRC</CATEGORY><REV>1.0</REV><FILES><FILE>src/a.c</FILE></FILES></ABLOCK></ABLOCKS></CATALOG>");
             Serializer.ImportCatalog(root, Path.Combine(folder, "in.ctlg"));
+            return root;
+        }
 
+        private static IEnumerable<string> EngineeringObjectFiles(IAutosar root) =>
+            root.GetProject().QueryElements<IImplementation>().Single().CodeDescriptors.Single().ArtifactDescriptors.Single().EngineeringObjectFileUris;
+
+        private static void AssertCatalogBlock(string catalog) =>
+            Assert.Equal(
+                new[] { "SHORT-NAME src", "CATEGORY SWSRC", "REV 1.0", "FILES ../src/a.c" },
+                XDocument.Load(catalog).Root.Descendants().Single(e => e.Name.LocalName == "ABLOCK").Elements().Select(e => e.Name.LocalName + " " + e.Value));
+
+        [Fact]
+        public void ACatalogOfTheImplementationsIsExportedAndImportedBack()
+        {
+            IAutosar root = ImportWithCatalog(out string folder);
             string catalog = Path.Combine(folder, "out", "out.ctlg");
             Directory.CreateDirectory(Path.GetDirectoryName(catalog));
             Serializer.ExportCatalog(root, catalog);
-            XElement block = XDocument.Load(catalog).Root.Descendants().Single(e => e.Name.LocalName == "ABLOCK");
-            Assert.Equal(
-                new[] { "SHORT-NAME src", "CATEGORY SWSRC", "REV 1.0", "FILES ../src/a.c" },
-                block.Elements().Select(e => e.Name.LocalName + " " + e.Value));
+            AssertCatalogBlock(catalog);
 
             IAutosar fresh = StartedComponent.NewProject(out _).RootAUTOSAR.Value;
-            Assert.True(Import(fresh, arxml));
+            Assert.True(Import(fresh, Path.Combine(folder, "a.arxml")));
             Serializer.ImportCatalog(fresh, catalog);
-            IImplementation implementation = fresh.GetProject().QueryElements<IImplementation>().Single();
-            Assert.Equal(new[] { Path.Combine(folder, "src", "a.c") }, implementation.CodeDescriptors.Single().ArtifactDescriptors.Single().EngineeringObjectFileUris);
+            Assert.Equal(new[] { Path.Combine(folder, "src", "a.c") }, EngineeringObjectFiles(fresh));
+        }
+
+        [Fact]
+        public void ACatalogIsWrittenBesideAnExportAndImportedWithIt()
+        {
+            IAutosar root = ImportWithCatalog(out string folder);
+            IExportSettings settings = Serializer.GetNewExportSettings();
+            settings.AutosarRoot = root;
+            settings.FilePath = Path.Combine(folder, "out", "e.arxml");
+            settings.SchemaVersion = ArSchemas.AR_00052;
+            settings.ShowExportDialog = false;
+            settings.ExportCatalog = true;
+            settings.Packages.Add(root.ArPackages.Single());
+            Directory.CreateDirectory(Path.GetDirectoryName(settings.FilePath));
+            Assert.True(Serializer.ExportElements(settings));
+            AssertCatalogBlock(settings.FilePath + ".ctlg");
+
+            IAutosar fresh = StartedComponent.NewProject(out _).RootAUTOSAR.Value;
+            Assert.True(Import(fresh, settings.FilePath, catalog: true));
+            Assert.Equal(new[] { Path.Combine(folder, "src", "a.c") }, EngineeringObjectFiles(fresh));
         }
 
         [Fact]
@@ -208,9 +239,10 @@ namespace AutosarSerializer.Tests
             // A file that isn't there.
             Assert.False(Import(root, Path.Combine(folder, "missing.arxml")));
             Assert.Empty(root.ArPackages);
+            Assert.Contains(Path.Combine(folder, "missing.arxml"), LastMessage(18).Single());
 
             // A list without its project part.
-            Assert.ThrowsAny<Exception>(() => Serializer.LoadAutosarProjectFileListFrom(Write(folder, "empty.xml", "<AutosarProjectFileList Version='2.0'/>"), true, false));
+            Assert.Throws<AutosarSerializerException>(() => Serializer.LoadAutosarProjectFileListFrom(Write(folder, "empty.xml", "<AutosarProjectFileList Version='2.0'/>"), true, false));
             Assert.Null(project.AutosarProjectFileListPath.Value);
 
             // A package of another project's model.
@@ -226,7 +258,7 @@ namespace AutosarSerializer.Tests
             Assert.False(File.Exists(settings.FilePath));
 
             // A catalog that isn't there.
-            Assert.ThrowsAny<Exception>(() => Serializer.ImportCatalog(other, Path.Combine(folder, "missing.ctlg")));
+            Assert.Throws<Exception>(() => Serializer.ImportCatalog(other, Path.Combine(folder, "missing.ctlg")));
         }
     }
 }
