@@ -40,7 +40,14 @@ namespace Host
 
             // Run from a command line, the host is in batch mode: a question takes its default answer.
             ((CommandLineManager)ServiceProvider.TryGetService<ICommandLineManager>()).BatchMode = true;
+            // The host's other components, as far as this component asks for them.
             ComponentRegistry.Publish<IBarKeeper>(new HostBarKeeper());
+            ComponentRegistry.Publish<IDialogManager>(new HostDialogManager());
+            ComponentRegistry.Publish<IValidationManager>(new HostValidationManager());
+            ComponentRegistry.Publish<IARView>(new HostArView());
+            ComponentRegistry.Publish<IDiagramManager>(new HostDiagramManager());
+            ComponentRegistry.Publish<IEcuConfigurationManager>(new HostEcuConfigurationManager());
+            ComponentRegistry.Publish<INavigationManager>(new HostNavigationManager());
             var component = new AutosarSerializerComponent();
             component.Initialize();
             component.StartupCompleted();

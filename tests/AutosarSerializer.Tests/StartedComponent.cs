@@ -20,7 +20,14 @@ namespace AutosarSerializer.Tests
         {
             MessageHelper.MessageForwarder.Instance.WriteToConsole = false;
             ((CommandLineManager)ServiceProvider.TryGetService<ICommandLineManager>()).BatchMode = true;
+            // The host's other components, as far as this component asks for them.
             ComponentRegistry.Publish<IBarKeeper>(new HostBarKeeper());
+            ComponentRegistry.Publish<IDialogManager>(new HostDialogManager());
+            ComponentRegistry.Publish<IValidationManager>(new HostValidationManager());
+            ComponentRegistry.Publish<IARView>(new HostArView());
+            ComponentRegistry.Publish<IDiagramManager>(new HostDiagramManager());
+            ComponentRegistry.Publish<IEcuConfigurationManager>(new HostEcuConfigurationManager());
+            ComponentRegistry.Publish<INavigationManager>(new HostNavigationManager());
             var component = new AutosarSerializerComponent();
             component.Initialize();
             component.StartupCompleted();
