@@ -1,7 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using torneTec.SystemDesk.Components.AutosarSerializer;
 using torneTec.SystemDesk.Core;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.ECUCDescriptionTemplate;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
+using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using Xunit;
 
@@ -89,7 +93,7 @@ namespace AutosarSerializer.Tests
         }
 
         [Fact]
-        public void GivesTemporaryAccessToAFilesDataAndTakesItBackOnDispose()
+        public void GivesTemporaryAccessToAFilesDataAndAModuleDefinitionAndTakesItBackOnDispose()
         {
             var project = StartedComponent.NewProject(out string folder);
             string file = Path.Combine(folder, "data.arxml");
@@ -100,7 +104,16 @@ namespace AutosarSerializer.Tests
 
             using (var access = StartedComponent.Serializer.AccessAutosarFileData(settings))
             {
-                Assert.Equal("Swc", access.AutosarElement.ArPackages.Single().Elements.Single().ShortName.Value);
+                var swc = access.AutosarElement.ArPackages.Single().Elements.Single();
+                Assert.Equal("Swc", swc.ShortName.Value);
+                Assert.True(StartedComponent.Serializer.IsElementContainedInFile(swc, file));
+            }
+
+            Assert.Empty(project.RootAUTOSAR.Value.ArPackages);
+            File.WriteAllText(file, Arxml.Replace("</ELEMENTS>", "<ECUC-MODULE-DEF><SHORT-NAME>Can</SHORT-NAME></ECUC-MODULE-DEF></ELEMENTS>"));
+            using (var access = StartedComponent.Serializer.GetModuleDefinition(file, "/Pkg/Can"))
+            {
+                Assert.Equal("/Pkg/Can", access.Element.AUTOSARPathName);
             }
 
             Assert.Empty(project.RootAUTOSAR.Value.ArPackages);
@@ -119,6 +132,48 @@ namespace AutosarSerializer.Tests
             Assert.Contains("missing.arxml", StartedComponent.Serializer.GetLastError().MessageText);
             Assert.Empty(project.RootAUTOSAR.Value.ArPackages);
             Assert.True(StartedComponent.Serializer.ImportConfigFiles(Enumerable.Empty<IImportExportFile>()));
+        }
+    
+
+        [Fact]
+        public void ImportsAnIeFileIntoItAndExportsItsElementsBack()
+        {
+            var project = StartedComponent.NewProject(out string folder);
+            string path = Path.Combine(folder, "ie.arxml");
+            File.WriteAllText(path, Arxml.Replace("AUTOSAR_4-2-1.xsd", "AUTOSAR_00052.xsd"));
+            IImportExportFile file = project.ImportExportFiles.AddNew();
+            file.Path.Set(path);
+            file.AddNewElementsToConfiguration.Set(true);
+            IImportExportGroup group = project.ImportExportGroups.AddNew();
+            file.Group.Set(group);
+
+            Assert.Null(StartedComponent.Serializer.SubmitUnassignedElementsWarning());
+            Assert.True(StartedComponent.Serializer.ImportConfigGroup(group));
+            Assert.Equal("/Pkg/Swc", file.PackageableElementRefs.Single().AUTOSARPathName);
+            Assert.Equal(Severity.Warn, StartedComponent.Serializer.SubmitUnassignedElementsWarning().Message.Severity);
+            File.Delete(path);
+            Assert.True(StartedComponent.Serializer.ExportConfigFile(file));
+            Assert.Contains("<SHORT-NAME>Swc</SHORT-NAME>", File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void ProcessesAnEcuConfigurationsModulesAndFindsReferencedElements()
+        {
+            var project = StartedComponent.NewProject(out string folder);
+            File.WriteAllText(Path.Combine(folder, "ecuc.arxml"), Arxml.Replace("AUTOSAR_4-2-1.xsd", "AUTOSAR_00052.xsd").Replace("</ELEMENTS>",
+                "<ECUC-MODULE-DEF><SHORT-NAME>Can</SHORT-NAME></ECUC-MODULE-DEF>" +
+                "<ECUC-MODULE-CONFIGURATION-VALUES><SHORT-NAME>CanValues</SHORT-NAME><DEFINITION-REF DEST='ECUC-MODULE-DEF'>/Pkg/Can</DEFINITION-REF></ECUC-MODULE-CONFIGURATION-VALUES></ELEMENTS>"));
+            string list = Path.Combine(folder, "list.xml");
+            File.WriteAllText(list, "<AutosarProjectFileList Version='2.0'><Project/><EcuConfiguration Name='E1'><AutosarProjectFile>ecuc.arxml</AutosarProjectFile></EcuConfiguration></AutosarProjectFileList>");
+
+            StartedComponent.Serializer.LoadAutosarProjectFileListFrom(list, true, false);
+            IEcuConfiguration ecuConfiguration = project.EcuConfigurations.Single();
+            var elements = ecuConfiguration.ArPackages.Single().Elements.ToList();
+            var values = elements.OfType<IEcucModuleConfigurationValues>().Single();
+            StartedComponent.Serializer.ProcessImportedElements(ecuConfiguration, elements.Cast<IARObject>().ToList());
+
+            Assert.Equal("/Pkg/Can", values.DefinitionRef.Value.AUTOSARPathName);
+            Assert.Equal(new[] { "/Pkg/Can" }, StartedComponent.Serializer.GetReferencedElements(new IPackageableElement[] { values }, new ReferenceSearchOptions()).Select(e => e.AUTOSARPathName));
         }
     }
 }
