@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using torneTec.SystemDesk.Components.AutosarSerializer;
+using torneTec.SystemDesk.Components.AutosarSerializer.Preferences.Model;
+using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.ECUCDescriptionTemplate;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
@@ -174,6 +176,39 @@ namespace AutosarSerializer.Tests
 
             Assert.Equal("/Pkg/Can", values.DefinitionRef.Value.AUTOSARPathName);
             Assert.Equal(new[] { "/Pkg/Can" }, StartedComponent.Serializer.GetReferencedElements(new IPackageableElement[] { values }, new ReferenceSearchOptions()).Select(e => e.AUTOSARPathName));
+        }
+    
+
+        [Fact]
+        public void ChecksProjectFilesForDifferencesAgainstTheModel()
+        {
+            var project = StartedComponent.NewProject(out string folder);
+            File.WriteAllText(Path.Combine(folder, "pf.arxml"), Arxml);
+            string list = Path.Combine(folder, "list.xml");
+            File.WriteAllText(list, "<AutosarProjectFileList Version='2.0'><Project><AutosarProjectFile>pf.arxml</AutosarProjectFile></Project></AutosarProjectFileList>");
+            StartedComponent.Serializer.LoadAutosarProjectFileListFrom(list, true, false);
+            var files = project.GetAllNonDefaultAutosarProjectFiles().ToList();
+            var preferences = new DiffToolPreferences();
+            var cmp = preferences.AddNewDiffTool();
+            cmp.IsComparisonToolSelected = true;
+            cmp.ComparisonTool.Path = "/usr/bin/cmp";
+            cmp.ComparisonTool.CommandLineArguments = "\"<LeftFilePath>\" \"<RightFilePath>\"";
+            cmp.ComparisonTool.ExitCodesIdentical = new[] { 0 };
+            cmp.ComparisonTool.ExitCodesDifferent = new[] { 1 };
+            preferences.ArxmlComparisonTool = cmp;
+            string before = Settings.Default.DiffToolPreferences;
+            preferences.WriteToSettings();
+            try
+            {
+                Assert.Equal(CheckForDifferencesFileState.Different, StartedComponent.Serializer.CheckForDifferencesDetailed(files).Single().ArxmlResult);
+                Assert.True(StartedComponent.Serializer.SaveAutosarProjectFiles(files, RequestConfirmation.Never));
+                Assert.Empty(StartedComponent.Serializer.CheckForDifferences(files));
+                Assert.Equal(CheckForDifferencesFileState.Same, StartedComponent.Serializer.CheckForDifferencesDetailed(files).Single().ArxmlResult);
+            }
+            finally
+            {
+                Settings.Default.DiffToolPreferences = before;
+            }
         }
     }
 }

@@ -1,0 +1,36 @@
+// Run-time stand-in for WPF's WindowsBase under Mono. Mono's own WindowsBase lacks the dispatcher
+// calls the component makes (Dispatcher.Invoke(Action), Invoke(Action, DispatcherPriority)); the
+// example host and the tests redirect WindowsBase 4.0.0.0 to this one (version 4.0.0.1) in their
+// configuration files. Beside empty shells of the types named on paths that run without a window,
+// it holds a dispatcher that runs invoked work on the calling thread: each thread has its own
+// dispatcher and no message loop, so work invoked on the current dispatcher runs at once.
+namespace System.Windows.Threading
+{
+    public enum DispatcherPriority
+    {
+        Invalid = -1,
+        Inactive = 0,
+        SystemIdle = 1,
+        ApplicationIdle = 2,
+        ContextIdle = 3,
+        Background = 4,
+        Input = 5,
+        Loaded = 6,
+        Render = 7,
+        DataBind = 8,
+        Normal = 9,
+        Send = 10,
+    }
+
+    public sealed class Dispatcher
+    {
+        [ThreadStatic]
+        private static Dispatcher current;
+
+        public static Dispatcher CurrentDispatcher => current ?? (current = new Dispatcher());
+
+        public void Invoke(Action callback) => callback();
+
+        public void Invoke(Action callback, DispatcherPriority priority) => callback();
+    }
+}
