@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using torneTec.SystemDesk.ComponentFoundation;
 using torneTec.SystemDesk.Components;
 using torneTec.SystemDesk.Components.AutosarSerializer;
@@ -37,6 +38,9 @@ namespace Host
                 Console.Error.WriteLine("usage: Host.exe <project folder> <verb> [arguments] [+ <verb> [arguments]]...");
                 return 2;
             }
+
+            // The run-time WindowsBase stand-in is loaded before anything asks for Mono's (see stubs/WpfRuntime).
+            Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WindowsBase.dll"));
 
             // Run from a command line, the host is in batch mode: a question takes its default answer.
             ((CommandLineManager)ServiceProvider.TryGetService<ICommandLineManager>()).BatchMode = true;

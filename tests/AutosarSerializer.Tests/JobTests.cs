@@ -57,7 +57,7 @@ namespace AutosarSerializer.Tests
         public void ListsInstalledAndUserTemplatesAndKeepsOnlyAnExistingUserFolder()
         {
             StartedComponent.NewProject(out string folder);
-            string installed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AUTOSAR_Serializer", "Templates");
+            string installed = Path.Combine(Path.GetDirectoryName(typeof(JobTests).Assembly.Location), "AUTOSAR_Serializer", "Templates");
             Directory.CreateDirectory(installed);
             File.WriteAllText(Path.Combine(installed, "Installed.arxml"), Arxml);
             File.WriteAllText(Path.Combine(folder, "Mine.arxml"), Arxml);

@@ -1,9 +1,9 @@
-// Run-time stand-in for WPF's WindowsBase under Mono. Mono's own WindowsBase lacks the dispatcher
-// calls the component makes (Dispatcher.Invoke(Action), Invoke(Action, DispatcherPriority)); the
-// example host and the tests redirect WindowsBase 4.0.0.0 to this one (version 4.0.0.1) in their
-// configuration files. Beside empty shells of the types named on paths that run without a window,
-// it holds a dispatcher that runs invoked work on the calling thread: each thread has its own
-// dispatcher and no message loop, so work invoked on the current dispatcher runs at once.
+// Run-time stand-in for WPF's WindowsBase under Mono. Mono's own WindowsBase (in its global
+// assembly cache) lacks the dispatcher calls the component makes (Dispatcher.Invoke(Action),
+// Invoke(Action, DispatcherPriority)); the example host and the tests load this one first, so that
+// the references to WindowsBase bind to it. It holds a dispatcher that runs invoked work on the
+// calling thread: each thread has its own dispatcher and no message loop, so work invoked on the
+// current dispatcher runs at once.
 namespace System.Windows.Threading
 {
     public enum DispatcherPriority

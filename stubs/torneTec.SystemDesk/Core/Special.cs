@@ -67,8 +67,8 @@ namespace torneTec.SystemDesk.Core.Special
         /// <summary>The folder below which all the host's folders lie.</summary>
         public string BaseDirectory { get; }
 
-        /// <summary>The program's folder, where the host and its components are installed.</summary>
-        public string ApplicationRoot => AppDomain.CurrentDomain.BaseDirectory;
+        /// <summary>The program's folder, where the host (this assembly) and its components are installed.</summary>
+        public string ApplicationRoot => Path.GetDirectoryName(typeof(EnvironmentManager).Assembly.Location);
 
         public string ApplicationProgramData => Path.Combine(BaseDirectory, "ProgramData");
 
