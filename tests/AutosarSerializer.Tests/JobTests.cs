@@ -124,16 +124,11 @@ namespace AutosarSerializer.Tests
         [Fact]
         public void RefusesHarmlessMistakes()
         {
-            var project = StartedComponent.NewProject(out string folder);
-            var settings = StartedComponent.Serializer.GetNewImportSettings();
-            settings.AutosarRoot = project.RootAUTOSAR.Value;
-            settings.FilePaths = new[] { Path.Combine(folder, "missing.arxml") };
+            StartedComponent.NewProject(out string folder);
 
             Assert.Equal(ArSchemas.Unknown, StartedComponent.Serializer.ParseSchemaString("no schema"));
-            Assert.False(StartedComponent.Serializer.ImportElements(settings));
-            Assert.Contains("missing.arxml", StartedComponent.Serializer.GetLastError().MessageText);
-            Assert.Empty(project.RootAUTOSAR.Value.ArPackages);
-            Assert.True(StartedComponent.Serializer.ImportConfigFiles(Enumerable.Empty<IImportExportFile>()));
+            Assert.True(StartedComponent.Serializer.SaveAutosarProjectFiles(new IAutosarProjectFile[0], ReadOnlyFileHandling.WriteAll, RequestConfirmation.Never));
+            Assert.Equal(".sdp", Path.GetExtension(Directory.GetFileSystemEntries(folder).Single()));
         }
     
 
