@@ -39,22 +39,7 @@ namespace Host
                 return 2;
             }
 
-            // The run-time WindowsBase stand-in is loaded before anything asks for Mono's (see stubs/WpfRuntime).
-            Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WindowsBase.dll"));
-
-            // Run from a command line, the host is in batch mode: a question takes its default answer.
-            ((CommandLineManager)ServiceProvider.TryGetService<ICommandLineManager>()).BatchMode = true;
-            // The host's other components, as far as this component asks for them.
-            ComponentRegistry.Publish<IBarKeeper>(new HostBarKeeper());
-            ComponentRegistry.Publish<IDialogManager>(new HostDialogManager());
-            ComponentRegistry.Publish<IValidationManager>(new HostValidationManager());
-            ComponentRegistry.Publish<IARView>(new HostArView());
-            ComponentRegistry.Publish<IDiagramManager>(new HostDiagramManager());
-            ComponentRegistry.Publish<IEcuConfigurationManager>(new HostEcuConfigurationManager());
-            ComponentRegistry.Publish<INavigationManager>(new HostNavigationManager());
-            var component = new AutosarSerializerComponent();
-            component.Initialize();
-            component.StartupCompleted();
+            Start();
 
             string projectFile = Directory.Exists(args[0]) ? Directory.GetFiles(args[0], "*.sdp").FirstOrDefault() : null;
             project = projectFile != null ? Project.Open(projectFile) : Project.Create(args[0]);
@@ -83,6 +68,27 @@ namespace Host
 
             project.Save();
             return 0;
+        }
+
+        /// <summary>Starts the component as the host does: the host's services and components first, then the component.</summary>
+        public static void Start()
+        {
+            // The run-time WindowsBase stand-in is loaded before anything asks for Mono's (see stubs/WpfRuntime).
+            Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "WindowsBase.dll"));
+
+            // Run from a command line, the host is in batch mode: a question takes its default answer.
+            ((CommandLineManager)ServiceProvider.TryGetService<ICommandLineManager>()).BatchMode = true;
+            // The host's other components, as far as this component asks for them.
+            ComponentRegistry.Publish<IBarKeeper>(new HostBarKeeper());
+            ComponentRegistry.Publish<IDialogManager>(new HostDialogManager());
+            ComponentRegistry.Publish<IValidationManager>(new HostValidationManager());
+            ComponentRegistry.Publish<IARView>(new HostArView());
+            ComponentRegistry.Publish<IDiagramManager>(new HostDiagramManager());
+            ComponentRegistry.Publish<IEcuConfigurationManager>(new HostEcuConfigurationManager());
+            ComponentRegistry.Publish<INavigationManager>(new HostNavigationManager());
+            var component = new AutosarSerializerComponent();
+            component.Initialize();
+            component.StartupCompleted();
         }
 
         private static object Run(string verb, string[] a)
