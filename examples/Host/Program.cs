@@ -145,7 +145,6 @@ namespace Host
                 case "last-error": return Serializer.GetLastError()?.MessageText;
                 case "begin-bulk-import": Serializer.BeginBulkImport(); return null;
                 case "end-bulk-import": Serializer.EndBulkImport(); return null;
-                case "elements": return string.Join(Environment.NewLine, Root.ArPackages.SelectMany(Paths));
                 default: throw new ArgumentException("unknown verb " + verb);
             }
         }
