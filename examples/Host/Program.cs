@@ -108,13 +108,13 @@ namespace Host
                 case "import-user-driven": Serializer.ImportElementsUserDriven(Root, a.Select(Path.GetFullPath).ToArray()); return null;
                 case "import-config-file": return Serializer.ImportConfigFile(IeFile(a[0]));
                 case "import-config-files": return Serializer.ImportConfigFiles(a.Select(IeFile).ToList());
-                case "import-config-group": return Serializer.ImportConfigGroup(Group(a[0], a.Skip(1)));
+                case "import-config-group": return Serializer.ImportConfigGroup(Group(a[0], a.Skip(1).ToArray()));
                 case "import-config-groups": return Serializer.ImportConfigGroups(a.Select(n => Group(n)).ToList());
                 case "process-imported": return ProcessImported(a[0]);
                 case "export": return Serializer.ExportElements(ExportSettings(a[0], Schema(a[1]), a.Skip(2)));
                 case "export-config-file": return Serializer.ExportConfigFile(IeFile(a[0]));
                 case "export-config-files": return Serializer.ExportConfigFiles(a.Select(IeFile).ToList());
-                case "export-config-group": return Serializer.ExportConfigGroup(Group(a[0], a.Skip(1)));
+                case "export-config-group": return Serializer.ExportConfigGroup(Group(a[0], a.Skip(1).ToArray()));
                 case "export-config-groups": return Serializer.ExportConfigGroups(a.Select(n => Group(n)).ToList());
                 case "load-project-files": return Serializer.LoadAutosarProjectFiles(project.GetAllAutosarProjectFiles().ToList(), RequestConfirmation.Never);
                 case "save-project-files": return Serializer.SaveAutosarProjectFiles(project.GetAllAutosarProjectFiles().ToList(), ReadOnlyFileHandling.WriteAll, RequestConfirmation.Never);
@@ -201,7 +201,7 @@ namespace Host
         }
 
         /// <summary>The project's IE group of this name with the files given; the host adds what the project lacks.</summary>
-        private static IImportExportGroup Group(string name, IEnumerable<string> files = null)
+        private static IImportExportGroup Group(string name, params string[] files)
         {
             IImportExportGroup group = project.ImportExportGroups.FirstOrDefault(g => g.Name.Value == name);
             if (group == null)
@@ -210,7 +210,7 @@ namespace Host
                 group.Name.Set(name);
             }
 
-            foreach (IImportExportFile file in (files ?? Enumerable.Empty<string>()).Select(IeFile))
+            foreach (IImportExportFile file in files.Select(IeFile))
             {
                 file.Group.Set(group);
             }
@@ -221,24 +221,20 @@ namespace Host
         private static bool ProcessImported(string ecuConfigurationName)
         {
             IEcuConfiguration ecuConfiguration = project.EcuConfigurations.First(e => e.Name.Value == ecuConfigurationName);
-            Serializer.ProcessImportedElements(ecuConfiguration, ecuConfiguration.ArPackages.SelectMany(AllElements).Cast<IARObject>().ToList());
+            Serializer.ProcessImportedElements(ecuConfiguration, ecuConfiguration.ArPackages.SelectMany(SelfAndDescendants).OfType<IPackageableElement>().Cast<IARObject>().ToList());
             return true;
         }
 
         private static string Files() => string.Join(Environment.NewLine, project.GetAllAutosarProjectFiles().Select(f => f.Uri.Value));
 
-        private static IEnumerable<IPackageableElement> AllElements(IARPackage package) =>
-            package.Elements.Concat(package.ArPackages.SelectMany(AllElements));
+        /// <summary>The package and every package and element below it.</summary>
+        private static IEnumerable<IReferrable> SelfAndDescendants(IARPackage package) =>
+            new IReferrable[] { package }.Concat(package.Elements).Concat(package.ArPackages.SelectMany(SelfAndDescendants));
 
         private static IEnumerable<string> Paths(IARPackage package) =>
             new[] { package.AUTOSARPathName }.Concat(package.Elements.Select(e => "  " + e.AUTOSARPathName)).Concat(package.ArPackages.SelectMany(Paths));
 
         /// <summary>The package or element of the project's root with this AUTOSAR path.</summary>
-        private static IReferrable Element(string path) =>
-            Root.ArPackages.SelectMany(p => new IReferrable[] { p }.Concat(AllElements(p)).Concat(p.ArPackages.SelectMany(Nested)))
-                .First(e => e.AUTOSARPathName == path);
-
-        private static IEnumerable<IReferrable> Nested(IARPackage package) =>
-            new IReferrable[] { package }.Concat(package.ArPackages.SelectMany(Nested));
+        private static IReferrable Element(string path) => Root.ArPackages.SelectMany(SelfAndDescendants).First(e => e.AUTOSARPathName == path);
     }
 }
