@@ -60,8 +60,8 @@ namespace AutosarSerializer.Tests
 
         private static int[] Codes(string codes) => codes.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
 
-        [Fact]
-        public void CmpFromThePreferencesTellsSameDifferentAndTroubleApart()
+        /// <summary>Diff tool preferences with the machine's cmp as the .arxml comparison tool.</summary>
+        internal static DiffToolPreferences CmpPreferences()
         {
             var preferences = new DiffToolPreferences();
             var tool = preferences.AddNewDiffTool();
@@ -71,7 +71,14 @@ namespace AutosarSerializer.Tests
             tool.ComparisonTool.ExitCodesIdentical = new[] { 0 };
             tool.ComparisonTool.ExitCodesDifferent = new[] { 1 };
             preferences.ArxmlComparisonTool = tool;
-            IComparisonToolConfig arxmlTool = preferences.ArxmlComparisonTool.ComparisonTool;
+            return preferences;
+        }
+
+        [Fact]
+        public void CmpFromThePreferencesTellsSameDifferentAndTroubleApart()
+        {
+            var tool = CmpPreferences().ArxmlComparisonTool;
+            IComparisonToolConfig arxmlTool = tool.ComparisonTool;
             var config = Config();
             var runner = new ComparisonToolRunner();
 

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using torneTec.SystemDesk.Components.AutosarSerializer;
-using torneTec.SystemDesk.Components.AutosarSerializer.Preferences.Model;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.ECUCDescriptionTemplate;
@@ -183,16 +182,8 @@ namespace AutosarSerializer.Tests
             File.WriteAllText(list, "<AutosarProjectFileList Version='2.0'><Project><AutosarProjectFile>pf.arxml</AutosarProjectFile></Project></AutosarProjectFileList>");
             StartedComponent.Serializer.LoadAutosarProjectFileListFrom(list, true, false);
             var files = project.GetAllNonDefaultAutosarProjectFiles().ToList();
-            var preferences = new DiffToolPreferences();
-            var cmp = preferences.AddNewDiffTool();
-            cmp.IsComparisonToolSelected = true;
-            cmp.ComparisonTool.Path = "/usr/bin/cmp";
-            cmp.ComparisonTool.CommandLineArguments = "\"<LeftFilePath>\" \"<RightFilePath>\"";
-            cmp.ComparisonTool.ExitCodesIdentical = new[] { 0 };
-            cmp.ComparisonTool.ExitCodesDifferent = new[] { 1 };
-            preferences.ArxmlComparisonTool = cmp;
             string before = Settings.Default.DiffToolPreferences;
-            preferences.WriteToSettings();
+            ComparisonToolRunnerTests.CmpPreferences().WriteToSettings();
             try
             {
                 Assert.Equal(CheckForDifferencesFileState.Different, StartedComponent.Serializer.CheckForDifferencesDetailed(files).Single().ArxmlResult);
