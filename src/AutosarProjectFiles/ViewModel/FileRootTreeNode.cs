@@ -185,6 +185,33 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
 
         #region TreeNode Members
 
+        public override void ConnectEvents()
+        {
+            base.ConnectEvents();
+            Autosar.PropertyChanged += AutosarOnPropertyChanged;
+            Autosar.PreferredAutosarProjectFileRef.PropertyChanged += PreferredAutosarProjectFileRefOnPropertyChanged;
+            Autosar.AutosarProjectFiles.CollectionChanged += EntityCollectionChanged;
+            ARFileStatic.Uri.PropertyChanged += UriOnPropertyChanged;
+            if (Project != null)
+            {
+                Project.Name.PropertyChanged += ProjectNameChanged;
+            }
+        }
+
+        public override void DisconnectEvents()
+        {
+            Autosar.PropertyChanged -= AutosarOnPropertyChanged;
+            Autosar.PreferredAutosarProjectFileRef.PropertyChanged -= PreferredAutosarProjectFileRefOnPropertyChanged;
+            Autosar.AutosarProjectFiles.CollectionChanged -= EntityCollectionChanged;
+            ARFileStatic.Uri.PropertyChanged -= UriOnPropertyChanged;
+            if (Project != null)
+            {
+                Project.Name.PropertyChanged -= ProjectNameChanged;
+            }
+
+            base.DisconnectEvents();
+        }
+
         /// <summary>
         /// A dead Autosar or a missing project yields the base children. Files that are no longer
         /// alive are skipped.

@@ -14,6 +14,32 @@ namespace System.Windows
         Hidden,
         Collapsed,
     }
+
+    [Flags]
+    public enum DragDropEffects
+    {
+        None = 0,
+        Copy = 1,
+        Move = 2,
+        Link = 4,
+        Scroll = int.MinValue,
+        All = Copy | Move | Scroll,
+    }
+
+    public class DataObject
+    {
+    }
+
+    public class DragEventArgs
+    {
+    }
+}
+
+namespace System.Windows.Input
+{
+    public class KeyEventArgs
+    {
+    }
 }
 
 namespace System.Windows.Media

@@ -8,11 +8,23 @@ namespace System.Windows
     public class Window
     {
     }
+
+    /// <summary>No application runs here: there is no current one.</summary>
+    public class Application
+    {
+        public static Application Current => null;
+
+        public Window MainWindow { get; set; }
+    }
 }
 
 namespace System.Windows.Controls
 {
     public class UserControl
+    {
+    }
+
+    public class ItemCollection
     {
     }
 }

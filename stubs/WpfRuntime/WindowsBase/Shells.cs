@@ -29,8 +29,19 @@ namespace System.Windows.Threading
 
         public static Dispatcher CurrentDispatcher => current ?? (current = new Dispatcher());
 
+        /// <summary>The dispatcher of the calling thread; that of another thread is not known here.</summary>
+        public static Dispatcher FromThread(System.Threading.Thread thread) => thread == System.Threading.Thread.CurrentThread ? CurrentDispatcher : null;
+
         public void Invoke(Action callback) => callback();
 
         public void Invoke(Action callback, DispatcherPriority priority) => callback();
+    }
+
+    /// <summary>Work posted to a dispatcher: here, as with the base context, it runs on a pool thread.</summary>
+    public sealed class DispatcherSynchronizationContext : System.Threading.SynchronizationContext
+    {
+        public DispatcherSynchronizationContext(Dispatcher dispatcher, DispatcherPriority priority)
+        {
+        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the host program's bar keeper (ribbon commands and docked panels), written from the
-// component's callers. No window exists here: panels are plain objects that keep what is set on them.
+// component's callers. Panels are plain objects that keep what is set on them; ribbon items are made per key.
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -76,8 +76,9 @@ namespace torneTec.SystemDesk.Components.BarKeeper
     }
 
     /// <summary>
-    /// The stand-in host's bar keeper: keeps the commands by key and the panels it created; there
-    /// is no main window.
+    /// The stand-in host's bar keeper: keeps the commands by key, a ribbon item for each key that
+    /// a command is added for or that is asked for, and the panels it created; the main window is
+    /// the application's, where there is one.
     /// </summary>
     public class HostBarKeeper : IBarKeeper, IApplicationWindow
     {
@@ -87,20 +88,38 @@ namespace torneTec.SystemDesk.Components.BarKeeper
         /// <summary>The panels created, by id.</summary>
         public Dictionary<string, HostWindow> Panels { get; } = new Dictionary<string, HostWindow>();
 
-        /// <summary>The ribbon items, by key; the host fills them.</summary>
+        /// <summary>The ribbon items, by key.</summary>
         public Dictionary<BarItemKeys, DevExpress.Xpf.Bars.BarItem> BarItems { get; } = new Dictionary<BarItemKeys, DevExpress.Xpf.Bars.BarItem>();
 
-        public DevExpress.Xpf.Bars.BarItem GetBarItem(BarItemKeys key) => BarItems.TryGetValue(key, out var item) ? item : null;
+        /// <summary>
+        /// The ribbon item of the key, made when first asked for: a check item or an edit item (a
+        /// combo box) where the key names one, else a button; its description is the key's name.
+        /// </summary>
+        public DevExpress.Xpf.Bars.BarItem GetBarItem(BarItemKeys key)
+        {
+            if (!BarItems.TryGetValue(key, out var item))
+            {
+                string name = key.ToString();
+                item = name.EndsWith("BarCheckItem") ? new DevExpress.Xpf.Bars.BarCheckItem()
+                    : name.EndsWith("BarEditItem") ? new DevExpress.Xpf.Bars.BarEditItem { EditSettings = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings() }
+                    : new DevExpress.Xpf.Bars.BarItem();
+                item.Description = name;
+                BarItems[key] = item;
+            }
+
+            return item;
+        }
 
         public IApplicationWindow ApplicationWindow => this;
 
-        public Window ApplicationMainWindow => null;
+        public Window ApplicationMainWindow => Application.Current?.MainWindow;
 
         public bool IsDropAllowed { get; set; } = true;
 
         public void AddCommand(AbstractCommand command, BarItemKeys key)
         {
             Commands[key] = command;
+            GetBarItem(key);
         }
 
         public IWindow CreatePanel(string id, string title, RibbonPageContext context)

@@ -1,4 +1,6 @@
-// Stand-in for the host program's GUI foundation (tree list control), written from the component's callers.
+// Stand-in for the host program's GUI foundation (tree list control), written from the component's callers:
+// it draws no rows; its plain WPF events hand the selection, context menu, keys, double-click and drag and
+// drop to the shown view model.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,6 +8,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 
 namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
 {
@@ -22,6 +25,14 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
             TreeListControl = new TreeListGridControl();
             TreeListView = new TreeListGridView(TreeListControl);
             Content = TreeListControl;
+            AllowDrop = true;
+            TreeListControl.SelectionChanged += (sender, e) => ViewModel?.SelectElements(TreeListControl.SelectedItems.OfType<ITreeNode>());
+            ContextMenuOpening += OnContextMenuOpening;
+            PreviewKeyDown += (sender, e) => ViewModel?.PreviewKeyDown(e);
+            MouseDoubleClick += (sender, e) => (ViewModel?.SelectedElements.FirstOrDefault() as TreeNode)?.ExecuteDefault();
+            PreviewMouseMove += OnPreviewMouseMove;
+            DragOver += (sender, e) => ViewModel?.DragOver(e);
+            Drop += (sender, e) => ViewModel?.Drop(e);
         }
 
         /// <summary>The shown view model.</summary>
@@ -42,6 +53,24 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
             var list = (ExtendedTreeList)d;
             list.TreeListControl.ItemsSource = (e.NewValue as ViewModel)?.Elements;
         }
+
+        /// <summary>Fills a new context menu through the view model; an empty one is not opened.</summary>
+        private void OnContextMenuOpening(object sender, ContextMenuEventArgs e)
+        {
+            ContextMenu = new ContextMenu();
+            ViewModel?.ModifyContextMenu(ContextMenu.Items);
+            e.Handled = ContextMenu.Items.Count == 0;
+        }
+
+        /// <summary>Drags the selection with the view model's data and effects while the left button is held.</summary>
+        private void OnPreviewMouseMove(object sender, MouseEventArgs e)
+        {
+            DragDropEffects effects = ViewModel?.GetDragAction() ?? DragDropEffects.None;
+            if (e.LeftButton == MouseButtonState.Pressed && effects != DragDropEffects.None)
+            {
+                DragDrop.DoDragDrop(this, ViewModel.GetDataObject(), effects);
+            }
+        }
     }
 
     /// <summary>
@@ -52,6 +81,9 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
         private readonly List<object> selectedItems = new List<object>();
         private int dataUpdateCount;
         private int selectionCount;
+
+        /// <summary>Raised when the selection has changed (once, at the end of a bracketed selection).</summary>
+        public event EventHandler SelectionChanged;
 
         /// <summary>The top level items.</summary>
         public IEnumerable ItemsSource { get; set; }
@@ -73,9 +105,17 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
 
         public void BeginSelection() => selectionCount++;
 
-        public void EndSelection() => selectionCount = Math.Max(0, selectionCount - 1);
+        public void EndSelection()
+        {
+            selectionCount = Math.Max(0, selectionCount - 1);
+            OnSelectionChanged();
+        }
 
-        public void UnselectAll() => selectedItems.Clear();
+        public void UnselectAll()
+        {
+            selectedItems.Clear();
+            OnSelectionChanged();
+        }
 
         /// <summary>Selects the item a row node stands for.</summary>
         public void SelectItem(TreeListRowNode node)
@@ -83,6 +123,15 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
             if (node != null && !selectedItems.Contains(node.Content))
             {
                 selectedItems.Add(node.Content);
+                OnSelectionChanged();
+            }
+        }
+
+        private void OnSelectionChanged()
+        {
+            if (!IsSelectionUpdating)
+            {
+                SelectionChanged?.Invoke(this, EventArgs.Empty);
             }
         }
     }

@@ -51,6 +51,7 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
         private ObservableCollection<ITreeNode> children;
         private string displayName;
         private bool isExpanded;
+        private bool hasBeenExpanded;
         private bool isEditing;
 
         /// <summary>Creates a top level node of the given view model.</summary>
@@ -91,10 +92,7 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
                     if (!IsDisposed)
                     {
                         IsLoaded = true;
-                        foreach (ITreeNode child in GetChildren() ?? Enumerable.Empty<ITreeNode>())
-                        {
-                            children.Add(child);
-                        }
+                        LoadChildren();
                     }
                 }
 
@@ -114,9 +112,14 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
                 if (isExpanded != value)
                 {
                     isExpanded = value;
-                    if (value)
+                    if (value && IsLoaded && hasBeenExpanded)
+                    {
+                        ReloadChildren();
+                    }
+                    else if (value)
                     {
                         _ = Children;
+                        hasBeenExpanded = true;
                     }
 
                     OnPropertyChanged(nameof(IsExpanded));
@@ -179,16 +182,7 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
         {
             if (IsLoaded && children != null)
             {
-                foreach (IDisposable child in children.OfType<IDisposable>().ToList())
-                {
-                    child.Dispose();
-                }
-
-                children.Clear();
-                foreach (ITreeNode child in GetChildren() ?? Enumerable.Empty<ITreeNode>())
-                {
-                    children.Add(child);
-                }
+                ReloadChildren();
             }
 
             OnPropertyChanged(nameof(DisplayName));
@@ -276,6 +270,28 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
             }
 
             IsDisposed = true;
+        }
+
+        /// <summary>Disposes the loaded children and loads them anew.</summary>
+        private void ReloadChildren()
+        {
+            foreach (IDisposable child in children.OfType<IDisposable>().ToList())
+            {
+                child.Dispose();
+            }
+
+            children.Clear();
+            LoadChildren();
+        }
+
+        /// <summary>Adds the created child nodes and connects their events, as the host does for the nodes it loads.</summary>
+        private void LoadChildren()
+        {
+            foreach (ITreeNode child in GetChildren() ?? Enumerable.Empty<ITreeNode>())
+            {
+                children.Add(child);
+                (child as TreeNode)?.ConnectEvents();
+            }
         }
 
         /// <summary>Creates the child nodes; the base has none.</summary>

@@ -198,4 +198,14 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation
 
         public static readonly PropertyDescriptor SchemaVersion = new PropertyDescriptor("SchemaVersion");
     }
+
+    /// <summary>The list descriptors of the AUTOSAR packages (and of the AUTOSAR roots' top-level packages).</summary>
+    public static class ARPackageStatic
+    {
+        /// <summary>Raises CollectionChanged for a change of the sub-packages of any package or root.</summary>
+        public static readonly ListDescriptor ArPackages = new ListDescriptor("ArPackages");
+
+        /// <summary>Raises CollectionChanged for a change of the elements of any package.</summary>
+        public static readonly ListDescriptor Elements = new ListDescriptor("Elements");
+    }
 }

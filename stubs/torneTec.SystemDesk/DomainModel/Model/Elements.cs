@@ -646,9 +646,9 @@ namespace torneTec.SystemDesk.DomainModel.Model
 
         public EntityProperty<string> ShortName { get; }
 
-        public EntityList<IPackageableElement> Elements { get; } = new EntityList<IPackageableElement>(nameof(Elements));
+        public EntityList<IPackageableElement> Elements { get; } = new EntityList<IPackageableElement>(nameof(Elements), descriptor: ARPackageStatic.Elements);
 
-        public EntityList<IARPackage> ArPackages { get; } = new EntityList<IARPackage>(nameof(ArPackages));
+        public EntityList<IARPackage> ArPackages { get; } = new EntityList<IARPackage>(nameof(ArPackages), descriptor: ARPackageStatic.ArPackages);
 
         public EntityList<IBlueprintPolicy> BlueprintPolicys { get; } = new EntityList<IBlueprintPolicy>(nameof(BlueprintPolicys));
 

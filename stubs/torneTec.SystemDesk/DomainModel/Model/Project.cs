@@ -40,7 +40,7 @@ namespace torneTec.SystemDesk.DomainModel.Model
 
         public bool IsAUTOSAR { get; }
 
-        public EntityList<IARPackage> ArPackages { get; } = new EntityList<IARPackage>(nameof(ArPackages));
+        public EntityList<IARPackage> ArPackages { get; } = new EntityList<IARPackage>(nameof(ArPackages), descriptor: ARPackageStatic.ArPackages);
 
         public EntityList<IAutosarProjectFile> AutosarProjectFiles { get; }
 
@@ -259,6 +259,7 @@ namespace torneTec.SystemDesk.DomainModel.Model
         {
             IsDefaultFile = isDefaultFile;
             Uri = Property<string>(nameof(Uri));
+            Uri.PropertyChanged += (s, e) => ARFileStatic.Uri.Raise(this, e);
             SchemaVersion = Property(nameof(SchemaVersion), ArSchemasInfo.Current);
             SplitStructureChanged = Property<int>(nameof(SplitStructureChanged));
         }

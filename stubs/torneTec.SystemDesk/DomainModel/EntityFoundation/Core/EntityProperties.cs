@@ -58,6 +58,11 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         /// <summary>The property's name, as given in PropertyChanged events.</summary>
         public string PropertyName { get; }
 
+        /// <summary>Raised when the property changes in any entity; the sender is the entity.</summary>
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        internal void Raise(object sender, PropertyChangedEventArgs e) => PropertyChanged?.Invoke(sender, e);
+
         public override string ToString() => PropertyName;
     }
 
