@@ -158,7 +158,10 @@ namespace AutosarSerializer.Tests
             var project = StartedComponent.NewProject(out string folder);
             File.WriteAllText(Path.Combine(folder, "ecuc.arxml"), Arxml.Replace("AUTOSAR_4-2-1.xsd", "AUTOSAR_00052.xsd").Replace("</ELEMENTS>",
                 "<ECUC-MODULE-DEF><SHORT-NAME>Can</SHORT-NAME></ECUC-MODULE-DEF>" +
-                "<ECUC-MODULE-CONFIGURATION-VALUES><SHORT-NAME>CanValues</SHORT-NAME><DEFINITION-REF DEST='ECUC-MODULE-DEF'>/Pkg/Can</DEFINITION-REF></ECUC-MODULE-CONFIGURATION-VALUES></ELEMENTS>"));
+                "<ECUC-MODULE-CONFIGURATION-VALUES><SHORT-NAME>CanValues</SHORT-NAME><DEFINITION-REF DEST='ECUC-MODULE-DEF'>/Pkg/Can</DEFINITION-REF></ECUC-MODULE-CONFIGURATION-VALUES>" +
+                "<SYSTEM><SHORT-NAME>Car</SHORT-NAME></SYSTEM><ECU-INSTANCE><SHORT-NAME>Body</SHORT-NAME></ECU-INSTANCE></ELEMENTS>").Replace("<AR-PACKAGES>",
+                "<ADMIN-DATA><SDGS><SDG GID='SD_CUSTOM_PROPERTIES'><SD GID='Name'>BodyConfig</SD><SDG GID='SourceSystemRef'><SDX-REF DEST='SYSTEM'>/Pkg/Car</SDX-REF></SDG>" +
+                "<SDG GID='EcuInstanceRef'><SDX-REF DEST='ECU-INSTANCE'>/Pkg/Body</SDX-REF></SDG></SDG></SDGS></ADMIN-DATA><AR-PACKAGES>"));
             string list = Path.Combine(folder, "list.xml");
             File.WriteAllText(list, "<AutosarProjectFileList Version='2.0'><Project/><EcuConfiguration Name='E1'><AutosarProjectFile>ecuc.arxml</AutosarProjectFile></EcuConfiguration></AutosarProjectFileList>");
 
@@ -170,6 +173,11 @@ namespace AutosarSerializer.Tests
 
             Assert.Equal("/Pkg/Can", values.DefinitionRef.Value.AUTOSARPathName);
             Assert.Equal(new[] { "/Pkg/Can" }, StartedComponent.Serializer.GetReferencedElements(new IPackageableElement[] { values }, new ReferenceSearchOptions()).Select(e => e.AUTOSARPathName));
+
+            // The custom properties read with the file are written back when it is saved.
+            StartedComponent.Serializer.SaveAutosarProjectFiles(project.GetAllNonDefaultAutosarProjectFiles().ToList(), ReadOnlyFileHandling.WriteAll, RequestConfirmation.Never);
+            StartedComponent.Serializer.IsEcuConfigurationFile(Path.Combine(folder, "ecuc.arxml"), out string name, out string system, out string ecu);
+            Assert.Equal(new[] { "BodyConfig", "/Pkg/Car", "/Pkg/Body" }, new[] { name, system, ecu });
         }
     
 

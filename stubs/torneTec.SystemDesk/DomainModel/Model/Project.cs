@@ -1,6 +1,7 @@
 // Stand-in for the host program's project, AUTOSAR roots and files (written from the component's callers):
 // plain holders. The project file is a small XML file (name, list path, import/export files and groups);
-// AUTOSAR content is read with ImportFromXml and written with WriteToXml.
+// AUTOSAR content is read with ImportFromXml and written with WriteToXml. An ECU configuration keeps the
+// ADMIN-DATA of its AUTOSAR documents, where its custom properties are written and read.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -78,6 +79,12 @@ namespace torneTec.SystemDesk.DomainModel.Model
         {
             uint replaced = 0;
             index++;
+            XElement adminData = autosarElement.Elements().FirstOrDefault(e => e.Name.LocalName == "ADMIN-DATA");
+            if (adminData != null && this is EcuConfiguration ecuConfiguration)
+            {
+                ecuConfiguration.AdminData = ArPaths.StripNamespaces(adminData);
+            }
+
             foreach (XElement xpackage in Children(autosarElement, "AR-PACKAGES", "AR-PACKAGE"))
             {
                 ImportPackage(xpackage, null, ref index, selectedIndexes, addedElements, updatedElements, ref replaced);
@@ -233,15 +240,84 @@ namespace torneTec.SystemDesk.DomainModel.Model
 
         public EntityProperty<bool> IsAsync { get; }
 
-        /// <summary>Reads the name from the custom properties of the admin data (not kept in this stand-in's XML).</summary>
+        /// <summary>The ADMIN-DATA of the configuration's AUTOSAR root (namespace-free; null if none), as its last document with one brought it.</summary>
+        public XElement AdminData { get; set; }
+
+        private const string CustomPropertiesGid = "SD_CUSTOM_PROPERTIES";
+
+        /// <summary>
+        /// Reads the custom properties from the SD_CUSTOM_PROPERTIES group of the admin data: the name if
+        /// <paramref name="readName"/>, and the source system and the ECU instance, found by their AUTOSAR paths in the
+        /// project's roots; if <paramref name="removeOnly"/>, the group is then taken out of the admin data.
+        /// </summary>
         public void ReadAndRemoveCustomPropertiesFromAdminData(bool readName, bool removeOnly)
         {
+            XElement sdgs = AdminData?.Element("SDGS");
+            XElement properties = sdgs?.Elements("SDG").FirstOrDefault(e => (string)e.Attribute("GID") == CustomPropertiesGid);
+            if (properties == null)
+            {
+                return;
+            }
+
+            string name = properties.Elements("SD").FirstOrDefault(e => (string)e.Attribute("GID") == EcuConfigurationStatic.Name.PropertyName)?.Value.Trim();
+            if (readName && name != null)
+            {
+                Name.Set(name);
+            }
+
+            SourceSystemRef.Set(ReferencedElement(properties, EcuConfigurationStatic.SourceSystemRef) as ISystem);
+            EcuInstanceRef.Set(ReferencedElement(properties, EcuConfigurationStatic.EcuInstanceRef));
+            if (removeOnly)
+            {
+                properties.Remove();
+                if (!sdgs.HasElements)
+                {
+                    sdgs.Remove();
+                }
+
+                if (!AdminData.HasElements)
+                {
+                    AdminData = null;
+                }
+            }
         }
 
-        /// <summary>Writes the custom properties to the admin data (not kept in this stand-in's XML).</summary>
+        /// <summary>The element or package that the SDX-REF of the property's group names, if it is in the project.</summary>
+        private IBaseElement ReferencedElement(XElement properties, PropertyDescriptor property)
+        {
+            string path = properties.Elements("SDG").Where(e => (string)e.Attribute("GID") == property.PropertyName).Elements("SDX-REF").FirstOrDefault()?.Value.Trim();
+            IEnumerable<IAutosar> roots = (GetProject() as Project)?.GetAllAutosarRoots() ?? new IAutosar[] { this };
+            return path == null ? null : roots.Select(r => ReferenceNavigation.Resolve(r, path)).OfType<IBaseElement>().FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Writes the custom properties (name, source system, ECU instance) as the SD_CUSTOM_PROPERTIES group of the admin
+        /// data, in place of the group there.
+        /// </summary>
         public void WriteCustomPropertiesToAdminData()
         {
+            AdminData = AdminData ?? new XElement("ADMIN-DATA");
+            XElement sdgs = AdminData.Element("SDGS");
+            if (sdgs == null)
+            {
+                sdgs = new XElement("SDGS");
+                AdminData.Add(sdgs);
+            }
+
+            sdgs.Elements("SDG").Where(e => (string)e.Attribute("GID") == CustomPropertiesGid).Remove();
+            sdgs.Add(new XElement(
+                "SDG",
+                new XAttribute("GID", CustomPropertiesGid),
+                new XElement("SD", new XAttribute("GID", EcuConfigurationStatic.Name.PropertyName), Name.Value),
+                Reference(EcuConfigurationStatic.SourceSystemRef, SourceSystemRef.Value),
+                Reference(EcuConfigurationStatic.EcuInstanceRef, EcuInstanceRef.Value)));
         }
+
+        /// <summary>The property's group with an SDX-REF to the target (null without a target).</summary>
+        private static XElement Reference(PropertyDescriptor property, IBaseElement target) =>
+            target is IReferrable referrable
+                ? new XElement("SDG", new XAttribute("GID", property.PropertyName), new XElement("SDX-REF", new XAttribute("DEST", target.ElementType.XmlTag), referrable.AUTOSARPathName))
+                : null;
     }
 
     /// <summary>A temporary AUTOSAR root.</summary>
@@ -362,9 +438,19 @@ namespace torneTec.SystemDesk.DomainModel.Model
 
         public IEnumerable<IImplementation> GetMainSplitImplementations() => GetSplittables().OfType<IImplementation>();
 
-        /// <summary>Writes the packages and elements assigned to the file (the AUTOSAR start element is the caller's).</summary>
+        /// <summary>
+        /// Writes the admin data of an ECU configuration and the packages and elements assigned to the file (the AUTOSAR
+        /// start element is the caller's).
+        /// </summary>
         public void WriteToXml(XmlWriter writer)
         {
+            if ((RootAutosar as EcuConfiguration)?.AdminData is XElement adminData)
+            {
+                writer.WriteStartElement("ADMIN-DATA");
+                ArPaths.WriteContent(writer, adminData);
+                writer.WriteEndElement();
+            }
+
             var assigned = new HashSet<ISplittable>(GetSplittables());
             List<IARPackage> packages = RootAutosar?.ArPackages.Where(p => Holds(p, assigned)).ToList() ?? new List<IARPackage>();
             if (packages.Count == 0)

@@ -27,7 +27,8 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
             }
         }
 
-        private static object Resolve(IAutosar root, string path)
+        /// <summary>The package or element of the root with the AUTOSAR path (null if none).</summary>
+        internal static object Resolve(IAutosar root, string path)
         {
             string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
             IEnumerable<IARPackage> packages = root.ArPackages;
