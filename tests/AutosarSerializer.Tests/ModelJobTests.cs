@@ -27,13 +27,14 @@ namespace AutosarSerializer.Tests
 
         private static readonly string[] PkgPaths = { "/Pkg", "/Pkg/Impl", "/Pkg/Sub", "/Pkg/Sub/If", "/Pkg/Swc" };
 
-        /// <summary>The package Pkg: a component, an implementation with one engineering object, a sub-package with an interface.</summary>
+        /// <summary>The package Pkg: a component, an implementation with one engineering object and a required artifact, a sub-package with an interface.</summary>
         private const string PkgPackage =
             "<AR-PACKAGE><SHORT-NAME>Pkg</SHORT-NAME><ELEMENTS>" +
             "<APPLICATION-SW-COMPONENT-TYPE><SHORT-NAME>Swc</SHORT-NAME></APPLICATION-SW-COMPONENT-TYPE>" +
             "<SWC-IMPLEMENTATION><SHORT-NAME>Impl</SHORT-NAME><CODE-DESCRIPTORS><CODE><SHORT-NAME>Code</SHORT-NAME><ARTIFACT-DESCRIPTORS>" +
             "<AUTOSAR-ENGINEERING-OBJECT><SHORT-LABEL>src</SHORT-LABEL><CATEGORY>SWSRC</CATEGORY><REVISION-LABELS><REVISION-LABEL>1.0</REVISION-LABEL></REVISION-LABELS></AUTOSAR-ENGINEERING-OBJECT>" +
-            "</ARTIFACT-DESCRIPTORS></CODE></CODE-DESCRIPTORS></SWC-IMPLEMENTATION>" +
+            "</ARTIFACT-DESCRIPTORS></CODE></CODE-DESCRIPTORS><REQUIRED-ARTIFACTS><DEPENDENCY-ON-ARTIFACT><SHORT-NAME>Lib</SHORT-NAME>" +
+            "<ARTIFACT-DESCRIPTOR><SHORT-LABEL>lib</SHORT-LABEL><CATEGORY>SWOBJ</CATEGORY></ARTIFACT-DESCRIPTOR></DEPENDENCY-ON-ARTIFACT></REQUIRED-ARTIFACTS></SWC-IMPLEMENTATION>" +
             "</ELEMENTS><AR-PACKAGES><AR-PACKAGE><SHORT-NAME>Sub</SHORT-NAME><ELEMENTS>" +
             "<SENDER-RECEIVER-INTERFACE><SHORT-NAME>If</SHORT-NAME></SENDER-RECEIVER-INTERFACE>" +
             "</ELEMENTS></AR-PACKAGE></AR-PACKAGES></AR-PACKAGE>";
@@ -175,25 +176,31 @@ namespace AutosarSerializer.Tests
             Assert.Equal(PkgPaths, Paths(fresh.RootAUTOSAR.Value));
         }
 
-        /// <summary>The model of a new project with Pkg imported from a file in its folder and the files of its engineering object from a catalog there.</summary>
+        /// <summary>The model of a new project with Pkg imported from a file in its folder and the files of its engineering objects from a catalog there.</summary>
         private static IAutosar ImportWithCatalog(out string folder)
         {
             IAutosar root = StartedComponent.NewProject(out folder).RootAUTOSAR.Value;
             Assert.True(Import(root, Write(folder, "a.arxml", Arxml(PkgPackage))));
             Write(folder, "in.ctlg",
                 "<CATALOG xmlns='http://www.asam.net/xml/catalog'><SHORT-NAME>in</SHORT-NAME><ABLOCKS><ABLOCK>" +
-                "<SHORT-NAME>src</SHORT-NAME><CATEGORY>SWSRC</CATEGORY><REV>1.0</REV><FILES><FILE>src/a.c</FILE></FILES></ABLOCK></ABLOCKS></CATALOG>");
+                "<SHORT-NAME>src</SHORT-NAME><CATEGORY>SWSRC</CATEGORY><REV>1.0</REV><FILES><FILE>src/a.c</FILE></FILES></ABLOCK>" +
+                "<ABLOCK><SHORT-NAME>lib</SHORT-NAME><CATEGORY>SWOBJ</CATEGORY><FILES><FILE>lib/a.lib</FILE></FILES></ABLOCK></ABLOCKS></CATALOG>");
             Serializer.ImportCatalog(root, Path.Combine(folder, "in.ctlg"));
             return root;
         }
 
-        private static IEnumerable<string> EngineeringObjectFiles(IAutosar root) =>
-            root.GetProject().QueryElements<IImplementation>().Single().CodeDescriptors.Single().ArtifactDescriptors.Single().EngineeringObjectFileUris;
+        /// <summary>The files of the implementation's code descriptor's engineering object, then those of its required artifact.</summary>
+        private static IEnumerable<string> EngineeringObjectFiles(IAutosar root)
+        {
+            IImplementation implementation = root.GetProject().QueryElements<IImplementation>().Single();
+            return implementation.CodeDescriptors.Single().ArtifactDescriptors.Single().EngineeringObjectFileUris
+                .Concat(implementation.RequiredArtifacts.Single().ArtifactDescriptor.Value.EngineeringObjectFileUris);
+        }
 
-        private static void AssertCatalogBlock(string catalog) =>
+        private static void AssertCatalogBlocks(string catalog) =>
             Assert.Equal(
-                new[] { "SHORT-NAME src", "CATEGORY SWSRC", "REV 1.0", "FILES ../src/a.c" },
-                XDocument.Load(catalog).Root.Descendants().Single(e => e.Name.LocalName == "ABLOCK").Elements().Select(e => e.Name.LocalName + " " + e.Value));
+                new[] { "SHORT-NAME src", "CATEGORY SWSRC", "REV 1.0", "FILES ../src/a.c", "SHORT-NAME lib", "CATEGORY SWOBJ", "FILES ../lib/a.lib" },
+                XDocument.Load(catalog).Root.Descendants().Where(e => e.Name.LocalName == "ABLOCK").SelectMany(b => b.Elements()).Select(e => e.Name.LocalName + " " + e.Value));
 
         [Fact]
         public void ACatalogOfTheImplementationsIsExportedAndImportedBack()
@@ -202,12 +209,12 @@ namespace AutosarSerializer.Tests
             string catalog = Path.Combine(folder, "out", "out.ctlg");
             Directory.CreateDirectory(Path.GetDirectoryName(catalog));
             Serializer.ExportCatalog(root, catalog);
-            AssertCatalogBlock(catalog);
+            AssertCatalogBlocks(catalog);
 
             IAutosar fresh = StartedComponent.NewProject(out _).RootAUTOSAR.Value;
             Assert.True(Import(fresh, Path.Combine(folder, "a.arxml")));
             Serializer.ImportCatalog(fresh, catalog);
-            Assert.Equal(new[] { Path.Combine(folder, "src", "a.c") }, EngineeringObjectFiles(fresh));
+            Assert.Equal(new[] { Path.Combine(folder, "src", "a.c"), Path.Combine(folder, "lib", "a.lib") }, EngineeringObjectFiles(fresh));
         }
 
         [Fact]
@@ -223,11 +230,11 @@ namespace AutosarSerializer.Tests
             settings.Packages.Add(root.ArPackages.Single());
             Directory.CreateDirectory(Path.GetDirectoryName(settings.FilePath));
             Assert.True(Serializer.ExportElements(settings));
-            AssertCatalogBlock(settings.FilePath + ".ctlg");
+            AssertCatalogBlocks(settings.FilePath + ".ctlg");
 
             IAutosar fresh = StartedComponent.NewProject(out _).RootAUTOSAR.Value;
             Assert.True(Import(fresh, settings.FilePath, catalog: true));
-            Assert.Equal(new[] { Path.Combine(folder, "src", "a.c") }, EngineeringObjectFiles(fresh));
+            Assert.Equal(new[] { Path.Combine(folder, "src", "a.c"), Path.Combine(folder, "lib", "a.lib") }, EngineeringObjectFiles(fresh));
         }
 
         [Fact]

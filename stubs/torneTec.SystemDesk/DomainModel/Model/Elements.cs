@@ -2,7 +2,8 @@
 // plain XML-backed holders. An AUTOSAR element keeps its short name, its package, its XML tag and
 // its XML content (without namespace); packages and roots keep their children in lists. An element
 // of a tag without a class here has a type of its own per tag, registered with AUTOSARMapper; an
-// implementation's code descriptors are read from its XML.
+// implementation's code descriptors, required artifacts, generated artifacts and required generator
+// tools are read from its XML.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -441,6 +442,37 @@ namespace torneTec.SystemDesk.DomainModel.Model
             ArPaths.WriteContent(writer, xml);
     }
 
+    /// <summary>A DEPENDENCY-ON-ARTIFACT of an implementation, read from the implementation's XML, with its ARTIFACT-DESCRIPTOR.</summary>
+    public class DependencyOnArtifact : BaseElement, IDependencyOnArtifact
+    {
+        private readonly XElement xml;
+
+        public DependencyOnArtifact(ImplementationElement implementation, XElement xml) : base(implementation, "DependencyOnArtifact", "DEPENDENCY-ON-ARTIFACT")
+        {
+            this.xml = xml;
+            ShortName = Property(nameof(ShortName), ArPaths.ShortNameOf(xml));
+            XElement descriptor = xml.Element("ARTIFACT-DESCRIPTOR");
+            ArtifactDescriptor = Property<IAutosarEngineeringObject>(nameof(ArtifactDescriptor), descriptor != null ? new AutosarEngineeringObject(this, descriptor) : null);
+        }
+
+        public EntityProperty<IAutosarEngineeringObject> ArtifactDescriptor { get; }
+
+        public EntityProperty<string> ShortName { get; }
+
+        public string AUTOSARPathName => ((IReferrable)Owner).AUTOSARPathName + "/" + ShortName.Value;
+
+        public string SplitKeyPathName => AUTOSARPathName;
+
+        public IARPackage OwningPackage => ((IReferrable)Owner).OwningPackage;
+
+        public IAutosar RootAutosar => ArPaths.RootOf(this);
+
+        public string SplitKey() => ShortName.Value;
+
+        public void WriteToXml(XmlWriter writer, ISet<IARObject> skippedObjects = null, bool writeChildren = true, Func<IARObject, bool> filter = null) =>
+            ArPaths.WriteContent(writer, xml);
+    }
+
     /// <summary>An AUTOSAR-ENGINEERING-OBJECT read from its XML; the URIs of its files are the model's (a catalog fills them).</summary>
     public class AutosarEngineeringObject : BaseElement, IAutosarEngineeringObject
     {
@@ -483,13 +515,30 @@ namespace torneTec.SystemDesk.DomainModel.Model
 
         public EntityList<ICode> CodeDescriptors { get; } = new EntityList<ICode>(nameof(CodeDescriptors));
 
-        /// <summary>The code descriptors are those of the CODE-DESCRIPTORS in the element's XML.</summary>
+        /// <summary>
+        /// The code descriptors are those of the CODE-DESCRIPTORS in the element's XML; the required artifacts, generated
+        /// artifacts and required generator tools are the DEPENDENCY-ON-ARTIFACTs of its REQUIRED-ARTIFACTS,
+        /// GENERATED-ARTIFACTS and REQUIRED-GENERATOR-TOOLS.
+        /// </summary>
         protected override void OnXmlChanged()
         {
             CodeDescriptors.Clear();
             foreach (XElement code in Xml.Elements("CODE-DESCRIPTORS").Elements("CODE"))
             {
                 CodeDescriptors.Add(new CodeDescriptor(this, code));
+            }
+
+            ReadDependencies(RequiredArtifacts, "REQUIRED-ARTIFACTS");
+            ReadDependencies(GeneratedArtifacts, "GENERATED-ARTIFACTS");
+            ReadDependencies(RequiredGeneratorTools, "REQUIRED-GENERATOR-TOOLS");
+        }
+
+        private void ReadDependencies(EntityList<IDependencyOnArtifact> dependencies, string listName)
+        {
+            dependencies.Clear();
+            foreach (XElement dependency in Xml.Elements(listName).Elements("DEPENDENCY-ON-ARTIFACT"))
+            {
+                dependencies.Add(new DependencyOnArtifact(this, dependency));
             }
         }
 
