@@ -56,14 +56,12 @@ namespace AutosarSerializer.Tests
         public void ListsInstalledAndUserTemplatesAndKeepsOnlyAnExistingUserFolder()
         {
             StartedComponent.NewProject(out string folder);
-            string installed = Path.Combine(Path.GetDirectoryName(typeof(JobTests).Assembly.Location), "AUTOSAR_Serializer", "Templates");
-            Directory.CreateDirectory(installed);
-            File.WriteAllText(Path.Combine(installed, "Installed.arxml"), Arxml);
             File.WriteAllText(Path.Combine(folder, "Mine.arxml"), Arxml);
             string before = StartedComponent.Serializer.GetUserDefinedAutosarTemplateDirectory();
             try
             {
-                Assert.Contains(StartedComponent.Serializer.GetInstalledAutosarTemplateFiles(), f => Path.GetFileName(f) == "Installed.arxml");
+                // The template the build ships into the program folder.
+                Assert.Contains(StartedComponent.Serializer.GetInstalledAutosarTemplateFiles(), f => Path.GetFileName(f) == "Package.arxml");
                 Assert.False(StartedComponent.Serializer.SetUserDefinedAutosarTemplateDirectory(Path.Combine(folder, "missing")));
                 Assert.True(StartedComponent.Serializer.SetUserDefinedAutosarTemplateDirectory(folder));
                 Assert.Equal(folder, StartedComponent.Serializer.GetUserDefinedAutosarTemplateDirectory());
