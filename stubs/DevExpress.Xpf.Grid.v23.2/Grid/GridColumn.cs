@@ -19,6 +19,15 @@ namespace DevExpress.Xpf.Grid
             new PropertyMetadata(null));
 
         /// <summary>
+        /// Identifies <see cref="Header"/>.
+        /// </summary>
+        public static readonly DependencyProperty HeaderProperty = DependencyProperty.Register(
+            nameof(Header),
+            typeof(object),
+            typeof(GridColumn),
+            new PropertyMetadata(null));
+
+        /// <summary>
         /// Identifies <see cref="EditSettings"/>.
         /// </summary>
         public static readonly DependencyProperty EditSettingsProperty = DependencyProperty.Register(
@@ -43,6 +52,15 @@ namespace DevExpress.Xpf.Grid
         {
             get => (string)this.GetValue(FieldNameProperty);
             set => this.SetValue(FieldNameProperty, value);
+        }
+
+        /// <summary>
+        /// Header content.
+        /// </summary>
+        public object Header
+        {
+            get => this.GetValue(HeaderProperty);
+            set => this.SetValue(HeaderProperty, value);
         }
 
         /// <summary>

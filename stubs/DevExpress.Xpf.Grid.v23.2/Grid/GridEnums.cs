@@ -7,6 +7,7 @@ namespace DevExpress.Xpf.Grid
     public enum MultiSelectMode
     {
         None,
+        Row,
     }
 
     /// <summary>

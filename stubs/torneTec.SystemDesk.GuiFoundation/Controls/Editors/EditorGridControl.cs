@@ -1,7 +1,9 @@
 // Stand-in for the host program's GUI foundation (editor grid), written from the component's callers.
 using System.Collections;
+using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using DevExpress.Xpf.Grid;
 
 namespace torneTec.SystemDesk.GuiFoundation.Controls.Editors
 {
@@ -18,6 +20,12 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.Editors
 
         public static readonly DependencyProperty SelectedItemProperty =
             DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(EditorGridControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        public static readonly DependencyProperty SelectedItemsProperty =
+            DependencyProperty.Register(nameof(SelectedItems), typeof(IList), typeof(EditorGridControl), new PropertyMetadata(null));
+
+        public static readonly DependencyProperty SelectionModeProperty =
+            DependencyProperty.Register(nameof(SelectionMode), typeof(MultiSelectMode), typeof(EditorGridControl), new PropertyMetadata(MultiSelectMode.None));
 
         public static readonly DependencyProperty EnableSmartColumnsGenerationProperty =
             DependencyProperty.Register(nameof(EnableSmartColumnsGeneration), typeof(bool), typeof(EditorGridControl), new PropertyMetadata(true));
@@ -45,6 +53,23 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.Editors
             get => GetValue(SelectedItemProperty);
             set => SetValue(SelectedItemProperty, value);
         }
+
+        /// <summary>The selected rows; a bound list is kept in step with the selection.</summary>
+        public IList SelectedItems
+        {
+            get => (IList)GetValue(SelectedItemsProperty);
+            set => SetValue(SelectedItemsProperty, value);
+        }
+
+        /// <summary>Whether more than one row can be selected.</summary>
+        public MultiSelectMode SelectionMode
+        {
+            get => (MultiSelectMode)GetValue(SelectionModeProperty);
+            set => SetValue(SelectionModeProperty, value);
+        }
+
+        /// <summary>The columns, each showing one field of the rows.</summary>
+        public ObservableCollection<GridColumn> Columns { get; } = new ObservableCollection<GridColumn>();
 
         public bool EnableSmartColumnsGeneration
         {
