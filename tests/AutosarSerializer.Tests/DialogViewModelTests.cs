@@ -1,6 +1,11 @@
 using System.IO;
+using System.Linq;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHandling.Diffs.Dialog;
+using torneTec.SystemDesk.Components.AutosarSerializer.Preferences.Model;
+using torneTec.SystemDesk.Components.AutosarSerializer.Preferences.ViewModel;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
+using torneTec.SystemDesk.Core;
+using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using Xunit;
 
 namespace AutosarSerializer.Tests
@@ -12,6 +17,34 @@ namespace AutosarSerializer.Tests
     [Collection(HostState.Name)]
     public class DialogViewModelTests
     {
+        [Fact]
+        public void PreferencesPutANewToolIntoAFileTypeSlotAndApplyItWithTheDefaultSchemaVersion()
+        {
+            string savedTools = Settings.Default.DiffToolPreferences;
+            ArSchemas savedVersion = Settings.Default.DefaultAutosarProjectFileSchemaVersion;
+            try
+            {
+                var page = new PreferenceViewModel(new DiffToolPreferences());
+                page.NewToolConfigurationCommand.Execute(null);
+                page.Tool.ComparisonToolExecutablePath = "/usr/bin/cmp";
+                Assert.DoesNotContain(page.Tool, page.FileTypeComparisonToolItems);
+                page.Tool.IsComparisonToolSelected = true;
+                page.CatalogComparisonTool = page.FileTypeComparisonToolItems.Single(tool => tool == page.Tool);
+                page.DefaultSchemaVersion = page.DefaultSchemaVersionItems.Last();
+
+                page.Apply();
+
+                Assert.Equal("/usr/bin/cmp", DiffToolPreferences.ReadFromSettings().CatalogComparisonTool.ComparisonTool.Path);
+                Assert.Equal(page.DefaultSchemaVersionItems.Last(),
+                             AutosarSchemaProvider.SchemaVersionToString(Settings.Default.DefaultAutosarProjectFileSchemaVersion));
+            }
+            finally
+            {
+                Settings.Default.DiffToolPreferences = savedTools;
+                Settings.Default.DefaultAutosarProjectFileSchemaVersion = savedVersion;
+            }
+        }
+
         [Fact]
         public void DifferencesDialogListsADifferingFileAndWritesTheSelectedOne()
         {
