@@ -1,5 +1,4 @@
 using System;
-using torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
@@ -42,6 +41,7 @@ using torneTec.SystemDesk.Components.AutosarSerializer.Preferences;
 using torneTec.SystemDesk.Components.AutosarSerializer.Preferences.Automation;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Components.AutosarSerializer.Settings;
+using torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport;
 using torneTec.SystemDesk.Components.AutosarSerializer.TemporaryDomainModelAccess;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
 using torneTec.SystemDesk.Components.BarKeeper;

@@ -19,6 +19,39 @@ internal partial class ARSplittableDescriptorWrapper : IDisposable
     /// </summary>
     public event EventHandler SplittableAutosarReferencesChanged;
 
+    /// <summary>
+    /// Wraps the descriptor and forwards its collection and property changes until disposed.
+    /// </summary>
+    public ARSplittableDescriptorWrapper(IARSplittableDescriptor descriptor)
+    {
+        Descriptor = descriptor;
+        if (descriptor is INotifyCollectionChanged collection)
+        {
+            collection.CollectionChanged += OnDescriptorCollectionChanged;
+        }
+
+        if (descriptor is INotifyPropertyChanged properties)
+        {
+            properties.PropertyChanged += OnDescriptorPropertyChanged;
+        }
+    }
+
+    /// <summary>
+    /// Stops forwarding the descriptor's changes.
+    /// </summary>
+    public void Dispose()
+    {
+        if (Descriptor is INotifyCollectionChanged collection)
+        {
+            collection.CollectionChanged -= OnDescriptorCollectionChanged;
+        }
+
+        if (Descriptor is INotifyPropertyChanged properties)
+        {
+            properties.PropertyChanged -= OnDescriptorPropertyChanged;
+        }
+    }
+
     private void OnDescriptorCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
     {
         SplittableAutosarReferencesChanged?.Invoke(sender, e);

@@ -30,8 +30,9 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal
         }
 
         /// <summary>
-        /// Returns the target schema validation result when a converter exists; on a caught
-        /// exception or no converter, converterOutput is null and the result is false.
+        /// Returns the target schema validation result when a converter exists (true when
+        /// validation is not enabled); on a caught exception or no converter, converterOutput is
+        /// null and the result is false.
         /// </summary>
         public static bool ConvertFile(string sourceFile, string targetFile, ArSchemas fromVersion, ArSchemas toVersion, AutosarSerializerPart.ErrorContext errContext, out SchemaConverterOutput converterOutput, bool silentMode = false, bool submitMessages = false, bool enableValidation = true)
         {
@@ -78,8 +79,8 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal
                             m.Submit();
                         }
                     }
-                    // Validation runs against the target version even if only non-breaking changes
-                    // were made; its result decides the return value.
+                    // Validation, where enabled, runs against the target version even if only
+                    // non-breaking changes were made; its result decides the return value.
                     return !enableValidation || SchemaValidation.TryValidateSchema(targetFile, toVersion, false);
                 }
                 else

@@ -8,7 +8,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.MasterFileHandling
     using torneTec.SystemDesk.Components.AutosarSerializer.Internal;
     using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
     using torneTec.SystemDesk.Core;
-    using static torneTec.SystemDesk.Core.MessageHelper;
+    using torneTec.SystemDesk.Core.MessageHelper;
     using torneTec.SystemDesk.Core.Messages;
     using torneTec.SystemDesk.Entities.AUTOSAR403.AutosarTopLevelStructure;
     using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;

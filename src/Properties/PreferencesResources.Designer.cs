@@ -51,6 +51,24 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
         }
         
         /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Add entry ähnelt.
+        /// </summary>
+        public static string Button_AddEntry {
+            get {
+                return ResourceManager.GetString("Button_AddEntry", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Add entry ähnelt.
+        /// </summary>
+        public static string Button_AddEntry_Tooltip {
+            get {
+                return ResourceManager.GetString("Button_AddEntry_Tooltip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die Delete ähnelt.
         /// </summary>
         public static string Button_DeleteToolConfiguration {
@@ -96,6 +114,24 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
         }
         
         /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Remove entry ähnelt.
+        /// </summary>
+        public static string Button_RemoveEntry {
+            get {
+                return ResourceManager.GetString("Button_RemoveEntry", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Remove entry ähnelt.
+        /// </summary>
+        public static string Button_RemoveEntry_Tooltip {
+            get {
+                return ResourceManager.GetString("Button_RemoveEntry_Tooltip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die Comparison ähnelt.
         /// </summary>
         public static string CheckBox_Comparison {
@@ -114,11 +150,92 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
         }
         
         /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Ecu configuration automatic sync ähnelt.
+        /// </summary>
+        public static string CheckBox_EcuConfigurationAutomaticSync {
+            get {
+                return ResourceManager.GetString("CheckBox_EcuConfigurationAutomaticSync", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Export catalog ähnelt.
+        /// </summary>
+        public static string CheckBox_ExportCatalog {
+            get {
+                return ResourceManager.GetString("CheckBox_ExportCatalog", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Export diagrams ähnelt.
+        /// </summary>
+        public static string CheckBox_ExportDiagrams {
+            get {
+                return ResourceManager.GetString("CheckBox_ExportDiagrams", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Export referenced elements ähnelt.
+        /// </summary>
+        public static string CheckBox_ExportReferencedElements {
+            get {
+                return ResourceManager.GetString("CheckBox_ExportReferencedElements", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Export referenced elements from project root AUTOSAR ähnelt.
+        /// </summary>
+        public static string CheckBox_ExportReferencedElementsFromProjectRootAutosar {
+            get {
+                return ResourceManager.GetString("CheckBox_ExportReferencedElementsFromProjectRootAutosar", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die Hide console window ähnelt.
         /// </summary>
         public static string CheckBox_HideConsoleWindow {
             get {
                 return ResourceManager.GetString("CheckBox_HideConsoleWindow", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Import all catalogs from directory ähnelt.
+        /// </summary>
+        public static string CheckBox_ImportAllCatalogsFromDirectory {
+            get {
+                return ResourceManager.GetString("CheckBox_ImportAllCatalogsFromDirectory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Import catalog ähnelt.
+        /// </summary>
+        public static string CheckBox_ImportCatalog {
+            get {
+                return ResourceManager.GetString("CheckBox_ImportCatalog", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Import diagrams ähnelt.
+        /// </summary>
+        public static string CheckBox_ImportDiagrams {
+            get {
+                return ResourceManager.GetString("CheckBox_ImportDiagrams", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Search referenced implementations ähnelt.
+        /// </summary>
+        public static string CheckBox_SearchReferencedImplementations {
+            get {
+                return ResourceManager.GetString("CheckBox_SearchReferencedImplementations", resourceCulture);
             }
         }
         
@@ -249,6 +366,60 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
         }
         
         /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Concurrency ähnelt.
+        /// </summary>
+        public static string GroupBox_Concurrency {
+            get {
+                return ResourceManager.GetString("GroupBox_Concurrency", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die External diff tools ähnelt.
+        /// </summary>
+        public static string GroupBox_ExternalDiffTools {
+            get {
+                return ResourceManager.GetString("GroupBox_ExternalDiffTools", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die AUTOSAR project file diff tool ähnelt.
+        /// </summary>
+        public static string GroupBoxHeader_AutosarProjectFileDiffTool {
+            get {
+                return ResourceManager.GetString("GroupBoxHeader_AutosarProjectFileDiffTool", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die AUTOSAR project files ähnelt.
+        /// </summary>
+        public static string GroupBoxHeader_AutosarProjectFiles {
+            get {
+                return ResourceManager.GetString("GroupBoxHeader_AutosarProjectFiles", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Comparison tool ähnelt.
+        /// </summary>
+        public static string GroupBoxHeader_ComparisonTool {
+            get {
+                return ResourceManager.GetString("GroupBoxHeader_ComparisonTool", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Comparison tool result behaviour ähnelt.
+        /// </summary>
+        public static string GroupBoxHeader_ComparisonToolResultBehaviour {
+            get {
+                return ResourceManager.GetString("GroupBoxHeader_ComparisonToolResultBehaviour", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die Tool Assignment ähnelt.
         /// </summary>
         public static string GroupBoxHeader_ToolAssignment {
@@ -263,6 +434,15 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
         public static string GroupBoxHeader_ToolConfiguration {
             get {
                 return ResourceManager.GetString("GroupBoxHeader_ToolConfiguration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Viewer tool ähnelt.
+        /// </summary>
+        public static string GroupBoxHeader_ViewerTool {
+            get {
+                return ResourceManager.GetString("GroupBoxHeader_ViewerTool", resourceCulture);
             }
         }
         
@@ -294,11 +474,65 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
         }
         
         /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die AUTOSAR project file difference viewer ähnelt.
+        /// </summary>
+        public static string Label_AutosarProjectFileDifferenceViewer {
+            get {
+                return ResourceManager.GetString("Label_AutosarProjectFileDifferenceViewer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die AUTOSAR project file diff tool ähnelt.
+        /// </summary>
+        public static string Label_AutosarProjectFileDiffTool {
+            get {
+                return ResourceManager.GetString("Label_AutosarProjectFileDiffTool", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die AUTOSAR project file read only handling ähnelt.
+        /// </summary>
+        public static string Label_AutosarProjectFileReadOnlyHandling {
+            get {
+                return ResourceManager.GetString("Label_AutosarProjectFileReadOnlyHandling", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Cmd arg difference viewer ähnelt.
+        /// </summary>
+        public static string Label_CmdArgDifferenceViewer {
+            get {
+                return ResourceManager.GetString("Label_CmdArgDifferenceViewer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Cmd arg difference viewer ähnelt.
+        /// </summary>
+        public static string Label_CmdArgDifferenceViewerToolTip {
+            get {
+                return ResourceManager.GetString("Label_CmdArgDifferenceViewerToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die Command line arguments ähnelt.
         /// </summary>
         public static string Label_CommandLineArguments {
             get {
                 return ResourceManager.GetString("Label_CommandLineArguments", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Comparison tool command line ähnelt.
+        /// </summary>
+        public static string Label_ComparisonToolCommandLine {
+            get {
+                return ResourceManager.GetString("Label_ComparisonToolCommandLine", resourceCulture);
             }
         }
         
@@ -317,6 +551,15 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
         public static string Label_ExecutablePath {
             get {
                 return ResourceManager.GetString("Label_ExecutablePath", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Exit codes treat other exit codes as ähnelt.
+        /// </summary>
+        public static string Label_ExitCodes_TreatOtherExitCodesAs {
+            get {
+                return ResourceManager.GetString("Label_ExitCodes_TreatOtherExitCodesAs", resourceCulture);
             }
         }
         
@@ -348,6 +591,15 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
         }
         
         /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Exit codes minor difference ähnelt.
+        /// </summary>
+        public static string Label_ExitCodesMinorDifference {
+            get {
+                return ResourceManager.GetString("Label_ExitCodesMinorDifference", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die Minor differences: ähnelt.
         /// </summary>
         public static string Label_ExitCodesMinorDifferences {
@@ -357,11 +609,56 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
         }
         
         /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Hide console window ähnelt.
+        /// </summary>
+        public static string Label_HideConsoleWindow {
+            get {
+                return ResourceManager.GetString("Label_HideConsoleWindow", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die Maximum parallel instances ähnelt.
         /// </summary>
         public static string Label_MaximumParallelInstances {
             get {
                 return ResourceManager.GetString("Label_MaximumParallelInstances", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Path difference viewer ähnelt.
+        /// </summary>
+        public static string Label_PathDifferenceViewer {
+            get {
+                return ResourceManager.GetString("Label_PathDifferenceViewer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Path difference viewer ähnelt.
+        /// </summary>
+        public static string Label_PathDifferenceViewerToolTip {
+            get {
+                return ResourceManager.GetString("Label_PathDifferenceViewerToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Path to single comparison change ähnelt.
+        /// </summary>
+        public static string Label_PathToSingleComparisonChange {
+            get {
+                return ResourceManager.GetString("Label_PathToSingleComparisonChange", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Show output ähnelt.
+        /// </summary>
+        public static string Label_ShowOutput {
+            get {
+                return ResourceManager.GetString("Label_ShowOutput", resourceCulture);
             }
         }
         
@@ -389,6 +686,87 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
         public static string Label_TreatOtherExitCodesAs {
             get {
                 return ResourceManager.GetString("Label_TreatOtherExitCodesAs", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Comparison tool command line ähnelt.
+        /// </summary>
+        public static string LabelComparisonToolCommandLineToolTip {
+            get {
+                return ResourceManager.GetString("LabelComparisonToolCommandLineToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Concurrent instance ähnelt.
+        /// </summary>
+        public static string LabelConcurrentInstanceToolTip {
+            get {
+                return ResourceManager.GetString("LabelConcurrentInstanceToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Diff tool info name ähnelt.
+        /// </summary>
+        public static string LabelDiffToolInfoName {
+            get {
+                return ResourceManager.GetString("LabelDiffToolInfoName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Exit codes different ähnelt.
+        /// </summary>
+        public static string LabelExitCodesDifferentToolTip {
+            get {
+                return ResourceManager.GetString("LabelExitCodesDifferentToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Exit codes error ähnelt.
+        /// </summary>
+        public static string LabelExitCodesErrorToolTip {
+            get {
+                return ResourceManager.GetString("LabelExitCodesErrorToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Exit codes identical ähnelt.
+        /// </summary>
+        public static string LabelExitCodesIdenticalToolTip {
+            get {
+                return ResourceManager.GetString("LabelExitCodesIdenticalToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Exit codes minor differences ähnelt.
+        /// </summary>
+        public static string LabelExitCodesMinorDifferencesToolTip {
+            get {
+                return ResourceManager.GetString("LabelExitCodesMinorDifferencesToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Hide console window ähnelt.
+        /// </summary>
+        public static string LabelHideConsoleWindowToolTip {
+            get {
+                return ResourceManager.GetString("LabelHideConsoleWindowToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Show output enabled ähnelt.
+        /// </summary>
+        public static string LabelShowOutputEnabledToolTip {
+            get {
+                return ResourceManager.GetString("LabelShowOutputEnabledToolTip", resourceCulture);
             }
         }
         
@@ -537,6 +915,15 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
         }
         
         /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Diff command line ähnelt.
+        /// </summary>
+        public static string ToolTip_DiffCommandLine {
+            get {
+                return ResourceManager.GetString("ToolTip_DiffCommandLine", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die The path to the difference viewer.&amp;#xA;If no path is specified the difference viewer must be found using the PATH variable (or py the short syntax if applicable). ähnelt.
         /// </summary>
         public static string ToolTip_DifferenceViewerPath {
@@ -654,6 +1041,15 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
         }
         
         /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Original file ähnelt.
+        /// </summary>
+        public static string ToolTip_OriginalFile {
+            get {
+                return ResourceManager.GetString("ToolTip_OriginalFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die Select comparison tool ähnelt.
         /// </summary>
         public static string ToolTip_SelectComparisonToolPath {
@@ -715,408 +1111,13 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Properties {
                 return ResourceManager.GetString("ToolTip_UseSimpleNamesForDiagramFiles", resourceCulture);
             }
         }
-            /// <summary>
-        ///   Looks up a localized string similar to Add entry.
-        /// </summary>
-        public static string Button_AddEntry {
-            get {
-                return ResourceManager.GetString("Button_AddEntry", resourceCulture);
-            }
-        }
-
+        
         /// <summary>
-        ///   Looks up a localized string similar to Add entry.
-        /// </summary>
-        public static string Button_AddEntry_Tooltip {
-            get {
-                return ResourceManager.GetString("Button_AddEntry_Tooltip", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Remove entry.
-        /// </summary>
-        public static string Button_RemoveEntry {
-            get {
-                return ResourceManager.GetString("Button_RemoveEntry", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Remove entry.
-        /// </summary>
-        public static string Button_RemoveEntry_Tooltip {
-            get {
-                return ResourceManager.GetString("Button_RemoveEntry_Tooltip", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Ecu configuration automatic sync.
-        /// </summary>
-        public static string CheckBox_EcuConfigurationAutomaticSync {
-            get {
-                return ResourceManager.GetString("CheckBox_EcuConfigurationAutomaticSync", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Export catalog.
-        /// </summary>
-        public static string CheckBox_ExportCatalog {
-            get {
-                return ResourceManager.GetString("CheckBox_ExportCatalog", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Export diagrams.
-        /// </summary>
-        public static string CheckBox_ExportDiagrams {
-            get {
-                return ResourceManager.GetString("CheckBox_ExportDiagrams", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Export referenced elements.
-        /// </summary>
-        public static string CheckBox_ExportReferencedElements {
-            get {
-                return ResourceManager.GetString("CheckBox_ExportReferencedElements", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Export referenced elements from project root AUTOSAR.
-        /// </summary>
-        public static string CheckBox_ExportReferencedElementsFromProjectRootAutosar {
-            get {
-                return ResourceManager.GetString("CheckBox_ExportReferencedElementsFromProjectRootAutosar", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Import all catalogs from directory.
-        /// </summary>
-        public static string CheckBox_ImportAllCatalogsFromDirectory {
-            get {
-                return ResourceManager.GetString("CheckBox_ImportAllCatalogsFromDirectory", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Import catalog.
-        /// </summary>
-        public static string CheckBox_ImportCatalog {
-            get {
-                return ResourceManager.GetString("CheckBox_ImportCatalog", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Import diagrams.
-        /// </summary>
-        public static string CheckBox_ImportDiagrams {
-            get {
-                return ResourceManager.GetString("CheckBox_ImportDiagrams", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Search referenced implementations.
-        /// </summary>
-        public static string CheckBox_SearchReferencedImplementations {
-            get {
-                return ResourceManager.GetString("CheckBox_SearchReferencedImplementations", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to AUTOSAR project file diff tool.
-        /// </summary>
-        public static string GroupBoxHeader_AutosarProjectFileDiffTool {
-            get {
-                return ResourceManager.GetString("GroupBoxHeader_AutosarProjectFileDiffTool", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to AUTOSAR project files.
-        /// </summary>
-        public static string GroupBoxHeader_AutosarProjectFiles {
-            get {
-                return ResourceManager.GetString("GroupBoxHeader_AutosarProjectFiles", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Comparison tool.
-        /// </summary>
-        public static string GroupBoxHeader_ComparisonTool {
-            get {
-                return ResourceManager.GetString("GroupBoxHeader_ComparisonTool", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Comparison tool result behaviour.
-        /// </summary>
-        public static string GroupBoxHeader_ComparisonToolResultBehaviour {
-            get {
-                return ResourceManager.GetString("GroupBoxHeader_ComparisonToolResultBehaviour", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Viewer tool.
-        /// </summary>
-        public static string GroupBoxHeader_ViewerTool {
-            get {
-                return ResourceManager.GetString("GroupBoxHeader_ViewerTool", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Concurrency.
-        /// </summary>
-        public static string GroupBox_Concurrency {
-            get {
-                return ResourceManager.GetString("GroupBox_Concurrency", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to External diff tools.
-        /// </summary>
-        public static string GroupBox_ExternalDiffTools {
-            get {
-                return ResourceManager.GetString("GroupBox_ExternalDiffTools", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Comparison tool command line.
-        /// </summary>
-        public static string LabelComparisonToolCommandLineToolTip {
-            get {
-                return ResourceManager.GetString("LabelComparisonToolCommandLineToolTip", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Concurrent instance.
-        /// </summary>
-        public static string LabelConcurrentInstanceToolTip {
-            get {
-                return ResourceManager.GetString("LabelConcurrentInstanceToolTip", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Diff tool info name.
-        /// </summary>
-        public static string LabelDiffToolInfoName {
-            get {
-                return ResourceManager.GetString("LabelDiffToolInfoName", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Exit codes different.
-        /// </summary>
-        public static string LabelExitCodesDifferentToolTip {
-            get {
-                return ResourceManager.GetString("LabelExitCodesDifferentToolTip", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Exit codes error.
-        /// </summary>
-        public static string LabelExitCodesErrorToolTip {
-            get {
-                return ResourceManager.GetString("LabelExitCodesErrorToolTip", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Exit codes identical.
-        /// </summary>
-        public static string LabelExitCodesIdenticalToolTip {
-            get {
-                return ResourceManager.GetString("LabelExitCodesIdenticalToolTip", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Exit codes minor differences.
-        /// </summary>
-        public static string LabelExitCodesMinorDifferencesToolTip {
-            get {
-                return ResourceManager.GetString("LabelExitCodesMinorDifferencesToolTip", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Hide console window.
-        /// </summary>
-        public static string LabelHideConsoleWindowToolTip {
-            get {
-                return ResourceManager.GetString("LabelHideConsoleWindowToolTip", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Show output enabled.
-        /// </summary>
-        public static string LabelShowOutputEnabledToolTip {
-            get {
-                return ResourceManager.GetString("LabelShowOutputEnabledToolTip", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to AUTOSAR project file diff tool.
-        /// </summary>
-        public static string Label_AutosarProjectFileDiffTool {
-            get {
-                return ResourceManager.GetString("Label_AutosarProjectFileDiffTool", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to AUTOSAR project file difference viewer.
-        /// </summary>
-        public static string Label_AutosarProjectFileDifferenceViewer {
-            get {
-                return ResourceManager.GetString("Label_AutosarProjectFileDifferenceViewer", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to AUTOSAR project file read only handling.
-        /// </summary>
-        public static string Label_AutosarProjectFileReadOnlyHandling {
-            get {
-                return ResourceManager.GetString("Label_AutosarProjectFileReadOnlyHandling", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Cmd arg difference viewer.
-        /// </summary>
-        public static string Label_CmdArgDifferenceViewer {
-            get {
-                return ResourceManager.GetString("Label_CmdArgDifferenceViewer", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Cmd arg difference viewer.
-        /// </summary>
-        public static string Label_CmdArgDifferenceViewerToolTip {
-            get {
-                return ResourceManager.GetString("Label_CmdArgDifferenceViewerToolTip", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Comparison tool command line.
-        /// </summary>
-        public static string Label_ComparisonToolCommandLine {
-            get {
-                return ResourceManager.GetString("Label_ComparisonToolCommandLine", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Exit codes minor difference.
-        /// </summary>
-        public static string Label_ExitCodesMinorDifference {
-            get {
-                return ResourceManager.GetString("Label_ExitCodesMinorDifference", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Exit codes treat other exit codes as.
-        /// </summary>
-        public static string Label_ExitCodes_TreatOtherExitCodesAs {
-            get {
-                return ResourceManager.GetString("Label_ExitCodes_TreatOtherExitCodesAs", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Hide console window.
-        /// </summary>
-        public static string Label_HideConsoleWindow {
-            get {
-                return ResourceManager.GetString("Label_HideConsoleWindow", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Path difference viewer.
-        /// </summary>
-        public static string Label_PathDifferenceViewer {
-            get {
-                return ResourceManager.GetString("Label_PathDifferenceViewer", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Path difference viewer.
-        /// </summary>
-        public static string Label_PathDifferenceViewerToolTip {
-            get {
-                return ResourceManager.GetString("Label_PathDifferenceViewerToolTip", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Path to single comparison change.
-        /// </summary>
-        public static string Label_PathToSingleComparisonChange {
-            get {
-                return ResourceManager.GetString("Label_PathToSingleComparisonChange", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Show output.
-        /// </summary>
-        public static string Label_ShowOutput {
-            get {
-                return ResourceManager.GetString("Label_ShowOutput", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Diff tool info name.
+        ///   Sucht eine lokalisierte Zeichenfolge, die Diff tool info name ähnelt.
         /// </summary>
         public static string ToolTipDiffToolInfoName {
             get {
                 return ResourceManager.GetString("ToolTipDiffToolInfoName", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Diff command line.
-        /// </summary>
-        public static string ToolTip_DiffCommandLine {
-            get {
-                return ResourceManager.GetString("ToolTip_DiffCommandLine", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string similar to Original file.
-        /// </summary>
-        public static string ToolTip_OriginalFile {
-            get {
-                return ResourceManager.GetString("ToolTip_OriginalFile", resourceCulture);
             }
         }
     }

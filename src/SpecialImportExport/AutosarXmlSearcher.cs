@@ -37,9 +37,6 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport
 
 
         /// <summary>
-        /// Tries to find an AR-PACKAGE
-        /// </summary>
-        /// <summary>
         /// Tries to find the ELEMENT with the given AUTOSAR path inside its AR-PACKAGE.
         /// </summary>
         public static bool TryFindElement(XDocument doc, string autosarPath, out XElement xmlElement, params string[] elementTypes)
@@ -66,6 +63,9 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport
             return xmlElement != null;
         }
 
+        /// <summary>
+        /// Tries to find an AR-PACKAGE
+        /// </summary>
         public static bool TryFindArPackage(XDocument doc, string qualifiedName, out XElement xmlPackage)
         {
             // Empty segments are dropped, so "/A/B" and "A/B/" both become ["A","B"]. An empty

@@ -160,8 +160,8 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHan
                     foreach (AutosarProjectFileItem apfi in kvp.Value)
                     {
                         var newApf = amfl.AddNew(false);
-                        // ArSchemaNone (unset) is set here; the real schema is determined when the reload
-                        // reads the file.
+                        // ArSchemaNone (unset) is set here; the real schema is determined when the
+                        // reload reads the file.
                         newApf.SchemaVersion.Set(ArSchemas.ArSchemaNone);
                         newApf.TrySetUriWithAutosarProjectFileMacro(apfi.ResolvedPath);
                     }

@@ -89,20 +89,20 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.C
 
             IEcuConfiguration ecuConfiguration = null;
             // The same check as in the sort is run again here, because only this call hands back
-            // the ECU configuration, system and ECU names that the selection dialog needs.
+            // the release, display string and variant that the selection dialog needs.
             if (AutosarSerializerComponentAccess.AutosarSerializer.IsEcuConfigurationFile(
               fileName,
-              out string ecuConfigName,
-              out string systemName,
-              out string ecuName))
+              out string autosarRelease,
+              out string displayReleaseString,
+              out string variant))
             {
               // The progress bar is closed before each modal selection dialog and then reopened at
               // the same fileIndex, so the dialog is never hidden behind it.
               ProgressDialogManager.CloseProgressBar(progressBarSet);
               if (AutosarSelectionViewModel.ShowForNewAutosarProjectFile(
-                ecuConfigName,
-                systemName,
-                ecuName,
+                autosarRelease,
+                displayReleaseString,
+                variant,
                 fileName,
                 out newEcuConfiguration,
                 out ecuConfiguration))

@@ -13,7 +13,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.C
     }
 
     /// <summary>
-    /// This loads every non-default project file at once and passes MetrosiTreatAll as the
+    /// This loads every non-default project file at once and passes IfIssuesExisting as the
     /// confirmation mode.
     /// </summary>
     public override void Execute()

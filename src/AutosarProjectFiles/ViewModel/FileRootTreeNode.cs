@@ -589,7 +589,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                     }
 
                     // The new file takes the schema version from the settings, while added
-                    // existing files start with the default ArSchemas value.
+                    // existing files start with ArSchemaNone.
                     var checkResult2 = newFile.SchemaVersion.TrySet(Properties.Settings.Default.DefaultAutosarProjectFileSchemaVersion);
                     if (!checkResult2.IsOk)
                     {

@@ -92,7 +92,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.
 
       // Called once straight away so the global selection and navigation history match the current
       // selection on regaining focus.
-      OnSelectionChanged(this, EventArgs.Empty);
+      OnSelectionChanged();
     }
 
     /// <inheritdoc />
@@ -331,7 +331,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.
         else if (node is PackageTreeNode packageTreeNode)
         {
           // A RealChild package carries all its packageable descendants. A Virtual package carries
-          // only the descendants the source file actually contains. An Assigned package is moved
+          // only the descendants the source file actually contains. A Real package is moved
           // as a single package reference.
           if (packageTreeNode.DisplayReason == TreeNodeDisplayReason.RealChild)
           {
@@ -647,12 +647,12 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.ImportExportFileView.
       using (_ = UserTransactionManager.CreateTransaction("RemoveFromFileAssignment", Properties.Resources.RemoveFromFileTransaction, UserTransactionType.Undoable, true, false))
       {
         // SuspendUpdate runs inside the transaction and is always matched by ResumeUpdate in
-        // finally, including on the early return for Assigned.
+        // finally, including on the early return for Real.
         SuspendUpdate();
 
         try
         {
-          // An Assigned package is itself referenced by the file, so removing it is enough. A
+          // A Real package is itself referenced by the file, so removing it is enough. A
           // Virtual package is only shown because some descendants are assigned, so each
           // descendant is removed one by one. Other display reasons change nothing.
           if (displayReason == TreeNodeDisplayReason.Real)

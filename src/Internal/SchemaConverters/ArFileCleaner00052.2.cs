@@ -1,5 +1,4 @@
 using System;
-using torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -8,6 +7,7 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
+using torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConverters

@@ -1,8 +1,8 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
+using torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
 using System;
-using torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;

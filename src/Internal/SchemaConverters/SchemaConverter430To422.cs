@@ -1,5 +1,4 @@
 using System;
-using torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
@@ -7,6 +6,7 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
+using torneTec.SystemDesk.Components.AutosarSerializer.SpecialImportExport;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
 using torneTec.SystemDesk.Core;
 
