@@ -1,6 +1,4 @@
 // Stand-in for the DevExpress WPF suite, written from how this project's code and XAML use it.
-using System.Collections;
-using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -75,11 +73,6 @@ namespace DevExpress.Xpf.Grid
         }
 
         /// <summary>
-        /// The selected data items.
-        /// </summary>
-        public IList SelectedItems { get; } = new ObservableCollection<object>();
-
-        /// <summary>
         /// Starts a batch of data changes.
         /// </summary>
         public void BeginDataUpdate()
@@ -91,35 +84,6 @@ namespace DevExpress.Xpf.Grid
         /// </summary>
         public void EndDataUpdate()
         {
-        }
-
-        /// <summary>
-        /// Re-reads the data items.
-        /// </summary>
-        public void RefreshData()
-        {
-        }
-
-        /// <summary>
-        /// Starts a batch of selection changes.
-        /// </summary>
-        public void BeginSelection()
-        {
-        }
-
-        /// <summary>
-        /// Ends a batch of selection changes started by <see cref="BeginSelection"/>.
-        /// </summary>
-        public void EndSelection()
-        {
-        }
-
-        /// <summary>
-        /// Clears the selection.
-        /// </summary>
-        public void UnselectAll()
-        {
-            this.SelectedItems.Clear();
         }
     }
 }

@@ -9,11 +9,6 @@ namespace DevExpress.Xpf.Grid
     public abstract class DataViewBase : Control
     {
         /// <summary>
-        /// Whether a cell editor is open.
-        /// </summary>
-        public bool IsEditing { get; protected set; }
-
-        /// <summary>
         /// Writes the open editor's value to the data item.
         /// </summary>
         public void PostEditor()
@@ -25,24 +20,6 @@ namespace DevExpress.Xpf.Grid
         /// </summary>
         public void CloseEditor()
         {
-            this.IsEditing = false;
-        }
-
-        /// <summary>
-        /// Ends editing and keeps the edited value; returns whether that succeeded.
-        /// </summary>
-        public bool CommitEditing()
-        {
-            this.IsEditing = false;
-            return true;
-        }
-
-        /// <summary>
-        /// Ends editing of the row and discards its changes.
-        /// </summary>
-        public void CancelRowEdit()
-        {
-            this.IsEditing = false;
         }
     }
 }

@@ -12,13 +12,5 @@ namespace DevExpress.Xpf.Grid
         /// The columns of the tree list.
         /// </summary>
         public ObservableCollection<TreeListColumn> Columns { get; } = new ObservableCollection<TreeListColumn>();
-
-        /// <summary>
-        /// Adds the data item of a node to the selection.
-        /// </summary>
-        public void SelectItem(TreeListNode node)
-        {
-            this.SelectedItems.Add(node.Content);
-        }
     }
 }

@@ -157,13 +157,5 @@ namespace DevExpress.Xpf.Grid
         {
             return null;
         }
-
-        /// <summary>
-        /// The node that shows a data item, or null if there is none.
-        /// </summary>
-        public TreeListNode GetNodeByContent(object content)
-        {
-            return null;
-        }
     }
 }
