@@ -26,8 +26,6 @@ namespace torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDi
     /// </summary>
     public abstract class CustomSelectionViewModel
     {
-        private bool treeCreated;
-
         protected CustomSelectionViewModel()
         {
             FilteredTreeViewModel = new FilteredTreeViewModel();
@@ -36,30 +34,11 @@ namespace torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDi
         /// <summary>The tree the user selects from.</summary>
         public FilteredTreeViewModel FilteredTreeViewModel { get; }
 
-        public string DialogTitle { get; set; }
-
         public double DialogWidth { get; set; } = double.NaN;
 
         public double DialogHeight { get; set; } = double.NaN;
 
-        public double DialogMinWidth { get; set; }
-
-        public double DialogMinHeight { get; set; }
-
         public bool ShowPropertyView { get; set; } = true;
-
-        /// <summary>Whether OK may be pressed.</summary>
-        public bool CanConfirm => CanHitOkButton();
-
-        /// <summary>Builds the tree once, below the given owner.</summary>
-        public void EnsureTree(IBaseElement owner)
-        {
-            if (!treeCreated)
-            {
-                treeCreated = true;
-                CreateTree(owner);
-            }
-        }
 
         /// <summary>The selected elements of type <typeparamref name="T"/>.</summary>
         public IEnumerable<T> GetSelectedElements<T>()

@@ -42,12 +42,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Helper
             }
         }
 
-        /// <summary>Asks the command sources to query CanExecute again.</summary>
-        public void RaiseCanExecuteChanged()
-        {
-            CommandManager.InvalidateRequerySuggested();
-        }
-
         /// <summary>Drops the delegates; the command can no longer execute.</summary>
         public void Dispose()
         {

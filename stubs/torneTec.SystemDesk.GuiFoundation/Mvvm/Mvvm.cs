@@ -1,8 +1,6 @@
 // Stand-in for the host program's GUI foundation (MVVM helpers), written from the component's callers.
 // The component imports this namespace without calling anything from it; the one type below
 // keeps the namespace in the assembly.
-using System;
-
 namespace torneTec.SystemDesk.GuiFoundation.Mvvm
 {
     /// <summary>
@@ -10,6 +8,5 @@ namespace torneTec.SystemDesk.GuiFoundation.Mvvm
     /// </summary>
     public interface IRequestClose
     {
-        event EventHandler RequestClose;
     }
 }

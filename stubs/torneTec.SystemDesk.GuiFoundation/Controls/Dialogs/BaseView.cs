@@ -12,14 +12,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.Dialogs
         public BaseView()
         {
         }
-
-        /// <summary>
-        /// Loads the markup of views that have none of their own; views with markup hide it with
-        /// their generated method.
-        /// </summary>
-        protected void InitializeComponent()
-        {
-        }
     }
 
     /// <summary>

@@ -54,7 +54,7 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.Editors
             set => SetValue(SelectedItemProperty, value);
         }
 
-        /// <summary>The selected rows; a bound list is kept in step with the selection.</summary>
+        /// <summary>The selected rows: holds the list it is bound to as given (no rows are drawn here, so none are selected into it).</summary>
         public IList SelectedItems
         {
             get => (IList)GetValue(SelectedItemsProperty);

@@ -79,7 +79,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
     public class TreeListGridControl : ContentControl
     {
         private readonly List<object> selectedItems = new List<object>();
-        private int dataUpdateCount;
         private int selectionCount;
 
         /// <summary>Raised when the selection has changed (once, at the end of a bracketed selection).</summary>
@@ -91,13 +90,15 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
         /// <summary>The selected items.</summary>
         public IList SelectedItems => selectedItems;
 
-        public bool IsDataUpdating => dataUpdateCount > 0;
-
         public bool IsSelectionUpdating => selectionCount > 0;
 
-        public void BeginDataUpdate() => dataUpdateCount++;
+        public void BeginDataUpdate()
+        {
+        }
 
-        public void EndDataUpdate() => dataUpdateCount = Math.Max(0, dataUpdateCount - 1);
+        public void EndDataUpdate()
+        {
+        }
 
         public void RefreshData()
         {

@@ -127,8 +127,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
             }
         }
 
-        public bool IsSelected { get; set; }
-
         public bool IsEditing
         {
             get => isEditing;

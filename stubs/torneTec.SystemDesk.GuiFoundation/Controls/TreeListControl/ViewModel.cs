@@ -16,9 +16,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
     /// </summary>
     public interface IViewModel : IDisposable
     {
-        ObservableCollection<TreeNode> Elements { get; }
-
-        void SelectElement(ITreeNode node);
     }
 
     /// <summary>
@@ -49,16 +46,10 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
         /// <summary>The selected nodes, for subclasses.</summary>
         protected List<ITreeNode> SelectedElementsInternal { get; }
 
-        /// <summary>The node being edited, if any.</summary>
-        public ITreeNode EditedElement { get; private set; }
-
         /// <summary>Deepest level shown; 0 means unlimited.</summary>
         public int MaxLevel { get; set; }
 
         public bool IsDisposed { get; private set; }
-
-        /// <summary>True while updates are suspended.</summary>
-        public bool IsUpdateSuspended => suspendCount > 0;
 
         public virtual bool CanSort => false;
 
@@ -136,7 +127,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
         /// <summary>Starts editing the node's display name.</summary>
         public void EditElement(ITreeNode node)
         {
-            EditedElement = node;
             if (node is TreeNode treeNode && treeNode.CanRename)
             {
                 treeNode.IsEditing = true;
@@ -243,11 +233,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
         protected void OnSelectionChanged()
         {
             SelectionChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        protected void OnPropertyChanged(string propertyName)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -32,8 +32,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Helper.Dialogs.PersistentFile
 
         public string DefaultFileName { get; set; }
 
-        public string InitialDirectory { get; set; }
-
         public string Filter { get; set; }
 
         public int FilterIndex { get; set; } = 1;
@@ -76,21 +74,13 @@ namespace torneTec.SystemDesk.GuiFoundation.Helper.Dialogs.PersistentFile
 
         public bool CreatePrompt { get; set; }
 
-        public bool OverwritePrompt { get; set; } = true;
-
         public bool DereferenceLinks { get; set; } = true;
 
         public bool ValidateNames { get; set; } = true;
 
         public string DefaultExt { get; set; }
 
-        public string DefaultFileName { get; set; }
-
-        public string InitialDirectory { get; set; }
-
         public string Filter { get; set; }
-
-        public int FilterIndex { get; set; } = 1;
 
         public string Title { get; set; }
     }

@@ -93,12 +93,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Helper.PropertyChanged
 
         public TFirst this[TSecond key] => backward[key];
 
-        public int Count => pairs.Count;
-
-        public bool TryGetValue(TFirst key, out TSecond value) => forward.TryGetValue(key, out value);
-
-        public bool TryGetKey(TSecond value, out TFirst key) => backward.TryGetValue(value, out key);
-
         public IEnumerator<(TFirst, TSecond)> GetEnumerator() => pairs.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

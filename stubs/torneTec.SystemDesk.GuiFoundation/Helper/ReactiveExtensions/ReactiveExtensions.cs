@@ -26,17 +26,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Helper.ReactiveExtensions
 
         public int Capacity { get; }
 
-        public int Count
-        {
-            get
-            {
-                lock (sync)
-                {
-                    return items.Count;
-                }
-            }
-        }
-
         /// <summary>Adds the item; the oldest item is dropped when the buffer is full.</summary>
         public void Add(T item)
         {

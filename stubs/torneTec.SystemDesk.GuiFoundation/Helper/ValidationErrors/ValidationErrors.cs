@@ -11,12 +11,9 @@ namespace torneTec.SystemDesk.GuiFoundation.Helper.ValidationErrors
         public ValidationError(string message, Severity severity)
         {
             Message = message;
-            Severity = severity;
         }
 
         public string Message { get; }
-
-        public Severity Severity { get; }
 
         public override string ToString() => Message;
     }

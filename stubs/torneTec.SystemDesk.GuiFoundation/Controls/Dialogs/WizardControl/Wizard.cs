@@ -14,31 +14,8 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.Dialogs.WizardControl.ViewM
     /// </summary>
     public interface IWizardPageViewModel : INotifyPropertyChanged, IDisposable
     {
-        string Title { get; }
-
-        string Description { get; }
-
-        int MainModuleNumber { get; }
-
-        int SubModuleNumber { get; }
-
-        int ContextId { get; }
-
-        bool CanNext { get; }
-
-        bool CanFinish { get; }
-
         /// <summary>The wizard the page belongs to.</summary>
         DialogWizardViewModel WizardViewModel { get; set; }
-
-        /// <summary>The control that shows the page.</summary>
-        FrameworkElement Control { get; }
-
-        bool OnNext();
-
-        bool OnPrevious();
-
-        void OnFinish();
 
         void OnCancel();
     }
@@ -49,8 +26,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.Dialogs.WizardControl.ViewM
     public abstract class WizardPageViewModel<TControl> : BasePropertyChanged, IWizardPageViewModel
         where TControl : FrameworkElement, new()
     {
-        private TControl control;
-
         public virtual string Title => string.Empty;
 
         public virtual string Description => string.Empty;
@@ -66,11 +41,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.Dialogs.WizardControl.ViewM
         public virtual bool CanFinish => true;
 
         public DialogWizardViewModel WizardViewModel { get; set; }
-
-        /// <summary>The page's control, created on first use with the page as data context.</summary>
-        public TControl Control => control ??= new TControl { DataContext = this };
-
-        FrameworkElement IWizardPageViewModel.Control => Control;
 
         /// <summary>Leaving the page forward; false keeps the wizard on it.</summary>
         public virtual bool OnNext() => true;
@@ -92,7 +62,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.Dialogs.WizardControl.ViewM
 
         public virtual void Dispose()
         {
-            control = null;
         }
     }
 
@@ -107,11 +76,7 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.Dialogs.WizardControl.ViewM
 
         public string DialogTitle { get; set; }
 
-        public double DialogWidth { get; set; } = double.NaN;
-
         public double DialogHeight { get; set; } = double.NaN;
-
-        public double DialogMinWidth { get; set; }
 
         public double DialogMinHeight { get; set; }
 
@@ -133,39 +98,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.Dialogs.WizardControl.ViewM
             if (currentIndex < 0 && Pages.Count > 0)
             {
                 SetCurrent(0);
-            }
-        }
-
-        public bool MoveNext()
-        {
-            IWizardPageViewModel page = CurrentPageViewModel;
-            if (page != null && currentIndex < Pages.Count - 1 && page.CanNext && page.OnNext())
-            {
-                SetCurrent(currentIndex + 1);
-                return true;
-            }
-
-            return false;
-        }
-
-        public bool MovePrevious()
-        {
-            IWizardPageViewModel page = CurrentPageViewModel;
-            if (page != null && currentIndex > 0 && page.OnPrevious())
-            {
-                SetCurrent(currentIndex - 1);
-                return true;
-            }
-
-            return false;
-        }
-
-        public void Finish()
-        {
-            IWizardPageViewModel page = CurrentPageViewModel;
-            if (page != null && page.CanFinish)
-            {
-                page.OnFinish();
             }
         }
 

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Media;
@@ -24,8 +23,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl.ViewMod
         bool? IsSelected { get; set; }
 
         bool IsExpanded { get; set; }
-
-        ITreeElementViewModel Parent { get; set; }
 
         ObservableCollection<ITreeElementViewModel> Children { get; }
     }
@@ -80,7 +77,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl.ViewMod
         public TreeElementViewModel()
         {
             Children = new SortedObservableCollection<ITreeElementViewModel>();
-            Children.CollectionChanged += OnChildrenChanged;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -131,8 +127,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl.ViewMod
             }
         }
 
-        public ITreeElementViewModel Parent { get; set; }
-
         public ObservableCollection<ITreeElementViewModel> Children { get; }
 
         /// <summary>The object the category filter of this element works on.</summary>
@@ -146,17 +140,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl.ViewMod
         protected void OnPropertyChanged(string propertyName)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        private void OnChildrenChanged(object sender, NotifyCollectionChangedEventArgs e)
-        {
-            if (e.NewItems != null)
-            {
-                foreach (ITreeElementViewModel child in e.NewItems)
-                {
-                    child.Parent = this;
-                }
-            }
         }
     }
 
@@ -185,10 +168,7 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl.ViewMod
         public ReferrableTreeElementViewModel(IReferrable element)
             : base(element)
         {
-            Referrable = element;
         }
-
-        public IReferrable Referrable { get; }
     }
 
     /// <summary>
