@@ -41,16 +41,6 @@ namespace torneTec.SystemDesk.ComponentFoundation
             }
         }
 
-        /// <summary>Removes what was published under <typeparamref name="TInterface"/>.</summary>
-        public static void Withdraw<TInterface>()
-            where TInterface : class
-        {
-            lock (Gate)
-            {
-                Published.Remove(typeof(TInterface));
-            }
-        }
-
         /// <summary>The components created so far, in order of creation.</summary>
         public static IReadOnlyList<ComponentBase> AllComponents
         {
@@ -68,16 +58,6 @@ namespace torneTec.SystemDesk.ComponentFoundation
             lock (Gate)
             {
                 Components.Add(component);
-            }
-        }
-
-        /// <summary>Forgets every component and every published instance.</summary>
-        public static void Clear()
-        {
-            lock (Gate)
-            {
-                Published.Clear();
-                Components.Clear();
             }
         }
     }

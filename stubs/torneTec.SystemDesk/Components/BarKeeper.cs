@@ -124,7 +124,7 @@ namespace torneTec.SystemDesk.Components.BarKeeper
 
         public IWindow CreatePanel(string id, string title, RibbonPageContext context)
         {
-            var panel = new HostWindow(id, title, context);
+            var panel = new HostWindow();
             Panels[id] = panel;
             return panel;
         }
@@ -133,19 +133,6 @@ namespace torneTec.SystemDesk.Components.BarKeeper
     /// <summary>A panel of the stand-in host: keeps its content and state, shows nothing.</summary>
     public class HostWindow : IWindow
     {
-        public HostWindow(string id, string title, RibbonPageContext context)
-        {
-            Id = id;
-            Title = title;
-            Context = context;
-        }
-
-        public string Id { get; }
-
-        public string Title { get; }
-
-        public RibbonPageContext Context { get; }
-
         public bool IsActive { get; private set; }
 
         public object Content { get; set; }
@@ -170,12 +157,6 @@ namespace torneTec.SystemDesk.Components.BarKeeper
                 return;
             IsActive = active;
             (active ? Activate : Deactivate)?.Invoke(this, EventArgs.Empty);
-        }
-
-        /// <summary>Raises <see cref="HelpRequested"/>.</summary>
-        public void RequestHelp()
-        {
-            HelpRequested?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the host program's other components (project manager, navigation, dialogs,
-// validation, project tree, preferences, diagrams, ECU configuration), written from the
+// validation, project tree, diagrams, ECU configuration), written from the
 // component's callers. The stand-in host publishes them in its registry; where the real component
 // would show a window, these keep what they were asked and answer as a user who cancels.
 using System;
@@ -25,13 +25,8 @@ namespace torneTec.SystemDesk.ComponentFoundation
     /// <summary>The stand-in host's navigation history.</summary>
     public class HostNavigationManager : INavigationManager
     {
-        private readonly HashSet<object> trackingObjects = new HashSet<object>();
-
         /// <summary>The entries, oldest first, with the function that shows each again.</summary>
         public List<KeyValuePair<object, Func<object, bool>>> History { get; } = new List<KeyValuePair<object, Func<object, bool>>>();
-
-        /// <summary>The objects for which undo/redo navigation is tracked.</summary>
-        public IEnumerable<object> TrackingObjects => trackingObjects;
 
         public void AddToNavigationHistory(object navigationElement, Func<object, bool> navigateTo)
         {
@@ -40,12 +35,10 @@ namespace torneTec.SystemDesk.ComponentFoundation
 
         public void ActivateUndoRedoNavigationTracking(object trackingObject)
         {
-            trackingObjects.Add(trackingObject);
         }
 
         public void DeactivateUndoRedoNavigationTracking(object trackingObject)
         {
-            trackingObjects.Remove(trackingObject);
         }
     }
 
@@ -99,27 +92,6 @@ namespace torneTec.SystemDesk.ComponentFoundation
         public void Locate(object element, bool activate)
         {
             LocatedElements.Add(element);
-        }
-    }
-
-    /// <summary>The stand-in host's preference manager: keeps the pages and tabs registered.</summary>
-    public class HostPreference : IPreference
-    {
-        public bool PreferencesModified { get; set; }
-
-        /// <summary>The preference pages: name, description and the function that creates the control.</summary>
-        public List<Tuple<string, string, Func<object>>> PreferenceControls { get; } = new List<Tuple<string, string, Func<object>>>();
-
-        public List<IPreferenceTab> PreferenceTabs { get; } = new List<IPreferenceTab>();
-
-        public void RegisterPreferenceControl(string name, string description, Func<object> createControl)
-        {
-            PreferenceControls.Add(Tuple.Create(name, description, createControl));
-        }
-
-        public void RegisterPreferenceTab(IPreferenceTab preferenceTab)
-        {
-            PreferenceTabs.Add(preferenceTab);
         }
     }
 

@@ -32,38 +32,9 @@ namespace torneTec.SystemDesk.Core
     /// </summary>
     public sealed class UserTransaction : IDisposable
     {
-        internal UserTransaction(string name, string caption, UserTransactionType type, string description,
-                                 bool canUndo, bool executeNow, bool integration, bool commitOnDispose, UserTransaction parent)
+        internal UserTransaction()
         {
-            Name = name;
-            Caption = caption;
-            Type = type;
-            Description = description;
-            CanUndo = canUndo;
-            ExecuteNow = executeNow;
-            Integration = integration;
-            CommitOnDispose = commitOnDispose;
-            Parent = parent;
         }
-
-        public string Name { get; }
-
-        public string Caption { get; }
-
-        public UserTransactionType Type { get; }
-
-        public string Description { get; }
-
-        public bool CanUndo { get; }
-
-        public bool ExecuteNow { get; }
-
-        public bool Integration { get; }
-
-        public bool CommitOnDispose { get; }
-
-        /// <summary>The transaction this one runs in, or null.</summary>
-        public UserTransaction Parent { get; }
 
         /// <summary>Whether the transaction has ended.</summary>
         public bool IsEnded { get; private set; }
@@ -85,30 +56,25 @@ namespace torneTec.SystemDesk.Core
 
         private static Stack<UserTransaction> Open => openTransactions ??= new Stack<UserTransaction>();
 
-        /// <summary>The innermost open transaction of this thread, or null.</summary>
-        public static UserTransaction CurrentTransaction => Open.Count > 0 ? Open.Peek() : null;
-
         /// <summary>Starts a transaction; dispose the result to end it.</summary>
         public static IDisposable CreateTransaction(string name, string caption,
                                                     UserTransactionType type = UserTransactionType.Default,
                                                     bool canUndo = true, bool executeNow = false,
                                                     bool integration = false, bool commitOnDispose = true)
         {
-            return Start(name, caption, type, null, canUndo, executeNow, integration, commitOnDispose);
+            return Start();
         }
 
         /// <summary>Starts a transaction with a description of its work; dispose the result to end it.</summary>
         public static IDisposable CreateTransaction(string name, string caption, UserTransactionType type, string description,
                                                     bool canUndo = true, bool executeNow = false)
         {
-            return Start(name, caption, type, description, canUndo, executeNow, false, true);
+            return Start();
         }
 
-        private static UserTransaction Start(string name, string caption, UserTransactionType type, string description,
-                                             bool canUndo, bool executeNow, bool integration, bool commitOnDispose)
+        private static UserTransaction Start()
         {
-            var transaction = new UserTransaction(name, caption, type, description, canUndo, executeNow, integration,
-                                                  commitOnDispose, CurrentTransaction);
+            var transaction = new UserTransaction();
             Open.Push(transaction);
             return transaction;
         }
@@ -176,15 +142,6 @@ namespace torneTec.SystemDesk.Core
                     return (T)service;
                 }
                 return null;
-            }
-        }
-
-        /// <summary>Forgets all registered services (the defaults are created again on request).</summary>
-        public static void Reset()
-        {
-            lock (Gate)
-            {
-                Services.Clear();
             }
         }
     }

@@ -121,20 +121,17 @@ namespace torneTec.SystemDesk.Core
         /// <summary>A parameter of a message: its text and what it links to.</summary>
         public class ParameterLinkItem
         {
-            public LinkType LinkType { get; private set; }
-            public object Target { get; private set; }
             public string Text { get; private set; }
 
             public static ParameterLinkItem Create(LinkType linkType, object target, string text = null)
             {
-                return new ParameterLinkItem { LinkType = linkType, Target = target, Text = text ?? Convert.ToString(target) };
+                return new ParameterLinkItem { Text = text ?? Convert.ToString(target) };
             }
         }
 
         /// <summary>Receives submitted messages and keeps the context stack.</summary>
         public interface IMessageForwarder
         {
-            SubmittedMessageAdapter Submit(RawMessage message);
             void RemoveContext();
         }
 
@@ -160,7 +157,7 @@ namespace torneTec.SystemDesk.Core
             public SubmittedMessageAdapter Submit(RawMessage message)
             {
                 var parent = contexts.Count > 0 ? contexts.Peek() : null;
-                var adapter = new SubmittedMessageAdapter(message, parent, this);
+                var adapter = new SubmittedMessageAdapter(message, this);
                 if (parent != null) parent.Children.Add(adapter);
                 else Messages.Add(adapter);
                 if (WriteToConsole)
@@ -179,12 +176,6 @@ namespace torneTec.SystemDesk.Core
             {
                 if (contexts.Count > 0) contexts.Pop();
             }
-
-            public void Clear()
-            {
-                Messages.Clear();
-                contexts.Clear();
-            }
         }
 
         /// <summary>A message after submission: its place in the context tree and its dialog.</summary>
@@ -192,15 +183,13 @@ namespace torneTec.SystemDesk.Core
         {
             private readonly MessageForwarder forwarder;
 
-            internal SubmittedMessageAdapter(RawMessage message, SubmittedMessageAdapter parent, MessageForwarder forwarder)
+            internal SubmittedMessageAdapter(RawMessage message, MessageForwarder forwarder)
             {
                 Message = message;
-                Parent = parent;
                 this.forwarder = forwarder;
             }
 
             public RawMessage Message { get; }
-            public SubmittedMessageAdapter Parent { get; }
             public List<SubmittedMessageAdapter> Children { get; } = new List<SubmittedMessageAdapter>();
             public string MessageText => Message.GetMessageText();
             public DialogResultCode DialogResult { get; private set; }
@@ -232,16 +221,12 @@ namespace torneTec.SystemDesk.Core
                 $"{(Message.Severity == Severity.Warn ? "Warning" : Message.Severity.ToString())}" +
                 $"({Message.MainModuleNumber},{Message.SubModuleNumber},{Message.MessageCode})";
 
-            /// <summary>Whether the dialog opens with its details shown.</summary>
-            public bool DetailsShown { get; private set; }
-
             /// <summary>This message and all messages submitted in its context, in order.</summary>
             public IEnumerable<SubmittedMessageAdapter> GetMessages() => SelfAndDescendants();
 
             /// <summary>Opens the dialog with its details shown.</summary>
             public SubmittedMessageAdapter ShowDetails()
             {
-                DetailsShown = true;
                 return this;
             }
 

@@ -7,9 +7,6 @@ namespace torneTec.SystemDesk.DomainModel.InterfaceLayer.Exceptions
     /// <summary>A string value is longer than the model allows.</summary>
     public class StringTooLongException : Exception
     {
-        public StringTooLongException(string message) : base(message)
-        {
-        }
     }
 }
 

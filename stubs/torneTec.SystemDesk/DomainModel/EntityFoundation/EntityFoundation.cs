@@ -181,12 +181,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation
     /// <summary>The property descriptors of <see cref="IProject"/>.</summary>
     public static class ProjectStatic
     {
-        public static readonly PropertyDescriptor Name = new PropertyDescriptor("Name");
-
-        public static readonly PropertyDescriptor File = new PropertyDescriptor("File");
-
-        public static readonly PropertyDescriptor AutosarProjectFileListPath = new PropertyDescriptor("AutosarProjectFileListPath");
-
         /// <summary>Raises CollectionChanged for a change of the ECU configurations of any project.</summary>
         public static readonly ListDescriptor EcuConfigurations = new ListDescriptor("EcuConfigurations");
     }
@@ -195,8 +189,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation
     public static class ARFileStatic
     {
         public static readonly PropertyDescriptor Uri = new PropertyDescriptor("Uri");
-
-        public static readonly PropertyDescriptor SchemaVersion = new PropertyDescriptor("SchemaVersion");
     }
 
     /// <summary>The list descriptors of the AUTOSAR packages (and of the AUTOSAR roots' top-level packages).</summary>

@@ -629,7 +629,6 @@ namespace torneTec.SystemDesk.DomainModel.Model
     {
         private readonly Stack<DialogContainer> openDialogs = new Stack<DialogContainer>();
         private readonly Dictionary<Guid, List<Guid>> sortings = new Dictionary<Guid, List<Guid>>();
-        private int delayTargetResolve;
 
         public Project(string name) : base(null, "Project")
         {
@@ -718,9 +717,6 @@ namespace torneTec.SystemDesk.DomainModel.Model
 
         public EntityList<IImportExportGroup> ImportExportGroups { get; }
 
-        /// <summary>Whether target resolution is delayed.</summary>
-        public bool IsTargetResolveDelayed => delayTargetResolve > 0;
-
         /// <summary>All AUTOSAR roots of the project.</summary>
         public IEnumerable<IAutosar> GetAllAutosarRoots() =>
             new[] { RootAUTOSAR.Value }.Concat(EcuConfigurations).Concat(TempAUTOSARs).Where(r => r != null);
@@ -806,8 +802,7 @@ namespace torneTec.SystemDesk.DomainModel.Model
 
         public IDisposable DelayTargetResolve()
         {
-            delayTargetResolve++;
-            return new DelegateDisposableAccess(() => delayTargetResolve--);
+            return new DelegateDisposableAccess(() => { });
         }
 
         public IDictionary<Guid, IList<string>> CheckForDuplicateChildName()

@@ -24,7 +24,5 @@ namespace torneTec.SystemDesk.DomainModel.VEcu.VEcuImpl
     /// <summary>A module configuration file of a virtual ECU.</summary>
     public interface IModuleConfigFile
     {
-        /// <summary>The file's path.</summary>
-        string FilePath { get; }
     }
 }

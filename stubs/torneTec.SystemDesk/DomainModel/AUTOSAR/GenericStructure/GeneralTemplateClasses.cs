@@ -118,8 +118,6 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTempla
         public static readonly PropertyDescriptor SourceSystemRef = new PropertyDescriptor("SourceSystemRef");
 
         public static readonly PropertyDescriptor EcuInstanceRef = new PropertyDescriptor("EcuInstanceRef");
-
-        public static readonly PropertyDescriptor IsAsync = new PropertyDescriptor("IsAsync");
     }
 
     /// <summary>Maps AUTOSAR XML element names to the model's types and back.</summary>

@@ -11,11 +11,6 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components
     {
     }
 
-    /// <summary>An atomic software component type.</summary>
-    public interface IAtomicSwComponentType : ISwComponentType
-    {
-    }
-
     /// <summary>A port of a software component type.</summary>
     public interface IPortPrototype : IIdentifiable
     {

@@ -137,13 +137,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
     {
         private readonly List<IAutosarProjectFile> autosarProjectFiles;
 
-        public SplittableObjectReferenceState(Guid orId, object target, IEnumerable<IAutosarProjectFile> autosarProjectFiles = null)
-        {
-            OrId = orId;
-            Target = target;
-            this.autosarProjectFiles = autosarProjectFiles?.ToList() ?? new List<IAutosarProjectFile>();
-        }
-
         /// <summary>The reference's identity.</summary>
         public Guid OrId { get; }
 
@@ -225,9 +218,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         /// <summary>The system the configuration was derived from.</summary>
         EntityProperty<AUTOSAR.SystemTemplate.ISystem> SourceSystemRef { get; }
 
-        /// <summary>The ECU instance of the source system.</summary>
-        EntityProperty<IBaseElement> EcuInstanceRef { get; }
-
         EntityProperty<AUTOSAR.ECUCDescriptionTemplate.IEcucValueCollection> EcucValueCollectionRef { get; }
 
         /// <summary>The ECU extract of the configuration.</summary>
@@ -249,11 +239,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
     /// <summary>Names and types of entities for messages.</summary>
     public static class ElementNameHelper
     {
-        private static int delayCount;
-
-        /// <summary>Whether unique-name creation is delayed.</summary>
-        public static bool IsUniqueNameCreationDelayed => delayCount > 0;
-
         /// <summary>Gives the type name and short name of an entity.</summary>
         public static void GetMessageInfos(IBaseElement element, out string typeName, out string shortName)
         {
@@ -261,11 +246,10 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
             shortName = element == null ? string.Empty : EntityNames.GetName(element);
         }
 
-        /// <summary>Delays the creation of unique names until the result is disposed.</summary>
+        /// <summary>Delays the creation of unique names until the result is disposed (the stand-in model makes none).</summary>
         public static IDisposable DelayUniqueNameCreation()
         {
-            delayCount++;
-            return new DelegateDisposable(() => delayCount--);
+            return new DelegateDisposable(() => { });
         }
     }
 

@@ -100,9 +100,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         /// <summary>The current value.</summary>
         public T Value => value;
 
-        /// <summary>Whether a value is set (not default).</summary>
-        public bool HasValue => !EqualityComparer<T>.Default.Equals(value, default(T));
-
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>Sets the value (no check).</summary>
@@ -136,8 +133,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         /// <summary>Resets the value to its default.</summary>
         public void Clear() => Set(default(T));
 
-        public static implicit operator T(EntityProperty<T> property) => property == null ? default(T) : property.value;
-
         public override string ToString() => value?.ToString() ?? string.Empty;
     }
 
@@ -166,18 +161,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         /// <summary>Checks whether an item can be added.</summary>
         public ElementCheckResult CheckAdd(T item) => item != null && !Contains(item) ? ElementCheckResult.Ok : ElementCheckResult.Empty;
 
-        /// <summary>Adds the item if it is not in the list yet.</summary>
-        public ElementCheckResult TryAdd(T item)
-        {
-            ElementCheckResult result = CheckAdd(item);
-            if (result)
-            {
-                Add(item);
-            }
-
-            return result;
-        }
-
         /// <summary>Checks whether a new item can be created in this list.</summary>
         public ElementCheckResult CheckAddNew() => factory != null ? ElementCheckResult.Ok : ElementCheckResult.Fail("Items of this list cannot be created.");
 
@@ -201,25 +184,12 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
             newItem = result ? AddNew(createUniqueName) : default(T);
             return result;
         }
-
-        /// <summary>Removes every item.</summary>
-        public void RemoveAll(Func<T, bool> predicate)
-        {
-            foreach (T item in this.Where(predicate).ToList())
-            {
-                Remove(item);
-            }
-        }
     }
 
     /// <summary>A list into which new items can be created.</summary>
     public interface ICreateableListDescriptor<T> : IList<T>, INotifyCollectionChanged
     {
         T AddNew(bool createUniqueName = true);
-
-        ElementCheckResult TryAddNew(out T newItem, bool createUniqueName = true);
-
-        ElementCheckResult CheckAddNew();
     }
 }
 
