@@ -24,15 +24,12 @@ namespace torneTec.SystemDesk.Core
     public enum DialogFormat
     {
         OnlyLog,
-        OK,
         CloseOnly,
         ApplyAndClose,
         ApplyWithoutCancelOnly,
         ApprovalButtons,
         ApprovalButtonsExtended,
         ApprovalButtonsCancelOnly,
-        YesNoCancel,
-        Error,
     }
 
     /// <summary>The answer of a user to a message dialog.</summary>

@@ -55,9 +55,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation
 
         /// <summary>No schema yet.</summary>
         ArSchemaNone = 103,
-        NoSchema = 104,
-        OTHER = 105,
-        NotDefined = 106,
     }
 
     /// <summary>Facts about the schema versions.</summary>

@@ -89,10 +89,9 @@ namespace torneTec.SystemDesk.VirtualEcuImplementationAccess.AsamCatalog.DomainM
 
 namespace torneTec.SystemDesk.VirtualEcuImplementationAccess.AsamCatalog.DomainModel.ContainerComm
 {
-    /// <summary>The XML namespace of container management catalogs.</summary>
-    internal static class ContainerCatalogNamespace
+    /// <summary>Placeholder of the namespace (no type of it is used by the component).</summary>
+    internal static class NamespaceMarker
     {
-        internal const string Uri = "http://www.tornetec.de/AsamContainerCatalog/3.0.0";
     }
 }
 

@@ -1,10 +1,8 @@
 // Stand-in for the host program's diagram model namespace (written from the component's callers).
 namespace torneTec.SystemDesk.DomainModel.Diagram
 {
-    /// <summary>The kinds of graphical diagrams of a composition.</summary>
-    internal enum DiagramKind
+    /// <summary>Placeholder of the namespace (no type of it is used by the component).</summary>
+    internal static class NamespaceMarker
     {
-        Composition,
-        ServiceConnection,
     }
 }

@@ -86,8 +86,6 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTempla
     /// <summary>How many messages an import shows.</summary>
     public enum MessageLevel
     {
-        /// <summary>Errors only, without dialogs.</summary>
-        Silent,
         /// <summary>Errors, in dialogs.</summary>
         Errors,
         /// <summary>Errors and warnings.</summary>

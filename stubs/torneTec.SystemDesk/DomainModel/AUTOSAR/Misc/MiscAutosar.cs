@@ -34,10 +34,9 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.BuildActionMa
 
 namespace torneTec.SystemDesk.DomainModel.AUTOSAR
 {
-    /// <summary>The AUTOSAR XML namespace of the model.</summary>
-    internal static class AutosarNamespace
+    /// <summary>Placeholder of the namespace (no type of it is used by the component).</summary>
+    internal static class NamespaceMarker
     {
-        internal const string Uri = "http://autosar.org/schema/r4.0";
     }
 }
 

@@ -60,7 +60,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
     /// <summary>The views that keep a custom sort order.</summary>
     public enum CustomSortingElementViewIdEnum
     {
-        ProjectManager,
         ARView,
     }
 
