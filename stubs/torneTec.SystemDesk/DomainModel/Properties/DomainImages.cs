@@ -1,4 +1,4 @@
-// Stand-in for the host program's images of domain elements (written from the component's callers). All images are blank placeholders.
+// Stand-in for the host program's images of domain elements (written from the component's callers). The named images are blank placeholders; GetImage knows no element type's image and gives null.
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 
 namespace torneTec.SystemDesk.DomainModel.Properties
