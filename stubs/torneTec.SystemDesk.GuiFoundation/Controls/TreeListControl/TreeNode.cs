@@ -32,10 +32,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
 
         Guid Id { get; }
 
-        string DisplayName { get; set; }
-
-        ImageSource ImageSource { get; }
-
         void DragOver(DragEventArgs e);
 
         void Drop(DragEventArgs e);
