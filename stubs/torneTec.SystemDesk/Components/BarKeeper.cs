@@ -76,18 +76,12 @@ namespace torneTec.SystemDesk.Components.BarKeeper
     }
 
     /// <summary>
-    /// The stand-in host's bar keeper: keeps the commands by key, a ribbon item for each key that
-    /// a command is added for or that is asked for, and the panels it created; the main window is
-    /// the application's, where there is one.
+    /// The stand-in host's bar keeper: keeps a ribbon item for each key that a command is added
+    /// for or that is asked for, and makes panels; the main window is the application's, where
+    /// there is one.
     /// </summary>
     public class HostBarKeeper : IBarKeeper, IApplicationWindow
     {
-        /// <summary>The commands added, by ribbon item.</summary>
-        public Dictionary<BarItemKeys, AbstractCommand> Commands { get; } = new Dictionary<BarItemKeys, AbstractCommand>();
-
-        /// <summary>The panels created, by id.</summary>
-        public Dictionary<string, HostWindow> Panels { get; } = new Dictionary<string, HostWindow>();
-
         /// <summary>The ribbon items, by key.</summary>
         public Dictionary<BarItemKeys, DevExpress.Xpf.Bars.BarItem> BarItems { get; } = new Dictionary<BarItemKeys, DevExpress.Xpf.Bars.BarItem>();
 
@@ -118,15 +112,12 @@ namespace torneTec.SystemDesk.Components.BarKeeper
 
         public void AddCommand(AbstractCommand command, BarItemKeys key)
         {
-            Commands[key] = command;
             GetBarItem(key);
         }
 
         public IWindow CreatePanel(string id, string title, RibbonPageContext context)
         {
-            var panel = new HostWindow();
-            Panels[id] = panel;
-            return panel;
+            return new HostWindow();
         }
     }
 

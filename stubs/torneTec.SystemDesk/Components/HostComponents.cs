@@ -1,7 +1,7 @@
 // Stand-in for the host program's other components (project manager, navigation, dialogs,
 // validation, project tree, diagrams, ECU configuration), written from the
 // component's callers. The stand-in host publishes them in its registry; where the real component
-// would show a window, these keep what they were asked and answer as a user who cancels.
+// would show a window, these show nothing and answer as a user who cancels.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,15 +22,11 @@ namespace torneTec.SystemDesk.ComponentFoundation
         public object[] GloballySelectedObjects { get; set; }
     }
 
-    /// <summary>The stand-in host's navigation history.</summary>
+    /// <summary>The stand-in host's navigation history: there is no navigation here, so nothing is kept.</summary>
     public class HostNavigationManager : INavigationManager
     {
-        /// <summary>The entries, oldest first, with the function that shows each again.</summary>
-        public List<KeyValuePair<object, Func<object, bool>>> History { get; } = new List<KeyValuePair<object, Func<object, bool>>>();
-
         public void AddToNavigationHistory(object navigationElement, Func<object, bool> navigateTo)
         {
-            History.Add(new KeyValuePair<object, Func<object, bool>>(navigationElement, navigateTo));
         }
 
         public void ActivateUndoRedoNavigationTracking(object trackingObject)
@@ -48,12 +44,8 @@ namespace torneTec.SystemDesk.ComponentFoundation
     /// </summary>
     public class HostDialogManager : IDialogManager
     {
-        /// <summary>What dialogs were asked for, in order.</summary>
-        public List<object> ShownDialogs { get; } = new List<object>();
-
         public bool? ShowDialog(object content, object owner = null, bool isModal = true)
         {
-            ShownDialogs.Add(content);
             return false;
         }
 
@@ -64,34 +56,23 @@ namespace torneTec.SystemDesk.ComponentFoundation
         }
     }
 
-    /// <summary>The stand-in host's validation manager: keeps each request (there is no result window).</summary>
+    /// <summary>The stand-in host's validation manager: it has no validator and no result window, so a request shows nothing.</summary>
     public class HostValidationManager : IValidationManager
     {
-        /// <summary>The elements of each request, in order.</summary>
-        public List<IBaseElement[]> Requests { get; } = new List<IBaseElement[]>();
-
         public void ValidateUserDriven(IEnumerable<IBaseElement> elements, IEcuConfiguration element = null)
         {
-            Requests.Add(elements?.ToArray() ?? new IBaseElement[0]);
         }
     }
 
-    /// <summary>The stand-in host's project tree: keeps what it was asked to show.</summary>
+    /// <summary>The stand-in host's project tree: it draws no tree, so expanding and locating show nothing.</summary>
     public class HostArView : IARView
     {
-        public int ProjectNodeExpansions { get; private set; }
-
-        /// <summary>The elements located, in order.</summary>
-        public List<object> LocatedElements { get; } = new List<object>();
-
         public void ExpandProjectNode()
         {
-            ProjectNodeExpansions++;
         }
 
         public void Locate(object element, bool activate)
         {
-            LocatedElements.Add(element);
         }
     }
 
