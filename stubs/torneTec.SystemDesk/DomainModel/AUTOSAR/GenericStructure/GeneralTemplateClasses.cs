@@ -86,8 +86,6 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTempla
     /// <summary>How many messages an import shows.</summary>
     public enum MessageLevel
     {
-        /// <summary>Errors only, without dialogs.</summary>
-        Silent,
         /// <summary>Errors, in dialogs.</summary>
         Errors,
         /// <summary>Errors and warnings.</summary>
@@ -118,8 +116,6 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTempla
         public static readonly PropertyDescriptor SourceSystemRef = new PropertyDescriptor("SourceSystemRef");
 
         public static readonly PropertyDescriptor EcuInstanceRef = new PropertyDescriptor("EcuInstanceRef");
-
-        public static readonly PropertyDescriptor IsAsync = new PropertyDescriptor("IsAsync");
     }
 
     /// <summary>Maps AUTOSAR XML element names to the model's types and back.</summary>
