@@ -409,22 +409,16 @@ namespace torneTec.SystemDesk.DomainModel.Model
         }
     }
 
-    /// <summary>A CODE of an implementation's CODE-DESCRIPTORS, read from the implementation's XML.</summary>
-    public class CodeDescriptor : BaseElement, ICode
+    /// <summary>An identifiable part of an implementation (a code descriptor, a dependency on an artifact), kept as its XML.</summary>
+    public abstract class ImplementationPart : BaseElement, IIdentifiable
     {
         private readonly XElement xml;
 
-        public CodeDescriptor(ImplementationElement implementation, XElement xml) : base(implementation, "Code", "CODE")
+        protected ImplementationPart(ImplementationElement implementation, string typeName, XElement xml) : base(implementation, typeName, xml.Name.LocalName)
         {
             this.xml = xml;
             ShortName = Property(nameof(ShortName), ArPaths.ShortNameOf(xml));
-            foreach (XElement engineeringObject in xml.Elements("ARTIFACT-DESCRIPTORS").Elements("AUTOSAR-ENGINEERING-OBJECT"))
-            {
-                ArtifactDescriptors.Add(new AutosarEngineeringObject(this, engineeringObject));
-            }
         }
-
-        public EntityList<IAutosarEngineeringObject> ArtifactDescriptors { get; } = new EntityList<IAutosarEngineeringObject>(nameof(ArtifactDescriptors));
 
         public EntityProperty<string> ShortName { get; }
 
@@ -442,35 +436,30 @@ namespace torneTec.SystemDesk.DomainModel.Model
             ArPaths.WriteContent(writer, xml);
     }
 
-    /// <summary>A DEPENDENCY-ON-ARTIFACT of an implementation, read from the implementation's XML, with its ARTIFACT-DESCRIPTOR.</summary>
-    public class DependencyOnArtifact : BaseElement, IDependencyOnArtifact
+    /// <summary>A CODE of an implementation's CODE-DESCRIPTORS, read from the implementation's XML.</summary>
+    public class CodeDescriptor : ImplementationPart, ICode
     {
-        private readonly XElement xml;
-
-        public DependencyOnArtifact(ImplementationElement implementation, XElement xml) : base(implementation, "DependencyOnArtifact", "DEPENDENCY-ON-ARTIFACT")
+        public CodeDescriptor(ImplementationElement implementation, XElement xml) : base(implementation, "Code", xml)
         {
-            this.xml = xml;
-            ShortName = Property(nameof(ShortName), ArPaths.ShortNameOf(xml));
+            foreach (XElement engineeringObject in xml.Elements("ARTIFACT-DESCRIPTORS").Elements("AUTOSAR-ENGINEERING-OBJECT"))
+            {
+                ArtifactDescriptors.Add(new AutosarEngineeringObject(this, engineeringObject));
+            }
+        }
+
+        public EntityList<IAutosarEngineeringObject> ArtifactDescriptors { get; } = new EntityList<IAutosarEngineeringObject>(nameof(ArtifactDescriptors));
+    }
+
+    /// <summary>A DEPENDENCY-ON-ARTIFACT of an implementation, read from the implementation's XML, with its ARTIFACT-DESCRIPTOR.</summary>
+    public class DependencyOnArtifact : ImplementationPart, IDependencyOnArtifact
+    {
+        public DependencyOnArtifact(ImplementationElement implementation, XElement xml) : base(implementation, "DependencyOnArtifact", xml)
+        {
             XElement descriptor = xml.Element("ARTIFACT-DESCRIPTOR");
             ArtifactDescriptor = Property<IAutosarEngineeringObject>(nameof(ArtifactDescriptor), descriptor != null ? new AutosarEngineeringObject(this, descriptor) : null);
         }
 
         public EntityProperty<IAutosarEngineeringObject> ArtifactDescriptor { get; }
-
-        public EntityProperty<string> ShortName { get; }
-
-        public string AUTOSARPathName => ((IReferrable)Owner).AUTOSARPathName + "/" + ShortName.Value;
-
-        public string SplitKeyPathName => AUTOSARPathName;
-
-        public IARPackage OwningPackage => ((IReferrable)Owner).OwningPackage;
-
-        public IAutosar RootAutosar => ArPaths.RootOf(this);
-
-        public string SplitKey() => ShortName.Value;
-
-        public void WriteToXml(XmlWriter writer, ISet<IARObject> skippedObjects = null, bool writeChildren = true, Func<IARObject, bool> filter = null) =>
-            ArPaths.WriteContent(writer, xml);
     }
 
     /// <summary>An AUTOSAR-ENGINEERING-OBJECT read from its XML; the URIs of its files are the model's (a catalog fills them).</summary>
