@@ -83,7 +83,7 @@ namespace torneTec.SystemDesk.Components.BarKeeper
     public class HostBarKeeper : IBarKeeper, IApplicationWindow
     {
         /// <summary>The ribbon items, by key.</summary>
-        public Dictionary<BarItemKeys, DevExpress.Xpf.Bars.BarItem> BarItems { get; } = new Dictionary<BarItemKeys, DevExpress.Xpf.Bars.BarItem>();
+        private readonly Dictionary<BarItemKeys, DevExpress.Xpf.Bars.BarItem> barItems = new Dictionary<BarItemKeys, DevExpress.Xpf.Bars.BarItem>();
 
         /// <summary>
         /// The ribbon item of the key, made when first asked for: a check item or an edit item (a
@@ -91,14 +91,14 @@ namespace torneTec.SystemDesk.Components.BarKeeper
         /// </summary>
         public DevExpress.Xpf.Bars.BarItem GetBarItem(BarItemKeys key)
         {
-            if (!BarItems.TryGetValue(key, out var item))
+            if (!barItems.TryGetValue(key, out var item))
             {
                 string name = key.ToString();
                 item = name.EndsWith("BarCheckItem") ? new DevExpress.Xpf.Bars.BarCheckItem()
                     : name.EndsWith("BarEditItem") ? new DevExpress.Xpf.Bars.BarEditItem { EditSettings = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings() }
                     : new DevExpress.Xpf.Bars.BarItem();
                 item.Description = name;
-                BarItems[key] = item;
+                barItems[key] = item;
             }
 
             return item;

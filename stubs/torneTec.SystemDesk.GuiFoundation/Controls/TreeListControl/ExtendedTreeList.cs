@@ -65,8 +65,13 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
         /// <summary>Drags the selection with the view model's data and effects while the left button is held.</summary>
         private void OnPreviewMouseMove(object sender, MouseEventArgs e)
         {
-            DragDropEffects effects = ViewModel?.GetDragAction() ?? DragDropEffects.None;
-            if (e.LeftButton == MouseButtonState.Pressed && effects != DragDropEffects.None)
+            if (e.LeftButton != MouseButtonState.Pressed || ViewModel == null)
+            {
+                return;
+            }
+
+            DragDropEffects effects = ViewModel.GetDragAction();
+            if (effects != DragDropEffects.None)
             {
                 DragDrop.DoDragDrop(this, ViewModel.GetDataObject(), effects);
             }

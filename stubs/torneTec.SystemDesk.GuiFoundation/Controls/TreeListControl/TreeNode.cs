@@ -108,7 +108,7 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
                 if (isExpanded != value)
                 {
                     isExpanded = value;
-                    if (value && IsLoaded && hasBeenExpanded)
+                    if (value && hasBeenExpanded)
                     {
                         ReloadChildren();
                     }
