@@ -16,11 +16,12 @@ namespace AutosarSerializer.Tests
     public class ResourceTests
     {
         /// <summary>
-        /// Keys the component passes to string.Format, with the number of arguments every call site passes.
+        /// Keys whose texts hold format placeholders, with the number of arguments they take (every call site
+        /// that formats one passes at least that many).
         /// </summary>
         private static readonly Dictionary<string, int> FormatArgs = new Dictionary<string, int>
         {
-            { "PreferencesResources.Error_Not32BitSignedInt", 1 },
+            { "PreferencesResources.Exception_SchemaVersionNotSupported", 1 },
             { "Resources.ColumnHeader_HiddenCount", 1 },
             { "Resources.ComparisonResult_Different", 1 },
             { "Resources.ComparisonResult_Error", 2 },
@@ -95,7 +96,7 @@ namespace AutosarSerializer.Tests
         };
 
         [Fact]
-        public void EveryKeyResolvesAndHasPlaceholdersForExactlyTheArgumentsItsCallersPass()
+        public void EveryKeyResolvesAndHasPlaceholdersForExactlyTheArgumentsItTakes()
         {
             var placeholder = new Regex(@"(?<!\{)\{(\d+)(,-?\d+)?(:[^}]*)?\}");
             foreach (var type in new[] { typeof(Resources), typeof(PreferencesResources) })
