@@ -350,7 +350,10 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
             }
         }
 
-        /// <summary>Keeps loaded children in step with the entity collection they show.</summary>
+        /// <summary>
+        /// Keeps loaded children in step with the entity collection they show; the node added for a new entity
+        /// of an expanded node has its events connected.
+        /// </summary>
         protected virtual void EntityCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             if (!IsLoaded)
@@ -371,6 +374,10 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
                 foreach (object item in e.NewItems)
                 {
                     AddChildElement(item);
+                    if (IsExpanded && children.OfType<TreeNode>().LastOrDefault(node => Equals(node.Tag, item)) is TreeNode added)
+                    {
+                        added.ConnectEvents();
+                    }
                 }
             }
         }
