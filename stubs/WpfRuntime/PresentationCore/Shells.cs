@@ -11,19 +11,15 @@ namespace System.Windows
     public enum Visibility
     {
         Visible,
-        Hidden,
-        Collapsed,
+        Collapsed = 2,
     }
 
     [Flags]
     public enum DragDropEffects
     {
         None = 0,
-        Copy = 1,
         Move = 2,
         Link = 4,
-        Scroll = int.MinValue,
-        All = Copy | Move | Scroll,
     }
 
     public class DataObject

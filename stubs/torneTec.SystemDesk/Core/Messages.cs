@@ -94,8 +94,6 @@ namespace torneTec.SystemDesk.Core
         {
             return MessageForwarder.Instance.Submit(this);
         }
-
-        public override string ToString() => GetMessageText();
     }
 }
 

@@ -1,6 +1,5 @@
 // Stand-in for the host program's smaller domain namespaces (written from the component's callers).
 using System;
-using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 
 namespace torneTec.SystemDesk.DomainModel.InterfaceLayer.Exceptions
 {

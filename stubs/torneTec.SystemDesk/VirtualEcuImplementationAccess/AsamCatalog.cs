@@ -1,7 +1,6 @@
 // Stand-in for the host program's ASAM catalog access (written from the component's callers).
 // A catalog file (.ctlg) is read and written as plain XML: CATALOG with SHORT-NAME, CREATOR,
 // CREATOR-VERSION and ABLOCKS/ABLOCK (SHORT-NAME, CATEGORY, DOMAIN, REV, FILES/FILE).
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

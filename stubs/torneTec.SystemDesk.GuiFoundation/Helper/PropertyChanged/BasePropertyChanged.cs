@@ -73,16 +73,14 @@ namespace torneTec.SystemDesk.GuiFoundation.Helper.PropertyChanged
     /// <summary>
     /// A fixed one-to-one map that can be read in both directions.
     /// </summary>
-    public class ReadOnlyMap<TFirst, TSecond> : IEnumerable<(TFirst, TSecond)>
+    public class ReadOnlyMap<TFirst, TSecond>
     {
-        private readonly List<(TFirst, TSecond)> pairs;
         private readonly Dictionary<TFirst, TSecond> forward = new Dictionary<TFirst, TSecond>();
         private readonly Dictionary<TSecond, TFirst> backward = new Dictionary<TSecond, TFirst>();
 
         public ReadOnlyMap(IEnumerable<(TFirst, TSecond)> pairs)
         {
-            this.pairs = pairs.ToList();
-            foreach ((TFirst first, TSecond second) in this.pairs)
+            foreach ((TFirst first, TSecond second) in pairs)
             {
                 forward.Add(first, second);
                 backward.Add(second, first);
@@ -92,9 +90,5 @@ namespace torneTec.SystemDesk.GuiFoundation.Helper.PropertyChanged
         public TSecond this[TFirst key] => forward[key];
 
         public TFirst this[TSecond key] => backward[key];
-
-        public IEnumerator<(TFirst, TSecond)> GetEnumerator() => pairs.GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

@@ -14,7 +14,5 @@ namespace torneTec.SystemDesk.GuiFoundation.Helper.ValidationErrors
         }
 
         public string Message { get; }
-
-        public override string ToString() => Message;
     }
 }

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
-using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using torneTec.SystemDesk.DomainModel.Model;
 
 namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core

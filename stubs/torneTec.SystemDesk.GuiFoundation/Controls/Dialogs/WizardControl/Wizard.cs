@@ -1,6 +1,5 @@
 // Stand-in for the host program's GUI foundation (wizard dialog), written from the component's callers.
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;

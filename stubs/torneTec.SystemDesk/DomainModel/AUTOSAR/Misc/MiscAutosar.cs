@@ -32,14 +32,6 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.BuildActionMa
     }
 }
 
-namespace torneTec.SystemDesk.DomainModel.AUTOSAR
-{
-    /// <summary>Placeholder of the namespace (no type of it is used by the component).</summary>
-    internal static class NamespaceMarker
-    {
-    }
-}
-
 namespace torneTec.SystemDesk.DomainModel.AUTOSAR.Implementation
 {
     /// <summary>Placeholder of the namespace (no type of it is used by the component).</summary>

@@ -59,8 +59,6 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Compositio
         public string Name { get; set; }
 
         public string StringAttributeValue { get; set; }
-
-        public override string ToString() => Name + "=" + StringAttributeValue;
     }
 
     /// <summary>An AUTOSAR project file with its XML document.</summary>

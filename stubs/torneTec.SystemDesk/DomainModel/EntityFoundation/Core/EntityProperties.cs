@@ -43,8 +43,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         public RawMessage Message { get; }
 
         public static implicit operator bool(ElementCheckResult result) => result != null && result.IsOk;
-
-        public override string ToString() => IsOk ? "Ok" : (Message?.GetMessageText() ?? "Not ok");
     }
 
     /// <summary>Names one property of an entity type (the static descriptors such as <c>ProjectStatic.Name</c>).</summary>
@@ -62,8 +60,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         public event PropertyChangedEventHandler PropertyChanged;
 
         internal void Raise(object sender, PropertyChangedEventArgs e) => PropertyChanged?.Invoke(sender, e);
-
-        public override string ToString() => PropertyName;
     }
 
     /// <summary>Names one list property of an entity type; raises CollectionChanged for a change in that list of any entity.</summary>
@@ -132,8 +128,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
 
         /// <summary>Resets the value to its default.</summary>
         public void Clear() => Set(default(T));
-
-        public override string ToString() => value?.ToString() ?? string.Empty;
     }
 
     /// <summary>A list of an entity (elements, references, files): observable, with the host's add helpers.</summary>
@@ -231,7 +225,5 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
 
         public static implicit operator System.Windows.Controls.Image(EntityImage image) =>
             image == null ? null : new System.Windows.Controls.Image { Source = image.Source, Width = 16, Height = 16 };
-
-        public override string ToString() => Name;
     }
 }
