@@ -27,10 +27,8 @@ using torneTec.SystemDesk.GuiFoundation.ViewModels.Dialogs;
 using torneTec.SystemDesk.Components.AutosarSerializer.AsamCatalogHandling;
 using torneTec.SystemDesk.VirtualEcuImplementationAccess.AsamCatalog;
 using torneTec.SystemDesk.Core.Special;
-using static torneTec.SystemDesk.Core.MessageHelper;
 using torneTec.SystemDesk.Core.WorkingDirectory;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport.ImportStructure;
-using static torneTec.SystemDesk.Components.BarKeeperComponentAccess;
 using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport

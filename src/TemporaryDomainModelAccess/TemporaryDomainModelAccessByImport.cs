@@ -1,7 +1,6 @@
 using System;
 using torneTec.SystemDesk.Components.AutosarSerializer.Exceptions;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
-using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
 using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;

@@ -5,7 +5,6 @@ using torneTec.SystemDesk.Components.AutosarSerializer.Internal.Exceptions;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Core;
-using static torneTec.SystemDesk.Core.MessageHelper;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using torneTec.SystemDesk.GuiFoundation.Helper.Dialogs.PersistentFile;
 

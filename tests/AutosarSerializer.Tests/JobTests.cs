@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using torneTec.SystemDesk.Components.AutosarSerializer;
@@ -34,7 +33,6 @@ namespace AutosarSerializer.Tests
             Assert.Equal(ArSchemas.AR_00052, StartedComponent.Serializer.RecognizeFileSchema(to));
             Assert.Contains("AUTOSAR_00052.xsd", File.ReadAllText(to));
         }
-    
 
         [Fact]
         public void CleansRemovedElementsAndMigratesAProjectFile()
@@ -127,7 +125,6 @@ namespace AutosarSerializer.Tests
             Assert.True(StartedComponent.Serializer.SaveAutosarProjectFiles(new IAutosarProjectFile[0], ReadOnlyFileHandling.WriteAll, RequestConfirmation.Never));
             Assert.Equal(".sdp", Path.GetExtension(Directory.GetFileSystemEntries(folder).Single()));
         }
-    
 
         [Fact]
         public void ImportsAnIeFileIntoItAndExportsItsElementsBack()
@@ -177,7 +174,6 @@ namespace AutosarSerializer.Tests
             StartedComponent.Serializer.IsEcuConfigurationFile(Path.Combine(folder, "ecuc.arxml"), out string name, out string system, out string ecu);
             Assert.Equal(new[] { "BodyConfig", "/Pkg/Car", "/Pkg/Body" }, new[] { name, system, ecu });
         }
-    
 
         [Fact]
         public void ChecksProjectFilesForDifferencesAgainstTheModel()

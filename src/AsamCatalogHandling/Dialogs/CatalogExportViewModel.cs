@@ -8,7 +8,6 @@ using System.Windows.Input;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
-using static torneTec.SystemDesk.Components.AutosarSerializerComponentAccess;
 using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
 using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 using torneTec.SystemDesk.Core;

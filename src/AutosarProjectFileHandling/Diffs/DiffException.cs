@@ -1,6 +1,5 @@
 using System;
 using torneTec.SystemDesk.Core;
-using static torneTec.SystemDesk.Core.MessageHelper;
 
 namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHandling.Diffs;
 

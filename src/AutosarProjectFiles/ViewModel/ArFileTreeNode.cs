@@ -1,7 +1,6 @@
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.ViewModel.DragSources;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using static torneTec.SystemDesk.Components.AutosarSerializerComponentAccess;
 using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 using static torneTec.SystemDesk.Components.ValidationManagerComponentAccess;
 using torneTec.SystemDesk.ComponentFoundation;

@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using static torneTec.SystemDesk.Components.BarKeeperComponentAccess;
 using static torneTec.SystemDesk.Components.ValidationManagerComponentAccess;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
@@ -19,7 +18,6 @@ using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl;
 using torneTec.SystemDesk.GuiFoundation.Helper;
 
-using AutosarSerializerImages = torneTec.SystemDesk.Components.AutosarSerializer.AutosarSerializerImages;
 
 #endregion
 

@@ -9,7 +9,6 @@ using torneTec.SystemDesk.Components.AutosarSerializer.Common;
 using torneTec.SystemDesk.Components.AutosarSerializer.Internal;
 using torneTec.SystemDesk.Components.AutosarSerializer.Settings;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
-using static torneTec.SystemDesk.Components.BarKeeperComponentAccess;
 using static torneTec.SystemDesk.Components.DialogManagerComponentAccess;
 using static torneTec.SystemDesk.Components.ProjectManagerComponentAccess;
 using torneTec.SystemDesk.Core;

@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
-using System.Reactive;
 using System.Reactive.Linq;
 using System.Windows.Threading;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;

@@ -8,7 +8,6 @@ using System.Windows.Media;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles;
 using torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHandling.Dialogs.Assignments.TreeViewModels;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
-using static torneTec.SystemDesk.Components.BarKeeperComponentAccess;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AutosarTopLevelStructure;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
