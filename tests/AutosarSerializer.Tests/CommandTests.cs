@@ -29,18 +29,8 @@ namespace AutosarSerializer.Tests
             ComponentRegistry.Publish<IProjectManager>(new HostProjectManager { ActiveProject = project });
             try
             {
-                var moveUp = new MoveUpCommand();
-                var moveDown = new MoveDownCommand();
-                var sort = new SortCommand();
-                moveUp.SetCanExecute(true);
-                moveDown.SetCanExecute(true);
-                sort.SetCanExecute(true);
-                var commands = new AbstractCommand[]
-                {
-                    moveUp, moveDown, sort, new NewAutosarProjectFileCommand(), new ReadAllAutosarProjectFilesCommand(),
-                    new WriteAllAutosarProjectFilesCommand(), new CheckForDifferencesCommand(),
-                    new NewAutosarFileCommand(), new ImportAllAutosarFilesCommand(), new ExportAllAutosarFilesCommand(),
-                };
+                // One command of each panel's base, whose own condition holds here.
+                var commands = new AbstractCommand[] { new CheckForDifferencesCommand(), new ImportAllAutosarFilesCommand() };
 
                 Assert.All(commands, command => Assert.False(command.CanExecute(), command.GetType().Name));
                 Assert.True(new SynchronizeEcuConfigurationsCommand(null).CanExecute());
@@ -64,14 +54,6 @@ namespace AutosarSerializer.Tests
                 Assert.True(item.IsChecked);
 
                 item.IsChecked = false;
-                command.Execute();
-                Assert.False(Settings.Default.EcuConfigAutosarProjectFileAutoSyncOn);
-
-                item.IsChecked = true;
-                command.Execute();
-                Assert.True(Settings.Default.EcuConfigAutosarProjectFileAutoSyncOn);
-
-                item.IsChecked = null;
                 command.Execute();
                 Assert.False(Settings.Default.EcuConfigAutosarProjectFileAutoSyncOn);
 

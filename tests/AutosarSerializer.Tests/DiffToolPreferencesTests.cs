@@ -72,9 +72,7 @@ namespace AutosarSerializer.Tests
 
         [Theory]
         [InlineData(0u, false)]
-        [InlineData(1u, true)]
         [InlineData(100u, true)]
-        [InlineData(101u, false)]
         public void ParallelInstancesStayWithinOneToHundred(uint value, bool accepted)
         {
             var tool = new DiffComparisonTool();

@@ -248,6 +248,12 @@ namespace AutosarSerializer.Tests
             Assert.Empty(root.ArPackages);
             Assert.Contains(Path.Combine(folder, "missing.arxml"), LastMessage(18).Single());
 
+            // A file of a schema version it doesn't import.
+            string old = Write(folder, "old.arxml", "<AUTOSAR xmlns='http://autosar.org/3.1.4'><TOP-LEVEL-PACKAGES/></AUTOSAR>");
+            Assert.False(Import(root, old));
+            Assert.Empty(root.ArPackages);
+            Assert.Equal(old, LastMessage(25)[0]);
+
             // A list without its project part.
             Assert.Throws<AutosarSerializerException>(() => Serializer.LoadAutosarProjectFileListFrom(Write(folder, "empty.xml", "<AutosarProjectFileList Version='2.0'/>"), true, false));
             Assert.Null(project.AutosarProjectFileListPath.Value);

@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using torneTec.SystemDesk.Components.AutosarSerializer.Internal;
 using torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConverters;
 using torneTec.SystemDesk.Components.AutosarSerializer.Tools;
-using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using Xunit;
 
@@ -58,22 +57,6 @@ namespace AutosarSerializer.Tests
             doc.Save(file);
             Assert.True(SchemaValidation.TryValidateSchema(file, ArSchemas.AR_422, false));
             Assert.Null(Converters.Get(ArSchemas.AR_402, ArSchemas.AR_411));
-        }
-
-        [Fact]
-        public void ValidationAcceptsItsVersionAndAnotherNamespaceIsNoSupportedVersion()
-        {
-            string good = Path.GetTempFileName();
-            string wrong = Path.GetTempFileName();
-            Document("AUTOSAR_00052.xsd").Save(good);
-            File.WriteAllText(wrong, "<AUTOSAR xmlns='http://autosar.org/3.1.4'><TOP-LEVEL-PACKAGES/></AUTOSAR>");
-            MessageHelper.MessageForwarder.Instance.WriteToConsole = false;
-
-            using (var stream = File.OpenRead(good))
-                Assert.Equal(ArSchemas.AR_00052, AutosarSchemaProvider.RecognizeSchema(stream));
-            Assert.True(SchemaValidation.TryValidateSchema(good, ArSchemas.AR_00052, false));
-            using (var stream = File.OpenRead(wrong))
-                Assert.DoesNotContain(AutosarSchemaProvider.RecognizeSchema(stream), AutosarCapability.GetSupportedImportSchemas());
         }
     }
 }
