@@ -310,11 +310,14 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
             }
 
             AddChildElement(entity);
-            if (loadChildren && children.OfType<TreeNode>().LastOrDefault(node => Equals(node.Tag, entity)) is TreeNode added)
+            if (loadChildren && AddedChild(entity) is TreeNode added)
             {
                 _ = added.Children;
             }
         }
+
+        /// <summary>The child that <see cref="AddChildElement(object)"/> added last for the entity, if any.</summary>
+        private TreeNode AddedChild(object entity) => children.OfType<TreeNode>().LastOrDefault(node => Equals(node.Tag, entity));
 
         /// <summary>Removes and disposes the child whose tag is the entity.</summary>
         protected virtual void RemoveChildElement(object entity)
@@ -374,7 +377,7 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.TreeListControl
                 foreach (object item in e.NewItems)
                 {
                     AddChildElement(item);
-                    if (IsExpanded && children.OfType<TreeNode>().LastOrDefault(node => Equals(node.Tag, item)) is TreeNode added)
+                    if (IsExpanded && AddedChild(item) is TreeNode added)
                     {
                         added.ConnectEvents();
                     }
