@@ -25,8 +25,8 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AsamCatalogHandling
         {
             // AbsolutePath needs absolute URIs and gives '/' separators, which are converted so
             // MakeRelative can split on the platform separator.
-            string directoryString = directory.AbsolutePath.Replace('/', Path.DirectorySeparatorChar);
-            string fileString = file.AbsolutePath.Replace('/', Path.DirectorySeparatorChar);
+            string directoryString = Uri.UnescapeDataString(directory.AbsolutePath).Replace('/', Path.DirectorySeparatorChar);
+            string fileString = Uri.UnescapeDataString(file.AbsolutePath).Replace('/', Path.DirectorySeparatorChar);
             return new Uri(PathOperations.MakeRelative(directoryString, fileString), UriKind.RelativeOrAbsolute);
         }
 
