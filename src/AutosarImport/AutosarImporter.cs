@@ -332,10 +332,10 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport
                             .ReplaceProjectDirWorkingDirectoryValueByProjectDirWorkingDirectory(importRoot.OriginalPath,
                                 Path.GetDirectoryName(importRoot.AutosarRoot.GetProject().File.Value) ?? string.Empty,
                                 importRoot.AutosarRoot.GetProject().Name.Value);
-                        // Dictionary.Add throws if the same module configuration appears in two
-                        // roots.
-                        importedModuleConfigurations.Add(moduleConfigurationValue,
-                            originalPathWithProjectDir);
+                        // If the same module configuration appears in two roots, the path of the
+                        // later root is kept.
+                        importedModuleConfigurations[moduleConfigurationValue] =
+                            originalPathWithProjectDir;
                     }
                 }
             }
