@@ -122,7 +122,9 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHan
                 // project itself, and names were checked unique.
                 foreach (string ecuConfig in analyser.EcuConfigurationsToRemove)
                 {
-                    project.EcuConfigurations.First(ec => ec.Name.Value == ecuConfig).Delete();
+                    var ecuConfigToRemove = project.EcuConfigurations.First(ec => ec.Name.Value == ecuConfig);
+                    ecuConfigsToSync.Remove(ecuConfigToRemove);
+                    ecuConfigToRemove.Delete();
                 }
 
                 foreach (string ecuConfig in analyser.EcuConfigurationsToAdd)
