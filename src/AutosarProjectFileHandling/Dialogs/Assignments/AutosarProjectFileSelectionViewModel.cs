@@ -104,10 +104,9 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHan
         {
             // GetSelectedElements is enumerated again each time this check runs.
             var selectedCnt = this.GetSelectedElements<IAutosarProjectFile>().Count();
-            // OK is disabled when no files are selected. It is also disabled when the selected
-            // count equals the element count minus one. For example, with 5 tree elements,
-            // selecting either 0 or 4 files disables OK.
-            return selectedCnt > 0 && selectedCnt != this.FilteredTreeViewModel.Elements.Count - 1;
+            // OK is disabled when no files are selected. Any non-empty selection enables OK.
+            // For example, with 5 tree elements, selecting 0 files disables OK.
+            return selectedCnt > 0;
         }
 
         /// <summary>
