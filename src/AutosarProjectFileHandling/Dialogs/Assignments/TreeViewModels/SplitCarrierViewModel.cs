@@ -270,8 +270,9 @@ internal class SplitCarrierViewModel : SplittableViewModel
 
     private void ReloadSplittableReferenceViewModels()
     {
-        // Nothing to rebuild when the children were never loaded or hold no reference nodes.
-        if (!IsLoaded || !HasSplittableReferenceViewModels())
+        // Nothing to rebuild when the children were never loaded, or hold no reference nodes and
+        // there are none to add.
+        if (!IsLoaded || (!HasSplittableReferenceViewModels() && !GetChildReferences().Any()))
         {
             return;
         }
