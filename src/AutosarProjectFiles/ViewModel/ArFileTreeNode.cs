@@ -662,9 +662,9 @@ internal sealed class ArFileTreeNode : TreeNode, ISplitCarrierOwnerTreeNode
             }
             else
             {
-                // Cast is used here, unlike OfType in the move branch, so a dragged element that
-                // is not splittable throws instead of being skipped.
-                foreach (var item in domainElements.Cast<ISplittable>())
+                // Unlike OfType in the move branch, every dragged element is checked here, so an
+                // element that is not a split carrier rejects the drop instead of being skipped.
+                foreach (var item in domainElements)
                 {
                     if ((item is not ISplitCarrier splitCarrier) || !splitCarrier.CanAddSplitToAutosarProjectFile(thisArProjectFile))
                         return;
