@@ -813,11 +813,10 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
                         {
                             foreach (var frameRef in element.ElementsNamed("FRAME-REF"))
                             {
-                                // Reusing continueRecursion inside the loop leaves it holding the
-                                // result for the last FRAME-REF. Only the children are removed
+                                // A removed FRAME-REF is skipped without touching
+                                // continueRecursion. Only the children are removed
                                 // here, never the triggering element itself.
-                                continueRecursion = RemoveIfDestValueInArray(frameRef, removed_FRAME__SUBTYPES_ENUM);
-                                if (continueRecursion)
+                                if (RemoveIfDestValueInArray(frameRef, removed_FRAME__SUBTYPES_ENUM))
                                 {
                                     continue;
                                 }
