@@ -363,15 +363,17 @@ internal class Autosar3ModuleDefinitionConverter
 		List<XElement> ancestorPackages = modulePackage.AncestorsNamed("AR-PACKAGE");
 		foreach (XElement ancestorPackage in ancestorPackages)
 		{
-			RemoveAll(ancestorPackage, namespaceManager, "ELEMENTS");
+			foreach (XElement elements in ancestorPackage.ElementsNamed("ELEMENTS"))
+			{
+				elements.Remove();
+			}
 			foreach (XElement subPackages in ancestorPackage.ElementsNamed("SUB-PACKAGES"))
 			{
 				foreach (XElement subPackage in subPackages.Elements().ToList())
 				{
-					// A subpackage survives only if it lies on the path to the module; the
-					// module's own package is not in ancestorPackages, but its SUB-PACKAGES were
-					// already cleared.
-					if (!ancestorPackages.Contains(subPackage))
+					// A subpackage survives only if it lies on the path to the module or is the
+					// module's own package, whose SUB-PACKAGES were already cleared.
+					if (subPackage != modulePackage && !ancestorPackages.Contains(subPackage))
 					{
 						subPackage.Remove();
 					}
@@ -400,7 +402,7 @@ internal class Autosar3ModuleDefinitionConverter
 
 	private static void RemoveAll(XElement root, XmlNamespaceManager namespaceManager, string elementName)
 	{
-		foreach (XElement element in root.XPathSelectElements("//AR:" + elementName, namespaceManager).ToList())
+		foreach (XElement element in root.XPathSelectElements(".//AR:" + elementName, namespaceManager).ToList())
 		{
 			element.Remove();
 		}
