@@ -1487,6 +1487,11 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
                                     packageElement.Name = XName.Get("PERSISTENCY-KEY-VALUE-DATABASE",
                                         packageElement.Name.NamespaceName);
 
+                                    foreach (var redundancyHandling in packageElement.ElementsNamed("REDUNDANCY-HANDLINGS"))
+                                    {
+                                        RemoveElementsNamed(redundancyHandling, "PERSISTENCY-REDUNDANCY-HASH");
+                                    }
+
                                     var keyValuePairs = packageElement.ElementNamed("KEY-VALUE-PAIRS");
                                     if (keyValuePairs == null)
                                     {
