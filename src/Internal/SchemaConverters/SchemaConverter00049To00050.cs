@@ -370,7 +370,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
         case "ACL-OBJECT-CLASS":
         case "GLOBAL-ELEMENT":
           PerformEnumValueMappingForElementValue(element);
-          return RemoveIfElementValueInArray(element, DeletedEnumValuesMapping["PORT_INTERFACE__SUBTYPES_ENUM"]);
+          return RemoveIfElementValueInArray(element, DeletedEnumValuesMapping["REFERRABLE__SUBTYPES_ENUM"]);
 
         case "ACL-OBJECT-SET":
           foreach (XElement objectRefs in element.ElementsNamed("OBJECT-REFS"))
