@@ -1365,14 +1365,8 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
             referenceMapper.PerformMapping(Document);
         }
 
-        private void ConvertDataPrototypeInPortInterfaceRef(XElement parent)
+        private void ConvertDataPrototypeInPortInterfaceRef(XElement dataPrototypeInPortInterfaceRefElement)
         {
-            XElement dataPrototypeInPortInterfaceRefElement = parent.ElementNamed("DATA-PROTOTYPE-IN-PORT-INTERFACE-REF");
-            if (dataPrototypeInPortInterfaceRefElement == null)
-            {
-                return;
-            }
-
             List<XElement> prototypeInInterface = new List<XElement>();
             prototypeInInterface.AddRange(dataPrototypeInPortInterfaceRefElement.ElementsNamed("DATA-PROTOTYPE-IN-CLIENT-SERVER-INTERFACE-IREF"));
             prototypeInInterface.AddRange(dataPrototypeInPortInterfaceRefElement.ElementsNamed("DATA-PROTOTYPE-IN-SENDER-RECEIVER-INTERFACE-IREF"));
