@@ -36,7 +36,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
             "DETERMINISTIC-CLIENT",
             "DETERMINISTIC-SYNC-MASTER-TO-TIME-BASE-CONSUMER-MAPPING",
             "DETERMINISTIC-SYNC-MASTER",
-            "DETERMINISTIC-CLIENT-RESOURCE-NEEDSS"
+            "DETERMINISTIC-CLIENT-RESOURCE-NEEDS"
         };
 
         public SchemaConverter00051To00052(SchemaConverterInput input)
