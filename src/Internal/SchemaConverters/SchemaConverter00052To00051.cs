@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Linq;
 using torneTec.SystemDesk.Components.AutosarSerializer.Messages;
 using torneTec.SystemDesk.Components.AutosarSerializer.Properties;
@@ -266,7 +267,8 @@ internal class SchemaConverter00052To00051 : AbstractAutosar4SchemaConverter2
         "DIAGNOSTIC-AUTH-TRANSMIT-CERTIFICATE-MAPPING", "DIAGNOSTIC-MULTIPLE-CONDITION-INTERFACE",
         "DIAGNOSTIC-MULTIPLE-CONDITION-PORT-MAPPING", "DIAGNOSTIC-MULTIPLE-EVENT-INTERFACE",
         "DIAGNOSTIC-MULTIPLE-EVENT-PORT-MAPPING", "DIAGNOSTIC-MULTIPLE-MONITOR-INTERFACE",
-        "DIAGNOSTIC-MULTIPLE-MONITOR-PORT-MAPPING", "DIAGNOSTIC-SECURE-CODING-MAPPING", "DIAGNOSTIC-SOVD-BULK-DATA",
+        "DIAGNOSTIC-MULTIPLE-MONITOR-PORT-MAPPING", "DIAGNOSTIC-MULTIPLE-RESOURCE-INTERFACE",
+        "DIAGNOSTIC-MULTIPLE-RESOURCE-PORT-MAPPING", "DIAGNOSTIC-SECURE-CODING-MAPPING", "DIAGNOSTIC-SOVD-BULK-DATA",
         "DIAGNOSTIC-SOVD-BULK-DATA-INTERFACE", "DIAGNOSTIC-SOVD-BULK-DATA-PORT-MAPPING",
         "DIAGNOSTIC-SOVD-CONFIGURATION-BULK-DATA", "DIAGNOSTIC-SOVD-CONFIGURATION-DATA-IDENTIFIER-MAPPING",
         "DIAGNOSTIC-SOVD-CONFIGURATION-INTERFACE", "DIAGNOSTIC-SOVD-CONFIGURATION-PARAMETER",
@@ -679,14 +681,14 @@ internal class SchemaConverter00052To00051 : AbstractAutosar4SchemaConverter2
             case "TCP-IP-NDP-DELAY-FIRST-PROBE-TIME-VALUE":
                 // Only a whole, non-negative number survives under the older element name.
                 // Example: "3.0" is written out as "3". Values like "2.5", "-1" or non-numeric
-                // text are dropped with a breaking-change warning instead. Parsing uses the
-                // current culture, so the accepted decimal separator depends on the machine.
-                if (double.TryParse(element.Value, out double value) && value >= 0 && value % 1 == 0)
+                // text are dropped with a breaking-change warning instead. Parsing is
+                // culture-invariant, so the decimal separator is always a dot on every machine.
+                if (double.TryParse(element.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out double value) && value >= 0 && value % 1 == 0)
                 {
                     RegisterChange(ChangeType.NonBreaking);
                     element.AddAfterSelf(new XElement(XName.Get("TCP-IP-NDP-DELAY-FIRST-PROBE-TIME", element.Name.NamespaceName))
                     {
-                        Value = value.ToString("F0")
+                        Value = value.ToString("F0", CultureInfo.InvariantCulture)
                     });
                     element.Remove();
                 }
