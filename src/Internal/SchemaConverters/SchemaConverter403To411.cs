@@ -836,13 +836,13 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
         }
 
         /// <summary>
-        /// Decimal text is normalized to the 4.1.1 numeric pattern. Values that contain 'x' or 'b'
+        /// Decimal text is normalized to the 4.1.1 numeric pattern. Values that contain 'x', 'X', 'b' or 'B'
         /// are treated as hex or binary, and only an empty prefix is completed for them. A
         /// lowercase 'e' exponent is left untouched, because only 'E' is checked.
         /// </summary>
         private string ModifyForNewNumericalValuePattern(string value)
         {
-            if (!value.Contains("x") && !value.Contains("b"))
+            if (!value.Contains("x") && !value.Contains("b") && !value.Contains("X") && !value.Contains("B"))
             {
                 // Redundant leading zeros are stripped, but the zero before a fraction or an
                 // exponent is kept, and a lone "0" is kept. For example, "007.5" becomes "7.5",
@@ -918,8 +918,10 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
                 switch (tmp[1])
                 {
                     case 'b':
+                    case 'B':
                         return System.Convert.ToInt32(tmp.Substring(2, tmp.Length - 2), 2);
                     case 'x':
+                    case 'X':
                         // Convert.ToInt32 with base 16 accepts the "0x" prefix, so the whole
                         // string is passed. For base 2 the prefix has to be cut off first.
                         return System.Convert.ToInt32(tmp, 16);
