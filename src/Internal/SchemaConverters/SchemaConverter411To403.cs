@@ -1286,12 +1286,14 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
                 switch (tmp[1])
                 {
                     case 'b':
+                    case 'B':
                         // The "0b" prefix is cut off before the base-2 conversion. For example
                         // "0b101" gives 5.
                         result = System.Convert.ToUInt64(tmp.Substring(2, tmp.Length - 2), 2);
                         break;
 
                     case 'x':
+                    case 'X':
                         // The whole string, including "0x", is passed in, since Convert.ToUInt64
                         // with base 16 accepts that prefix. For example "0x1F" gives 31.
                         result = System.Convert.ToUInt64(tmp, 16);
