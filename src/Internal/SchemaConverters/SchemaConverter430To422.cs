@@ -2152,6 +2152,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
                         {
                            modifiedMappings.Add(existingMapping);
                            existingComponentIref.Remove();
+                           break;
                         }
                      }
                   }
