@@ -155,13 +155,13 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
                         // CONTEXT-DATA-PROTOTYPE-REF + attribute ATP-CONTEXT
                         foreach (XElement tmp in element.ElementsNamed("CONTEXT-DATA-PROTOTYPE-REF"))
                         {
-                            // Both loops pass the same name and the same list, so the second loop
-                            // finds only what the first left behind.
+                            // The first loop checks the context refs, the second loop the target
+                            // refs against the data-prototype list.
                             RemoveIfDestValueInArray(tmp, new_APPLICATION_COMPOSITE_ELEMENT_DATA_PROTOTYPE__SUBTYPES_ENUM);
                         }
-                        foreach (XElement tmp in element.ElementsNamed("CONTEXT-DATA-PROTOTYPE-REF"))
+                        foreach (XElement tmp in element.ElementsNamed("TARGET-DATA-PROTOTYPE-REF"))
                         {
-                            RemoveIfDestValueInArray(tmp, new_APPLICATION_COMPOSITE_ELEMENT_DATA_PROTOTYPE__SUBTYPES_ENUM);
+                            RemoveIfDestValueInArray(tmp, new_DATA_PROTOTYPE__SUBTYPES_ENUM);
                         }
                         break;
                     }
