@@ -228,7 +228,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
                 // Allowed forms are a decimal without a leading zero, hex with 0x, binary with 0b,
                 // or octal starting with 0. For example "12", "0x1F", "0b101" and "0" all pass.
                 // Values that fail are removed as Breaking changes.
-                if (!new Regex(@"^[1-9][0-9]*|0[xX][0-9a-fA-F]+|0[bB][0-1]+|0[0-7]*$").IsMatch(element.Value))
+                if (!new Regex(@"^(?:[1-9][0-9]*|0[xX][0-9a-fA-F]+|0[bB][0-1]+|0[0-7]*)$").IsMatch(element.Value))
                 {
                     RegisterChange(
                         ChangeType.Breaking,
