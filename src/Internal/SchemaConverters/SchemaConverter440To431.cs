@@ -841,7 +841,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
                 case "WATCHDOG-PHM-ACTION-ITEM":
                     foreach (var item in element.ElementsNamed("ACTION-TYPE"))
                     {
-                        if (this.new_DIAGNOSTIC_RECORD_TRIGGER__SUBTYPES_ENUM.Contains(item.Value))
+                        if (this.new_WATCHDOG_PHM_ACTION_TYPE__SUBTYPES_ENUM.Contains(item.Value))
                         {
                             RegisterChange(ChangeType.Breaking, AutosarSerializerMessages.SchemaConverterWarningMessage(string.Format(Resources.MessageRemoved0ElementFrom1ElementValue2IsNotSupported, item.Name.LocalName, element.Name.LocalName, item.Value), item));
                             item.Remove();
