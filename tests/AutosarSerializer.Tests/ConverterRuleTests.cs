@@ -150,6 +150,46 @@ namespace AutosarSerializer.Tests
         }
 
         /// <summary>
+        /// The 4.x integers may carry an upper-case hex or binary prefix: 403 to 411 reads such a SPEED
+        /// into a BAUDRATE and keeps such a numerical value as it is, 411 to 403 reads such a
+        /// BAUDRATE into a SPEED.
+        /// </summary>
+        [Theory]
+        [InlineData(ArSchemas.AR_403, ArSchemas.AR_411, "<SPEED>0X1F4</SPEED><ABS>0B11</ABS>", new[] { "BAUDRATE 500000", "ABS 0B11" })]
+        [InlineData(ArSchemas.AR_411, ArSchemas.AR_403, "<BAUDRATE>0X7A120</BAUDRATE>", new[] { "SPEED 500" })]
+        public void UpperCasePrefixesAreReadAsHexAndBinary(ArSchemas from, ArSchemas to, string children, string[] converted)
+        {
+            var root = Convert(from, to, "<CAN-CLUSTER-CONDITIONAL>" + children + "</CAN-CLUSTER-CONDITIONAL>", out _);
+
+            Assert.Equal(converted, root.Elements().Single().Elements().Select(e => e.Name.LocalName + " " + e.Value));
+        }
+
+        /// <summary>
+        /// 430 to 422 folds two application partitions of one ECU partition into a new SW mapping;
+        /// the component they both map is taken once out of the existing mapping, which is then
+        /// empty and goes.
+        /// </summary>
+        [Fact]
+        public void PartitionMappingsFoldIntoOneSwMappingPerEcuPartition()
+        {
+            const string Swc = "<TARGET-COMPONENT-REF DEST='APPLICATION-SW-COMPONENT-TYPE'>/C/A</TARGET-COMPONENT-REF>";
+            var root = Convert(ArSchemas.AR_430, ArSchemas.AR_422,
+                "<SYSTEM-MAPPING><SHORT-NAME>Map</SHORT-NAME><SW-MAPPINGS><SWC-TO-ECU-MAPPING><SHORT-NAME>Old</SHORT-NAME>" +
+                "<COMPONENT-IREFS><COMPONENT-IREF>" + Swc + "</COMPONENT-IREF></COMPONENT-IREFS></SWC-TO-ECU-MAPPING></SW-MAPPINGS>" +
+                "<APPLICATION-PARTITION-TO-ECU-PARTITION-MAPPINGS><APPLICATION-PARTITION-TO-ECU-PARTITION-MAPPING><SHORT-NAME>P</SHORT-NAME>" +
+                "<APPLICATION-PARTITION-REFS><APPLICATION-PARTITION-REF DEST='APPLICATION-PARTITION'>/P/A1</APPLICATION-PARTITION-REF>" +
+                "<APPLICATION-PARTITION-REF DEST='APPLICATION-PARTITION'>/P/A2</APPLICATION-PARTITION-REF></APPLICATION-PARTITION-REFS>" +
+                "<ECU-PARTITION-REF DEST='ECU-PARTITION'>/E/Ecu/Part</ECU-PARTITION-REF></APPLICATION-PARTITION-TO-ECU-PARTITION-MAPPING></APPLICATION-PARTITION-TO-ECU-PARTITION-MAPPINGS>" +
+                "<SWC-TO-APPLICATION-PARTITION-MAPPINGS>" + string.Concat(new[] { "A1", "A2" }.Select(partition =>
+                    "<SWC-TO-APPLICATION-PARTITION-MAPPING><SHORT-NAME>" + partition + "</SHORT-NAME><APPLICATION-PARTITION-REF DEST='APPLICATION-PARTITION'>/P/" + partition +
+                    "</APPLICATION-PARTITION-REF><SW-COMPONENT-PROTOTYPE-IREF>" + Swc + "</SW-COMPONENT-PROTOTYPE-IREF></SWC-TO-APPLICATION-PARTITION-MAPPING>")) +
+                "</SWC-TO-APPLICATION-PARTITION-MAPPINGS></SYSTEM-MAPPING>", out _);
+
+            XElement mapping = root.Elements().Single().Element(XName.Get("SW-MAPPINGS", Ns)).Elements().Single();
+            Assert.Equal(new[] { "SHORT-NAME", "COMPONENT-IREFS", "ECU-INSTANCE-REF", "PARTITION-REF" }, Names(mapping));
+        }
+
+        /// <summary>
         /// 00051 to 00050 flattens REMOTE-SUBJECT-REFS: an empty list is dropped, a single item takes
         /// the list's place, more items cannot be flattened and the list is removed with a warning.
         /// </summary>

@@ -113,6 +113,14 @@ namespace AutosarSerializer.Tests
                 Assert.Equal("/Pkg/Can", access.Element.AUTOSARPathName);
             }
 
+            // An AUTOSAR 3 definition, here in a sub-package, is converted to AUTOSAR 4 first.
+            File.WriteAllText(file, "<AUTOSAR xmlns='http://autosar.org/3.0.2'><TOP-LEVEL-PACKAGES><AR-PACKAGE><SHORT-NAME>Top</SHORT-NAME><SUB-PACKAGES>" +
+                "<AR-PACKAGE><SHORT-NAME>Pkg</SHORT-NAME><ELEMENTS><MODULE-DEF><SHORT-NAME>Can</SHORT-NAME></MODULE-DEF></ELEMENTS></AR-PACKAGE></SUB-PACKAGES></AR-PACKAGE></TOP-LEVEL-PACKAGES></AUTOSAR>");
+            using (var access = StartedComponent.Serializer.GetModuleDefinition(file, "/Top/Pkg/Can"))
+            {
+                Assert.Equal("/Top/Pkg/Can", access.Element.AUTOSARPathName);
+            }
+
             Assert.Empty(project.RootAUTOSAR.Value.ArPackages);
         }
 

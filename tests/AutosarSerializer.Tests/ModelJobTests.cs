@@ -177,13 +177,13 @@ namespace AutosarSerializer.Tests
         }
 
         /// <summary>The model of a new project with Pkg imported from a file in its folder and the files of its engineering objects from a catalog there.</summary>
-        private static IAutosar ImportWithCatalog(out string folder)
+        private static IAutosar ImportWithCatalog(out string folder, string sources = "src")
         {
             IAutosar root = StartedComponent.NewProject(out folder).RootAUTOSAR.Value;
             Assert.True(Import(root, Write(folder, "a.arxml", Arxml(PkgPackage))));
             Write(folder, "in.ctlg",
                 "<CATALOG xmlns='http://www.asam.net/xml/catalog'><SHORT-NAME>in</SHORT-NAME><ABLOCKS><ABLOCK>" +
-                "<SHORT-NAME>src</SHORT-NAME><CATEGORY>SWSRC</CATEGORY><REV>1.0</REV><FILES><FILE>src/a.c</FILE></FILES></ABLOCK>" +
+                "<SHORT-NAME>src</SHORT-NAME><CATEGORY>SWSRC</CATEGORY><REV>1.0</REV><FILES><FILE>" + sources + "/a.c</FILE></FILES></ABLOCK>" +
                 "<ABLOCK><SHORT-NAME>lib</SHORT-NAME><CATEGORY>SWOBJ</CATEGORY><FILES><FILE>lib/a.lib</FILE></FILES></ABLOCK></ABLOCKS></CATALOG>");
             Serializer.ImportCatalog(root, Path.Combine(folder, "in.ctlg"));
             return root;
@@ -197,24 +197,27 @@ namespace AutosarSerializer.Tests
                 .Concat(implementation.RequiredArtifacts.Single().ArtifactDescriptor.Value.EngineeringObjectFileUris);
         }
 
-        private static void AssertCatalogBlocks(string catalog) =>
+        private static void AssertCatalogBlocks(string catalog, string sources = "src") =>
             Assert.Equal(
-                new[] { "SHORT-NAME src", "CATEGORY SWSRC", "REV 1.0", "FILES ../src/a.c", "SHORT-NAME lib", "CATEGORY SWOBJ", "FILES ../lib/a.lib" },
+                new[] { "SHORT-NAME src", "CATEGORY SWSRC", "REV 1.0", "FILES ../" + sources + "/a.c", "SHORT-NAME lib", "CATEGORY SWOBJ", "FILES ../lib/a.lib" },
                 XDocument.Load(catalog).Root.Descendants().Where(e => e.Name.LocalName == "ABLOCK").SelectMany(b => b.Elements()).Select(e => e.Name.LocalName + " " + e.Value));
 
-        [Fact]
-        public void ACatalogOfTheImplementationsIsExportedAndImportedBack()
+        /// <summary>The files' paths are written relative to the catalog's folder as they are, a space included.</summary>
+        [Theory]
+        [InlineData("src")]
+        [InlineData("my src")]
+        public void ACatalogOfTheImplementationsIsExportedAndImportedBack(string sources)
         {
-            IAutosar root = ImportWithCatalog(out string folder);
+            IAutosar root = ImportWithCatalog(out string folder, sources);
             string catalog = Path.Combine(folder, "out", "out.ctlg");
             Directory.CreateDirectory(Path.GetDirectoryName(catalog));
             Serializer.ExportCatalog(root, catalog);
-            AssertCatalogBlocks(catalog);
+            AssertCatalogBlocks(catalog, sources);
 
             IAutosar fresh = StartedComponent.NewProject(out _).RootAUTOSAR.Value;
             Assert.True(Import(fresh, Path.Combine(folder, "a.arxml")));
             Serializer.ImportCatalog(fresh, catalog);
-            Assert.Equal(new[] { Path.Combine(folder, "src", "a.c"), Path.Combine(folder, "lib", "a.lib") }, EngineeringObjectFiles(fresh));
+            Assert.Equal(new[] { Path.Combine(folder, sources, "a.c"), Path.Combine(folder, "lib", "a.lib") }, EngineeringObjectFiles(fresh));
         }
 
         [Fact]
