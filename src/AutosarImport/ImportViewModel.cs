@@ -281,7 +281,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport
             {
                 // Commands are created lazily on first binding and disposed in
                 // BeforeClosingDialog.
-                if ((object)this.selectAllCommand == null)
+                if (this.selectAllCommand == null)
                 {
                     this.selectAllCommand = new RelayCommand(SelectAllButtonClick, (item) => true);
                 }
@@ -293,7 +293,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport
         {
             get
             {
-                if ((object)this.clearAllCommand == null)
+                if (this.clearAllCommand == null)
                 {
                     this.clearAllCommand = new RelayCommand(ClearAllButtonClick, (item) => true);
                 }
@@ -305,7 +305,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarImport
         {
             get
             {
-                if ((object)this.showElementPathsCommand == null)
+                if (this.showElementPathsCommand == null)
                 {
                     this.showElementPathsCommand = new RelayCommand(obj => ImportStructureHelper.ShowDuplicateSplitKeys(ImportRoots),
                         (item) => true);

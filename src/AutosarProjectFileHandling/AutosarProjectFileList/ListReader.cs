@@ -108,7 +108,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFileHan
                 {
                     // Reloading runs only after changes or an explicit request; automation
                     // suppresses the confirmation prompt.
-                    if (!((AutosarSerializerPart)(object)AutosarSerializerComponentAccess.AutosarSerializer).LoadAutosarProjectFiles(project.GetAllAutosarProjectFiles(), synchronizeEcuConfigurations, ecuConfigsToSync, fromAutomation ? RequestConfirmation.Never : RequestConfirmation.Always))
+                    if (!((AutosarSerializerPart)AutosarSerializerComponentAccess.AutosarSerializer).LoadAutosarProjectFiles(project.GetAllAutosarProjectFiles(), synchronizeEcuConfigurations, ecuConfigsToSync, fromAutomation ? RequestConfirmation.Never : RequestConfirmation.Always))
                         throw new Exception(Resources.ExceptionReadingAutosarProjectFilesFailed);
                 }
             }

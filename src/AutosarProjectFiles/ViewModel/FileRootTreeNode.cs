@@ -296,7 +296,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
             }
 
             // The default file is pinned and cannot be moved up or down.
-            if (((ArFileTreeNode)(object)child).IsDefaultFile == true)
+            if (((ArFileTreeNode)child).IsDefaultFile == true)
             {
                 return;
             }
@@ -325,7 +325,7 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.AutosarProjectFiles.V
                 return;
             }
 
-            if (((ArFileTreeNode)(object)child).IsDefaultFile == true)
+            if (((ArFileTreeNode)child).IsDefaultFile == true)
             {
                 return;
             }

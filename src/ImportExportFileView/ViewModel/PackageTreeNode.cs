@@ -198,7 +198,7 @@ internal sealed class PackageTreeNode : ReferrableTreeNode<IARPackage>
 
   private void RemoveFromAssignmentOnClick(object sender, System.Windows.RoutedEventArgs e)
   {
-    ((ImportExportFileViewModel)(object)ViewModel).RemoveFromAssignmentOnClick(File, Package, DisplayReason);
+    ((ImportExportFileViewModel)ViewModel).RemoveFromAssignmentOnClick(File, Package, DisplayReason);
   }
   #endregion
 }
