@@ -363,10 +363,7 @@ internal class Autosar3ModuleDefinitionConverter
 		List<XElement> ancestorPackages = modulePackage.AncestorsNamed("AR-PACKAGE");
 		foreach (XElement ancestorPackage in ancestorPackages)
 		{
-			foreach (XElement elements in ancestorPackage.ElementsNamed("ELEMENTS"))
-			{
-				elements.Remove();
-			}
+			ancestorPackage.ElementsNamed("ELEMENTS").Remove();
 			foreach (XElement subPackages in ancestorPackage.ElementsNamed("SUB-PACKAGES"))
 			{
 				foreach (XElement subPackage in subPackages.Elements().ToList())
