@@ -1396,8 +1396,9 @@ namespace torneTec.SystemDesk.Components.AutosarSerializer.Internal.SchemaConver
                     break;
                 // Package elements are renamed here, before recursion reaches them. Later
                 // per-element cases therefore see the 00048 names. This is why the first switch's
-                // PERSISTENCY-FILE-STORAGE case does not fire for elements that sit directly under
-                // ELEMENTS, and why the hash removal is repeated below.
+                // PERSISTENCY-FILE-STORAGE and PERSISTENCY-KEY-VALUE-STORAGE cases do not fire for
+                // elements that sit directly under ELEMENTS, and why the hash removal is repeated
+                // below.
                 case "AR-PACKAGE":
                     foreach (var elements in element.ElementsNamed("ELEMENTS"))
                     {
